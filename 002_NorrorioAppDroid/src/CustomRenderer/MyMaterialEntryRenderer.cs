@@ -1,0 +1,26 @@
+using Android.Content;
+using Xamarin.Forms;
+using Xamarin.Forms.Material.Android;
+using Xamarin.Forms.Platform.Android;
+
+namespace Norrorio.App.Droid.CustomRenderer
+{
+    public class MyMaterialEntryRenderer : MaterialEntryRenderer
+    {
+        public MyMaterialEntryRenderer(Context context) : base(context)
+        {
+
+        }
+        protected override void OnElementChanged(ElementChangedEventArgs<Entry> e)
+        {
+            base.OnElementChanged(e);
+
+            // Only a transparent element clears the inner text field's background, which Material
+            // draws by default; other colours keep the Material look.
+            if (this.Element.BackgroundColor == Xamarin.Forms.Color.Transparent)
+            {
+                this.Control?.EditText.SetBackgroundColor(Android.Graphics.Color.Transparent);
+            }
+        }
+    }
+}
