@@ -5,9 +5,11 @@ using System.Text;
 using Xamarin.Forms.Xaml;
 using System.Text.RegularExpressions;
 using ResourcesApp;
+using Xamarin.Forms;
 
 namespace Norrorio.App.Code
 {
+    [ContentProperty("Resource")]
     public class Localization : IMarkupExtension
     {
         public string Resource { get; set; }

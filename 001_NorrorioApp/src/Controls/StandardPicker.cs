@@ -1,5 +1,3 @@
-using Norrorio.App.Convertors;
-using Norrorio.App.Helpers;
 using ResourcesApp;
 using Xamarin.Forms;
 

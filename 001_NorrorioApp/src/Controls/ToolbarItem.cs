@@ -1,4 +1,3 @@
-using Norrorio.App.Helpers;
 using ResourcesApp;
 using System;
 using System.Collections.Generic;

@@ -12,6 +12,50 @@ namespace Norrorio.App.Models
     /// </summary>
     public class OfferwallItem
     {
+        public OfferwallItem()
+        {
+        }
+
+        /// <summary>
+        /// A tile for one of the user's current interviews.
+        /// </summary>
+        public OfferwallItem(Project Project)
+        {
+            Category = OfferwallItemCategory.Survey;
+            Title = Project.Topic;
+            ProjectID = Project.Identifier;
+            EndDate = Project.End;
+            Points = Project.BonusPointsComplete;
+            Duration = ConvertDuration(Project.Duration);
+            Link = Project.Link;
+            Description = Project.IntroText;
+        }
+
+        /// <summary>
+        /// A tile for a partner survey.
+        /// </summary>
+        public OfferwallItem(CarouselProject Project)
+        {
+            Category = OfferwallItemCategory.Survey;
+            Title = ResourcesApp.AppEntries.LABEL_Survey;
+            Points = Project.BonusPoints;
+            Duration = ConvertDuration(Project.Duration);
+            Link = Project.Link;
+            PartnerPriority = Project.PartnerPriority;
+            ProjectPriority = Project.SurveyPriority;
+            BackgroundColor = Color.FromHex("#525E6A");
+        }
+
+        public Color BackgroundColor { get; set; } = Color.FromHex("#EDEEF0");
+
+        public Color IconColor { get; set; } = Color.FromHex("#575E73");
+
+        public Color PointsColor { get; set; } = Color.FromHex("#B0E566");
+
+        public Color RibbonColor { get; set; } = Color.FromHex("#F0AD4E");
+
+        public Color RibbonTextColor { get; set; } = Color.White;
+
 
         /// <summary>
         /// Survey / Points / Challenge

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Norrorio.App.Code;
 
 namespace Norrorio.App.Models
 {

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Plugin.DeviceOrientation;
 
 namespace Norrorio.App.Models
 {

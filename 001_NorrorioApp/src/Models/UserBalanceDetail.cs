@@ -1,4 +1,3 @@
-using Norrorio.App.Code.Utilities;
 using Norrorio.App.Controls;
 using Newtonsoft.Json;
 using ResourcesApp;

@@ -1,4 +1,3 @@
-using Plugin.DeviceOrientation;
 using System;
 
 namespace Norrorio.App.Models

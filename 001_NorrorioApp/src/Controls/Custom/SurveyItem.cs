@@ -2,7 +2,6 @@ using Norrorio.App.Models;
 using ResourcesApp;
 using System;
 using System.Collections.Generic;
-using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 
 namespace Norrorio.App.Controls.Custom
@@ -24,8 +23,36 @@ namespace Norrorio.App.Controls.Custom
             {  ProjectKind.QualificationSurvey, SurveyItemType.SystemActionQualificationSurvey},
             {  ProjectKind.Swipe, SurveyItemType.SystemSwipe },
         };
+        public SurveyItem()
+        {
+        }
+
+        public SurveyItem(Project Project)
+        {
+            if (TypeMapping.ContainsKey(Project.Kind))
+                Type = TypeMapping[Project.Kind];
+            Title = Project.Topic;
+            Duration = Project.Duration;
+            EndDate = Project.End;
+            Points = Project.BonusPointsComplete;
+            PointsFix = true;
+            Payload = Project;
+        }
+
+        public SurveyItem(CarouselProject Project)
+        {
+            Type = SurveyItemType.Partner;
+            Title = AppEntries.LABEL_Survey;
+            Duration = Project.Duration;
+            Points = Project.BonusPoints;
+            PartnerPriority = Project.PartnerPriority;
+            SurveyPriority = Project.SurveyPriority;
+            Payload = Project;
+        }
+
         public SurveyItemType Type { get; set; }
         public string Icon { get; set; }
+        public Color IconColor { get; set; } = Color.FromHex("#B0E566");
         public string Title { get; set; }
         public string Duration { get; set; }
         public string DurationText

@@ -1,8 +1,8 @@
 using Norrorio.App.Code;
-using Norrorio.App.Helpers;
 using System.Collections.Generic;
 using System.Windows.Input;
 using Xamarin.Essentials;
+using ResourcesApp;
 using Xamarin.Forms;
 
 namespace Norrorio.App.Controls.Custom

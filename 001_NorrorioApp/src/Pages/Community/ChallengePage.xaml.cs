@@ -4,9 +4,7 @@ using FFImageLoading.Svg.Forms;
 using Norrorio.App.Code;
 using Norrorio.App.Code.Converter;
 using Norrorio.App.Controls;
-using Norrorio.App.Models.Interfaces;
 using Norrorio.App.Models.ViewModels.Community;
-using Norrorio.App.Pages.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,9 +1,7 @@
 using Norrorio.App.Code;
 using Norrorio.App.Controls;
-using Norrorio.App.Interfaces;
 using Norrorio.App.Models.ViewModels;
 using Norrorio.App.Models.ViewModels.Community;
-using Norrorio.App.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;

@@ -1,12 +1,8 @@
 using System;
-using Norrorio.App.Code.enums;
 using System.Linq;
 using Norrorio.App.Code;
-using Norrorio.App.Code.API;
 using Norrorio.App.Code.Converter;
-using Norrorio.App.Code.Settings;
 using Norrorio.App.Controls;
-using Norrorio.App.Helpers;
 using Norrorio.App.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

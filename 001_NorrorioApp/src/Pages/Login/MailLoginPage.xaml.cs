@@ -1,4 +1,3 @@
-using Norrorio.App.Helpers;
 using Norrorio.App.Models.ViewModels.Login;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

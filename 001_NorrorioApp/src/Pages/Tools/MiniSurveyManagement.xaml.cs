@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using Norrorio.App.Models;
 using Norrorio.App.Models.ViewModels;
 using Norrorio.App.Controls;
-using Norrorio;
 using ToolbarItem = Norrorio.App.Controls.ToolbarItem;
 
 namespace Norrorio.App.Pages.Tools

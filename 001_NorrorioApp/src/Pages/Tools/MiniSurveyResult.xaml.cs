@@ -2,11 +2,9 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.ComponentModel;
-using Xamarin.CommunityToolkit.Behaviors;
 using Norrorio.App.Code;
 using Norrorio.App.Controls;
 using Norrorio.App.Models.ViewModels;
-using Xamarin.CommunityToolkit.ObjectModel;
 using Plugin.StoreReview;
 
 namespace Norrorio.App.Pages.Tools

@@ -1,7 +1,6 @@
 using LabelHtml.Forms.Plugin.Abstractions;
 using Norrorio.App.Code;
 using Norrorio.App.Controls;
-using Norrorio.App.Pages.Tabbed;
 using MLToolkit.Forms.SwipeCardView.Core;
 using System.Collections.Generic;
 using Xamarin.Forms;

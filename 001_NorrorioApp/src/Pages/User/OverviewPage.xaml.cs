@@ -1,5 +1,4 @@
 using Norrorio.App.Code;
-using Norrorio.App.Pages.User.Popup;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Norrorio.App.Code.Services;

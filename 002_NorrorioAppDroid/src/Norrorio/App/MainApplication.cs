@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Norrorio.App.Interfaces;
 using Xamarin.Essentials;
 using Application = Android.App.Application;
 using Object = Java.Lang.Object;

@@ -1,0 +1,25 @@
+using Norrorio.App.Code.Converter;
+using Norrorio.App.Pages.Login;
+using Xamarin.Forms;
+
+namespace Norrorio.App
+{
+    /// <summary>
+    /// The shared application: app-wide converters and style classes, and the login page as the
+    /// first page.
+    /// </summary>
+    public class App : Application
+    {
+        public App()
+        {
+            Resources.Add("InverseBoolConverter", new InverseBoolConverter());
+            Resources.Add("NullConverter", new NullConverter());
+            Resources.Add("EmptyStringConverter", new EmptyStringConverter());
+            Resources.Add(new Style(typeof(Button)) { Class = "Green", Setters = { new Setter { Property = Button.BackgroundColorProperty, Value = Color.FromHex("#B0E566") }, new Setter { Property = Button.TextColorProperty, Value = Color.White } } });
+            Resources.Add(new Style(typeof(Entry)) { Class = "White", Setters = { new Setter { Property = VisualElement.BackgroundColorProperty, Value = Color.White } } });
+            Resources.Add(new Style(typeof(Label)) { Class = "Error", Setters = { new Setter { Property = Label.TextColorProperty, Value = Color.FromHex("#D9534F") } } });
+
+            MainPage = new NavigationPage(new LoginPage());
+        }
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using System.Net;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Norrorio.App.Code;
+using Norrorio.App.Code.Controller;
+using Plugin.StoreReview;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace Norrorio.App.Models.ViewModels.User
+{
+    /// <summary>
+    /// The overview: tiles of the user's current interviews and partner surveys, the
+    /// complete-profile banner and the app review prompt.
+    /// </summary>
+    public class OverviewViewModel : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private bool _ShowLoading, _ShowSurveys, _ShowCompleteProfileInfo, _ShowAppReview;
+
+        public ObservableCollection<OfferwallItem> Surveys { get; } = new ObservableCollection<OfferwallItem>();
+        public bool ShowLoading { get => _ShowLoading; set => Set(ref _ShowLoading, value); }
+        public bool ShowSurveys { get => _ShowSurveys; set => Set(ref _ShowSurveys, value); }
+        public bool ShowCompleteProfileInfo { get => _ShowCompleteProfileInfo; set => Set(ref _ShowCompleteProfileInfo, value); }
+        public bool ShowAppReview { get => _ShowAppReview; set => Set(ref _ShowAppReview, value); }
+
+        public ICommand RefreshCommand { get; }
+        public ICommand SurveyItemTapCommand { get; }
+        public ICommand CompleteProfileCommand { get; }
+        public ICommand AppReviewLaterCommand { get; }
+        public ICommand OpenAppReviewCommand { get; }
+
+        public OverviewViewModel()
+        {
+            RefreshCommand = new Command(InitOverview);
+            SurveyItemTapCommand = new Command<OfferwallItem>(async Item => await OpenItem(Item));
+            CompleteProfileCommand = new Command(() => { });
+            AppReviewLaterCommand = new Command(() => ShowAppReview = false);
+            OpenAppReviewCommand = new Command(() =>
+            {
+                Preferences.Set("AppReviewAnswered", true);
+                ShowAppReview = false;
+                CrossStoreReview.Current.RequestReview(false);
+            });
+        }
+
+        public async void InitOverview()
+        {
+            ShowLoading = true;
+            ShowCompleteProfileInfo = UserStates.ShortReg.Contains(await AuthenticationController.GetCurrentUserStateID());
+            ShowAppReview = !Preferences.Get("AppReviewAnswered", false);
+
+            var Items = new List<OfferwallItem>();
+            var Interviews = await UserController.GetCurrentInterviewsAsync();
+            if (Interviews.Success && Interviews.StatusCode == HttpStatusCode.OK)
+                Items.AddRange(Interviews.Data.Select(x => new OfferwallItem(x)));
+
+            var Links = await CarouselController.GetPartnerLinks();
+            if (Links.Success && Links.StatusCode == HttpStatusCode.OK)
+            {
+                foreach (var Link in Links.Data)
+                {
+                    var Partner = await CarouselController.GetPartnerSurveys(new Uri(Link));
+                    if (Partner.Success && Partner.StatusCode == HttpStatusCode.OK)
+                        Items.AddRange(Partner.Data.Where(x => x.BonusPoints > 0).OrderByDescending(x => x.BonusPoints).Select(x => new OfferwallItem(x)));
+                }
+            }
+
+            Surveys.Clear();
+            foreach (var Item in Items)
+                Surveys.Add(Item);
+            ShowSurveys = Surveys.Count > 0;
+            ShowLoading = false;
+        }
+
+        private async Task OpenItem(OfferwallItem Item)
+        {
+            var Navigation = (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
+            if (Item.PageType != null)
+                await Navigation.PushAsync((Page)Activator.CreateInstance(Item.PageType, Item.PagePayload));
+            else if (!string.IsNullOrEmpty(Item.Link))
+                await Browser.OpenAsync(Item.Link);
+        }
+
+        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
+        {
+            Field = Value;
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Norrorio.App.Code.Controller;
+using Norrorio.App.Pages.Login;
+using Norrorio.App.Pages.User;
+using ResourcesApp;
+using Xamarin.Forms;
+using MenuItem = Norrorio.App.Models.MenuItem;
+
+namespace Norrorio.App.Pages
+{
+    /// <summary>
+    /// The main page after login: the menu of top-level pages and a logout entry, with the
+    /// overview as the first detail.
+    /// </summary>
+    public class MainPage : FlyoutPage
+    {
+        public static readonly List<MenuItem> Entries = new List<MenuItem>()
+        {
+            new MenuItem { Title = AppEntries.LABEL_Menu_Overview, TargetType = typeof(OverviewPage), Order = 0 },
+            new MenuItem { Title = AppEntries.LABEL_Logout, Order = 99 },
+        };
+
+        public MainPage()
+        {
+            var Menu = new ListView { ItemsSource = Entries.OrderBy(x => x.Order).ToList(), ItemTemplate = new DataTemplate(typeof(TextCell)) };
+            Menu.ItemTemplate.SetBinding(TextCell.TextProperty, nameof(MenuItem.Title));
+            Menu.ItemTapped += (s, e) => Open((MenuItem)e.Item);
+            Flyout = new ContentPage { Title = "Menu", Content = Menu };
+            Detail = new NavigationPage(new OverviewPage());
+        }
+
+        private void Open(MenuItem Item)
+        {
+            IsPresented = false;
+            if (Item.TargetType == null)
+            {
+                AuthenticationController.Logout();
+                Application.Current.MainPage = new NavigationPage(new LoginPage());
+                return;
+            }
+            Detail = new NavigationPage((Page)Activator.CreateInstance(Item.TargetType));
+        }
+    }
+}

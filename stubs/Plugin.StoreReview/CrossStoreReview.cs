@@ -1,0 +1,40 @@
+// Stands in for Plugin.StoreReview (CrossStoreReview.Current): there is no store on a headless
+// phone, so each request is recorded in CrossStoreReview.Requests and printed.
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Plugin.StoreReview
+{
+    public interface IStoreReview
+    {
+        Task RequestReview(bool testMode);
+
+        void OpenStoreReviewPage(string appId);
+    }
+
+    public static class CrossStoreReview
+    {
+        public static IStoreReview Current { get; } = new RecordedStoreReview();
+
+        /// <summary>"review" for an in-app review, "page APPID" for an opened review page.</summary>
+        public static List<string> Requests { get; } = new List<string>();
+
+        private class RecordedStoreReview : IStoreReview
+        {
+            public Task RequestReview(bool testMode)
+            {
+                Record("review");
+                return Task.CompletedTask;
+            }
+
+            public void OpenStoreReviewPage(string appId) => Record("page " + appId);
+
+            private static void Record(string request)
+            {
+                Requests.Add(request);
+                Console.Out.WriteLine("[store] " + request);
+            }
+        }
+    }
+}
