@@ -3,7 +3,6 @@
 namespace Norrorio.App.Droid
 {
 	// Aapt-generated file, responsible for organizing embedded resource files
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
 	public partial class Resource
 	{
 		static Resource()

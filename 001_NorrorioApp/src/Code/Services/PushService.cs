@@ -18,6 +18,12 @@ namespace Norrorio.App.Code.Services
         private const string SentKey = "PushDeviceTokenSent";
 
         /// <summary>
+        /// The registration being sent; the platform and RegisterPushDevice both report a new
+        /// token, and it is sent once.
+        /// </summary>
+        private static string Sending;
+
+        /// <summary>
         /// Sets up push on the platform and registers the current token for the logged-in user.
         /// </summary>
         public static async void RegisterPushDevice()
@@ -41,19 +47,22 @@ namespace Norrorio.App.Code.Services
 
             var UserID = await AuthenticationController.GetCurrentUserID();
             var Sent = UserID + "|" + Token;
-            if (UserID < 0 || Preferences.Get(SentKey, "") == Sent)
+            if (UserID < 0 || Preferences.Get(SentKey, "") == Sent || Sending == Sent)
                 return;
+            Sending = Sent;
 
             var Data = new Push()
             {
                 PushToken = Token,
                 DeviceOS = DeviceInfo.Platform.ToString(),
+                DeviceType = DeviceInfo.Platform == DevicePlatform.iOS ? Models.DeviceType.iOS : Models.DeviceType.Android,
                 Enabled = true,
                 AppVersion = AppInfo.VersionString
             };
             var Response = await APIController.SendPOSTRequestAsync<Push, CommonResponse>("api/Push/Register/[UID]", Data);
             if (Response.Success)
                 Preferences.Set(SentKey, Sent);
+            Sending = null;
         }
     }
 }

@@ -5,6 +5,7 @@ using Android.Content;
 using Android.Media;
 using Norrorio.App.Code.Services;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Norrorio.App.Droid.Code.Services.NorrorioService))]
 namespace Norrorio.App.Droid.Code.Services
 {
     public class NorrorioService : INorrorioService

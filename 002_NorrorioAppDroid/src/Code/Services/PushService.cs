@@ -20,6 +20,7 @@ using AndroidX.Core.Content;
 using Firebase.Messaging;
 
 
+[assembly: Xamarin.Forms.Dependency(typeof(Norrorio.App.Droid.Code.Services.PushService))]
 namespace Norrorio.App.Droid.Code.Services
 {
     public class PushService : IPushService

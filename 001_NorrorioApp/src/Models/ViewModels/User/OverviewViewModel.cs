@@ -25,6 +25,10 @@ namespace Norrorio.App.Models.ViewModels.User
 
         private bool _ShowLoading, _ShowSurveys, _ShowCompleteProfileInfo, _ShowAppReview;
 
+        // Set while the tiles load: showing the loading state makes the RefreshView run
+        // RefreshCommand, which must not load a second time.
+        private bool Loading;
+
         public ObservableCollection<OfferwallItem> Surveys { get; } = new ObservableCollection<OfferwallItem>();
         public bool ShowLoading { get => _ShowLoading; set => Set(ref _ShowLoading, value); }
         public bool ShowSurveys { get => _ShowSurveys; set => Set(ref _ShowSurveys, value); }
@@ -53,6 +57,9 @@ namespace Norrorio.App.Models.ViewModels.User
 
         public async void InitOverview()
         {
+            if (Loading)
+                return;
+            Loading = true;
             ShowLoading = true;
             ShowCompleteProfileInfo = UserStates.ShortReg.Contains(await AuthenticationController.GetCurrentUserStateID());
             ShowAppReview = !Preferences.Get("AppReviewAnswered", false);
@@ -78,6 +85,7 @@ namespace Norrorio.App.Models.ViewModels.User
                 Surveys.Add(Item);
             ShowSurveys = Surveys.Count > 0;
             ShowLoading = false;
+            Loading = false;
         }
 
         private async Task OpenItem(OfferwallItem Item)

@@ -1,0 +1,162 @@
+// Stand-in for the app's server (the API behind the setting APIUrl, http://127.0.0.1:5080/):
+// the paths the app's controllers call, in memory, seeded from data.json.
+// Another address: `dotnet run --project stubs/Api -- --urls http://127.0.0.1:5081` or ASPNETCORE_URLS.
+using System.Text.Json.Nodes;
+using Norrorio.Api;
+
+var builder = WebApplication.CreateBuilder(args);
+if (string.IsNullOrEmpty(builder.Configuration["urls"]))
+    builder.WebHost.UseUrls("http://127.0.0.1:5080");
+builder.Logging.SetMinimumLevel(LogLevel.Warning);
+// The app reads PascalCase names (its models and the error object {"Message": ...}).
+builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
+
+var app = builder.Build();
+var store = new Store(Path.Combine(AppContext.BaseDirectory, "data.json"));
+var gate = new SemaphoreSlim(1);
+
+app.Lifetime.ApplicationStarted.Register(() => Console.WriteLine("Norrorio API stand-in listening on " + string.Join(", ", app.Urls)));
+
+// One request at a time (the store is not thread-safe); each request is logged as one line.
+app.Use(async (ctx, next) =>
+{
+    await gate.WaitAsync();
+    try { await next(); }
+    finally
+    {
+        gate.Release();
+        var Line = $"{ctx.Request.Method} {ctx.Request.Path}{ctx.Request.QueryString} {ctx.Response.StatusCode}";
+        lock (Store.Requests)
+            Store.Requests.Add(Line);
+        Console.WriteLine(Line);
+    }
+});
+
+IResult Error(int StatusCode, string Message) => Results.Json(new { Message }, statusCode: StatusCode);
+IResult Unauthorized() => Error(401, "Authorization has been denied for this request.");
+IResult Empty() => Results.Json(new { });
+
+// The user of the request's bearer token when that user is UserID, else null.
+JsonObject Authorized(HttpContext ctx, int UserID)
+{
+    var Header = ctx.Request.Headers.Authorization.ToString();
+    var User = Header.StartsWith("Bearer ") ? store.UserOfToken(Header.Substring(7)) : null;
+    return User != null && (int)User["UserID"] == UserID ? User : null;
+}
+
+async Task<JsonObject> ReadBody(HttpContext ctx)
+{
+    try { return (await JsonNode.ParseAsync(ctx.Request.Body)) as JsonObject ?? new JsonObject(); }
+    catch (System.Text.Json.JsonException) { return new JsonObject(); }
+}
+
+app.MapPost("/auth/token", async (HttpContext ctx) =>
+{
+    if (!ctx.Request.HasFormContentType)
+        return Error(400, "ERROR_LoginFailed");
+    var Form = await ctx.Request.ReadFormAsync();
+    var User = store.FindUser((string)Form["username"]);
+    if (Form["grant_type"] != "password" || User == null || (string)User["Password"] != Form["password"])
+        return Error(400, "ERROR_LoginFailed");
+    if (!(bool)User["Active"])
+        return Error(400, "ERROR_UserInactive");
+
+    var (Token, Expires) = store.NewToken((int)User["UserID"]);
+    return Results.Json(new { UserID = (int)User["UserID"], UserStateID = (int)User["UserStateID"], UserCountryID = (int)User["UserCountryID"], Token, TokenExpires = Expires });
+});
+
+app.MapGet("/api/Panelist/ResetPassword", (string email) =>
+{
+    if (store.FindUser(email) == null)
+        return Error(404, "ERROR_InvalidInput");
+    return Results.Json($"An e-mail to reset your password was sent to {email}.");
+});
+
+app.MapGet("/api/Panelist/CurrentInterviews/{uid:int}", (HttpContext ctx, int uid) =>
+{
+    var User = Authorized(ctx, uid);
+    return User == null ? Unauthorized() : Results.Json(User["CurrentInterviews"]);
+});
+
+// The partner links point at this same server, so the widget's absolute-URL request comes back here.
+app.MapGet("/api/Carousel/PartnerLinks/{uid:int}", (HttpContext ctx, int uid) =>
+{
+    if (Authorized(ctx, uid) == null)
+        return Unauthorized();
+    var Links = Enumerable.Range(1, store.PartnerSurveys.Count).Select(n => $"{ctx.Request.Scheme}://{ctx.Request.Host}/partner/{n}/surveys?uid={uid}");
+    return Results.Json(Links);
+});
+
+app.MapGet("/partner/{n:int}/surveys", (int n) =>
+{
+    if (n < 1 || n > store.PartnerSurveys.Count)
+        return Error(404, "Unknown partner.");
+    return Results.Json(store.PartnerSurveys[n - 1]);
+});
+
+app.MapPost("/api/Push/Register/{uid:int}", async (HttpContext ctx, int uid) =>
+{
+    if (Authorized(ctx, uid) == null)
+        return Unauthorized();
+    store.PushDevices[uid] = await ReadBody(ctx);
+    return Empty();
+});
+
+app.MapGet("/api/Push/Device/{uid:int}", (HttpContext ctx, int uid) =>
+{
+    if (Authorized(ctx, uid) == null)
+        return Unauthorized();
+    return store.PushDevices.TryGetValue(uid, out var Device) ? Results.Json(Device) : Error(404, "No push device registered.");
+});
+
+app.MapGet("/api/Account/Info/{uid:int}", (HttpContext ctx, int uid) =>
+{
+    var User = Authorized(ctx, uid);
+    return User == null ? Unauthorized() : Results.Json(User["Account"]);
+});
+
+// The posted fields replace the stored ones.
+app.MapPost("/api/Account/Update/{uid:int}", async (HttpContext ctx, int uid) =>
+{
+    var User = Authorized(ctx, uid);
+    if (User == null)
+        return Unauthorized();
+    foreach (var (Key, Value) in await ReadBody(ctx))
+        User["Account"][Key] = Value?.DeepClone();
+    return Empty();
+});
+
+// Body {"OldPassword": "...", "NewPassword": "..."}; the new password is the one the next login checks.
+app.MapPost("/api/Account/ChangePassword/{uid:int}", async (HttpContext ctx, int uid) =>
+{
+    var User = Authorized(ctx, uid);
+    if (User == null)
+        return Unauthorized();
+    var Body = await ReadBody(ctx);
+    if ((string)Body["OldPassword"] != (string)User["Password"])
+        return Error(400, "ERROR_LoginFailed");
+    if (string.IsNullOrEmpty((string)Body["NewPassword"]))
+        return Error(400, "ERROR_InvalidInput");
+    User["Password"] = (string)Body["NewPassword"];
+    return Empty();
+});
+
+app.MapPost("/api/Account/CancelMembership/{uid:int}", (HttpContext ctx, int uid) =>
+{
+    var User = Authorized(ctx, uid);
+    if (User == null)
+        return Unauthorized();
+    User["Account"]["MembershipCancelled"] = true;
+    return Empty();
+});
+
+app.MapPost("/api/Account/ReactivateMembership/{uid:int}", (HttpContext ctx, int uid) =>
+{
+    var User = Authorized(ctx, uid);
+    if (User == null)
+        return Unauthorized();
+    User["Account"]["MembershipCancelled"] = false;
+    return Empty();
+});
+
+app.Run();

@@ -1,0 +1,54 @@
+// Stand-in for the app server's data store: users, login tokens, current interviews, accounts,
+// partner surveys and push devices, kept in memory and seeded from data.json.
+using System.Security.Cryptography;
+using System.Text.Json.Nodes;
+
+namespace Norrorio.Api
+{
+    public class Store
+    {
+        readonly JsonArray Users;
+        readonly Dictionary<string, (int UserID, DateTime Expires)> Tokens = new();
+
+        /// <summary>The server's log: one line a request (method, path, status).</summary>
+        public static List<string> Requests { get; } = new();
+
+        public JsonArray PartnerSurveys { get; }
+
+        public Dictionary<int, JsonNode> PushDevices { get; } = new();
+
+        public Store(string File)
+        {
+            var Data = JsonNode.Parse(System.IO.File.ReadAllText(File));
+            Users = Data["Users"].AsArray();
+            PartnerSurveys = Data["PartnerSurveys"].AsArray();
+        }
+
+        public JsonObject FindUser(string EMail)
+        {
+            return Users.Select(u => u.AsObject()).FirstOrDefault(u => string.Equals((string)u["EMail"], EMail?.Trim(), StringComparison.OrdinalIgnoreCase));
+        }
+
+        public JsonObject FindUser(int UserID)
+        {
+            return Users.Select(u => u.AsObject()).FirstOrDefault(u => (int)u["UserID"] == UserID);
+        }
+
+        /// <summary>A random token for the user, valid for one day.</summary>
+        public (string Token, DateTime Expires) NewToken(int UserID)
+        {
+            var Token = Convert.ToHexString(RandomNumberGenerator.GetBytes(24));
+            var Expires = DateTime.UtcNow.AddDays(1);
+            Tokens[Token] = (UserID, Expires);
+            return (Token, Expires);
+        }
+
+        /// <summary>The user a token belongs to, or null when the token is unknown or expired.</summary>
+        public JsonObject UserOfToken(string Token)
+        {
+            if (Token == null || !Tokens.TryGetValue(Token, out var Entry) || Entry.Expires <= DateTime.UtcNow)
+                return null;
+            return FindUser(Entry.UserID);
+        }
+    }
+}
