@@ -3,6 +3,7 @@
 // Another address: `dotnet run --project stubs/Api -- --urls http://127.0.0.1:5081` or ASPNETCORE_URLS.
 using System.Text.Json.Nodes;
 using Norrorio.Api;
+using static Norrorio.Api.Http;
 
 var builder = WebApplication.CreateBuilder(args);
 if (string.IsNullOrEmpty(builder.Configuration["urls"]))
@@ -32,23 +33,6 @@ app.Use(async (ctx, next) =>
     }
 });
 
-IResult Error(int StatusCode, string Message) => Results.Json(new { Message }, statusCode: StatusCode);
-IResult Unauthorized() => Error(401, "Authorization has been denied for this request.");
-IResult Empty() => Results.Json(new { });
-
-// The user of the request's bearer token when that user is UserID, else null.
-JsonObject Authorized(HttpContext ctx, int UserID)
-{
-    var Header = ctx.Request.Headers.Authorization.ToString();
-    var User = Header.StartsWith("Bearer ") ? store.UserOfToken(Header.Substring(7)) : null;
-    return User != null && (int)User["UserID"] == UserID ? User : null;
-}
-
-async Task<JsonObject> ReadBody(HttpContext ctx)
-{
-    try { return (await JsonNode.ParseAsync(ctx.Request.Body)) as JsonObject ?? new JsonObject(); }
-    catch (System.Text.Json.JsonException) { return new JsonObject(); }
-}
 
 app.MapPost("/auth/token", async (HttpContext ctx) =>
 {
@@ -74,14 +58,14 @@ app.MapGet("/api/Panelist/ResetPassword", (string email) =>
 
 app.MapGet("/api/Panelist/CurrentInterviews/{uid:int}", (HttpContext ctx, int uid) =>
 {
-    var User = Authorized(ctx, uid);
+    var User = store.Authorized(ctx, uid);
     return User == null ? Unauthorized() : Results.Json(User["CurrentInterviews"]);
 });
 
 // The partner links point at this same server, so the widget's absolute-URL request comes back here.
 app.MapGet("/api/Carousel/PartnerLinks/{uid:int}", (HttpContext ctx, int uid) =>
 {
-    if (Authorized(ctx, uid) == null)
+    if (store.Authorized(ctx, uid) == null)
         return Unauthorized();
     var Links = Enumerable.Range(1, store.PartnerSurveys.Count).Select(n => $"{ctx.Request.Scheme}://{ctx.Request.Host}/partner/{n}/surveys?uid={uid}");
     return Results.Json(Links);
@@ -96,7 +80,7 @@ app.MapGet("/partner/{n:int}/surveys", (int n) =>
 
 app.MapPost("/api/Push/Register/{uid:int}", async (HttpContext ctx, int uid) =>
 {
-    if (Authorized(ctx, uid) == null)
+    if (store.Authorized(ctx, uid) == null)
         return Unauthorized();
     store.PushDevices[uid] = await ReadBody(ctx);
     return Empty();
@@ -104,21 +88,21 @@ app.MapPost("/api/Push/Register/{uid:int}", async (HttpContext ctx, int uid) =>
 
 app.MapGet("/api/Push/Device/{uid:int}", (HttpContext ctx, int uid) =>
 {
-    if (Authorized(ctx, uid) == null)
+    if (store.Authorized(ctx, uid) == null)
         return Unauthorized();
     return store.PushDevices.TryGetValue(uid, out var Device) ? Results.Json(Device) : Error(404, "No push device registered.");
 });
 
 app.MapGet("/api/Account/Info/{uid:int}", (HttpContext ctx, int uid) =>
 {
-    var User = Authorized(ctx, uid);
+    var User = store.Authorized(ctx, uid);
     return User == null ? Unauthorized() : Results.Json(User["Account"]);
 });
 
 // The posted fields replace the stored ones.
 app.MapPost("/api/Account/Update/{uid:int}", async (HttpContext ctx, int uid) =>
 {
-    var User = Authorized(ctx, uid);
+    var User = store.Authorized(ctx, uid);
     if (User == null)
         return Unauthorized();
     foreach (var (Key, Value) in await ReadBody(ctx))
@@ -129,7 +113,7 @@ app.MapPost("/api/Account/Update/{uid:int}", async (HttpContext ctx, int uid) =>
 // Body {"OldPassword": "...", "NewPassword": "..."}; the new password is the one the next login checks.
 app.MapPost("/api/Account/ChangePassword/{uid:int}", async (HttpContext ctx, int uid) =>
 {
-    var User = Authorized(ctx, uid);
+    var User = store.Authorized(ctx, uid);
     if (User == null)
         return Unauthorized();
     var Body = await ReadBody(ctx);
@@ -143,7 +127,7 @@ app.MapPost("/api/Account/ChangePassword/{uid:int}", async (HttpContext ctx, int
 
 app.MapPost("/api/Account/CancelMembership/{uid:int}", (HttpContext ctx, int uid) =>
 {
-    var User = Authorized(ctx, uid);
+    var User = store.Authorized(ctx, uid);
     if (User == null)
         return Unauthorized();
     User["Account"]["MembershipCancelled"] = true;
@@ -152,11 +136,13 @@ app.MapPost("/api/Account/CancelMembership/{uid:int}", (HttpContext ctx, int uid
 
 app.MapPost("/api/Account/ReactivateMembership/{uid:int}", (HttpContext ctx, int uid) =>
 {
-    var User = Authorized(ctx, uid);
+    var User = store.Authorized(ctx, uid);
     if (User == null)
         return Unauthorized();
     User["Account"]["MembershipCancelled"] = false;
     return Empty();
 });
+
+// Each area of the app has its paths in a file of its own.
 
 app.Run();

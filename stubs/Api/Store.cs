@@ -8,6 +8,9 @@ namespace Norrorio.Api
     public class Store
     {
         readonly JsonArray Users;
+
+        /// <summary>The whole seed document; an area keeps its data under a key of its own.</summary>
+        public JsonNode Data { get; }
         readonly Dictionary<string, (int UserID, DateTime Expires)> Tokens = new();
 
         /// <summary>The server's log: one line a request (method, path, status).</summary>
@@ -19,7 +22,7 @@ namespace Norrorio.Api
 
         public Store(string File)
         {
-            var Data = JsonNode.Parse(System.IO.File.ReadAllText(File));
+            Data = JsonNode.Parse(System.IO.File.ReadAllText(File));
             Users = Data["Users"].AsArray();
             PartnerSurveys = Data["PartnerSurveys"].AsArray();
         }
@@ -41,6 +44,14 @@ namespace Norrorio.Api
             var Expires = DateTime.UtcNow.AddDays(1);
             Tokens[Token] = (UserID, Expires);
             return (Token, Expires);
+        }
+
+        /// <summary>The user of the request's bearer token when that user is UserID, else null.</summary>
+        public JsonObject Authorized(HttpContext ctx, int UserID)
+        {
+            var Header = ctx.Request.Headers.Authorization.ToString();
+            var User = Header.StartsWith("Bearer ") ? UserOfToken(Header.Substring(7)) : null;
+            return User != null && (int)User["UserID"] == UserID ? User : null;
         }
 
         /// <summary>The user a token belongs to, or null when the token is unknown or expired.</summary>
