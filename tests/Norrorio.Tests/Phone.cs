@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Threading;
 using Norrorio.Api;
 using Xamarin.Forms.Platform.Android;
@@ -17,13 +19,21 @@ namespace Norrorio.Tests
     /// </summary>
     public static class Phone
     {
+        /// <summary>The API replacement of these tests, on a free port of this machine.</summary>
+        public static readonly string ApiUrl;
+
         static Phone()
         {
-            new Thread(() => typeof(Store).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "--urls", "http://127.0.0.1:5080" } })) { IsBackground = true }.Start();
+            var Listener = new TcpListener(IPAddress.Loopback, 0);
+            Listener.Start();
+            ApiUrl = "http://127.0.0.1:" + ((IPEndPoint)Listener.LocalEndpoint).Port + "/";
+            Listener.Stop();
+            Environment.SetEnvironmentVariable("NORRORIO_APIURL", ApiUrl);
+            new Thread(() => typeof(Store).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "--urls", ApiUrl.TrimEnd('/') } })) { IsBackground = true }.Start();
             using var Client = new HttpClient();
             for (int i = 0; i < 100; i++)
             {
-                try { Client.GetAsync("http://127.0.0.1:5080/partner/1/surveys").Wait(); return; }
+                try { Client.GetAsync(ApiUrl + "partner/1/surveys").Wait(); return; }
                 catch (AggregateException) { Thread.Sleep(100); }
             }
         }

@@ -10,7 +10,9 @@ namespace Norrorio.App.Code.Services
         private static JObject Settings;
 
         /// <summary>
-        /// A value of the embedded settings file (Settings.json), or null for an unknown key.
+        /// A value of the embedded settings file (Settings.json), or null for an unknown key. The
+        /// environment variable NORRORIO_APIURL, where set, moves every address of the API
+        /// replacement to another one on this machine (tests run it on a free port).
         /// </summary>
         public static string GetSettingsValue(string Key)
         {
@@ -22,7 +24,9 @@ namespace Norrorio.App.Code.Services
                     Settings = JObject.Parse(Reader.ReadToEnd());
                 }
             }
-            return (string)Settings[Key];
+            var ApiUrl = System.Environment.GetEnvironmentVariable("NORRORIO_APIURL");
+            var Value = (string)Settings[Key];
+            return string.IsNullOrEmpty(ApiUrl) ? Value : Value?.Replace((string)Settings["APIUrl"], ApiUrl);
         }
 
         /// <summary>
