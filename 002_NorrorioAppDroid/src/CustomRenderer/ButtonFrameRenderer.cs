@@ -3,6 +3,8 @@ using Norrorio.App.Controls;
 using Xamarin.Forms.Material.Android;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Norrorio.App.Controls.ButtonFrame), typeof(Norrorio.App.Droid.CustomRenderer.ButtonFrameRenderer))]
+
 namespace Norrorio.App.Droid.CustomRenderer
 {
     /// <summary>

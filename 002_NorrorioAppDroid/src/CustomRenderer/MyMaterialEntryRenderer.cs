@@ -3,6 +3,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Material.Android;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.Entry), typeof(Norrorio.App.Droid.CustomRenderer.MyMaterialEntryRenderer), new[] { typeof(Xamarin.Forms.VisualMarker.MaterialVisual) })]
+
 namespace Norrorio.App.Droid.CustomRenderer
 {
     public class MyMaterialEntryRenderer : MaterialEntryRenderer

@@ -1,6 +1,8 @@
 using Android.Content;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.Slider), typeof(Norrorio.App.Droid.CustomRenderer.NorrorioSliderRenderer))]
+
 namespace Norrorio.App.Droid.CustomRenderer
 {
     public class NorrorioSliderRenderer : SliderRenderer

@@ -6,6 +6,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using System.ComponentModel;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Norrorio.App.Controls.StandardDatepicker), typeof(Norrorio.App.Droid.CustomRenderer.StandardDatePickerRenderer))]
+
 namespace Norrorio.App.Droid.CustomRenderer;
 
 public class StandardDatePickerRenderer : DatePickerRenderer

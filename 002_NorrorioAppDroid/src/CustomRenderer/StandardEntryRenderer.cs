@@ -6,6 +6,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using System.ComponentModel;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Norrorio.App.Controls.StandardEntry), typeof(Norrorio.App.Droid.CustomRenderer.StandardEntryRenderer))]
+
 namespace Norrorio.App.Droid.CustomRenderer;
 
 public class StandardEntryRenderer : EntryRenderer

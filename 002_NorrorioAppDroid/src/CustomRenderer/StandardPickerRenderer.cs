@@ -6,6 +6,8 @@ using Xamarin.Forms.Platform.Android;
 using System.ComponentModel;
 using Android.Widget;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Norrorio.App.Controls.StandardPicker), typeof(Norrorio.App.Droid.CustomRenderer.StandardPickerRenderer))]
+
 namespace Norrorio.App.Droid.CustomRenderer;
 
 public class StandardPickerRenderer : PickerRenderer
