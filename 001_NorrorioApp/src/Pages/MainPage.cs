@@ -19,6 +19,8 @@ namespace Norrorio.App.Pages
         public static readonly List<MenuItem> Entries = new List<MenuItem>()
         {
             new MenuItem { Title = AppEntries.LABEL_Menu_Overview, TargetType = typeof(OverviewPage), Order = 0 },
+            new MenuItem { Title = AppEntries.LABEL_Menu_MiniSurveys, TargetType = typeof(Tools.MiniSurveyManagement), Order = 20 },
+            new MenuItem { Title = AppEntries.LABEL_Menu_MiniSurveyParticipation, TargetType = typeof(Tools.MiniSurveyParticipation), Order = 21 },
             new MenuItem { Title = AppEntries.LABEL_Logout, Order = 99 },
         };
 

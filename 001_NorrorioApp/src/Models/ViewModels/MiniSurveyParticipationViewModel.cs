@@ -6,11 +6,186 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Net;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Input;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
 namespace Norrorio.App.Models.ViewModels
 {
+    /// <summary>
+    /// The participation screen: one card for each unanswered question of other members' active
+    /// surveys. A card is answered, liked or disliked, swiped away or its survey reported.
+    /// </summary>
+    public class MiniSurveyParticipationViewModel : INotifyPropertyChanged
+    {
+        public MiniSurveyParticipationViewModel()
+        {
+            AnswerQuestionCommand = new Command<MiniSurveyParticipationQuestionViewModel>(async Q => await AnswerQuestion(Q));
+            LikeSurveyCommand = new Command<MiniSurveyParticipationQuestionViewModel>(async Q => await Vote(Q, true));
+            DislikeSurveyCommand = new Command<MiniSurveyParticipationQuestionViewModel>(async Q => await Vote(Q, false));
+            ReportSurveyCommand = new Command<MiniSurveyParticipationQuestionViewModel>(async Q => await ShowReport(Q));
+            ReportSurveyCommand2 = new Command<Int32>(async ReasonID => await ReportSurvey(ReasonID));
+            HideReportReasonsCommand = new Command(() => ShowReportReasons = false);
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public ObservableCollection<MiniSurveyParticipationQuestionViewModel> Questions { get; } = new ObservableCollection<MiniSurveyParticipationQuestionViewModel>();
+
+        public ObservableCollection<MiniSurveyParticipationReportReasonViewModel> ReportReasons { get; } = new ObservableCollection<MiniSurveyParticipationReportReasonViewModel>();
+
+        private Boolean _ShowQuestions, _ShowLoading, _ShowNoSurveys, _ShowError, _ShowReportReasons;
+        public Boolean ShowQuestions { get => _ShowQuestions; set => Set(ref _ShowQuestions, value); }
+        public Boolean ShowLoading { get => _ShowLoading; set => Set(ref _ShowLoading, value); }
+        public Boolean ShowNoSurveys { get => _ShowNoSurveys; set => Set(ref _ShowNoSurveys, value); }
+        public Boolean ShowError { get => _ShowError; set => Set(ref _ShowError, value); }
+        public Boolean ShowReportReasons { get => _ShowReportReasons; set => Set(ref _ShowReportReasons, value); }
+
+        // The survey whose report reasons are shown.
+        private Int32 ReportedMiniSurveyID;
+
+        public ICommand AnswerQuestionCommand { get; private set; }
+        public ICommand LikeSurveyCommand { get; private set; }
+        public ICommand DislikeSurveyCommand { get; private set; }
+        public ICommand ReportSurveyCommand { get; private set; }
+        public ICommand ReportSurveyCommand2 { get; private set; }
+        public ICommand HideReportReasonsCommand { get; private set; }
+
+        public async void LoadQuestions()
+        {
+            ShowLoading = true;
+            var Response = await MiniSurveyController.GetSurveys();
+            ShowLoading = false;
+            if (Response.Success == false || Response.StatusCode != HttpStatusCode.OK)
+            {
+                ShowFailure();
+                return;
+            }
+            Questions.Clear();
+            foreach (var MS in Response.Data)
+            {
+                foreach (var Q in MS.Questions.OrderBy(x => x.Order))
+                {
+                    Questions.Add(new MiniSurveyParticipationQuestionViewModel(MS, Q));
+                }
+            }
+            ShowQuestions = Questions.Count > 0;
+            ShowNoSurveys = Questions.Count == 0;
+        }
+
+        /// <summary>
+        /// A card swiped away unanswered is skipped. After the last card the screen offers to
+        /// create an own survey.
+        /// </summary>
+        public void QuestionSwiped(MiniSurveyParticipationQuestionViewModel Q)
+        {
+            Q.Skipped = Q.Answered == false;
+            if (Q == Questions.LastOrDefault())
+            {
+                ShowQuestions = false;
+                ShowNoSurveys = true;
+            }
+        }
+
+        /// <summary>
+        /// Sends the chosen items. The card is then replaced by one made from the counted survey,
+        /// answered, with the same items chosen, so it shows the result.
+        /// </summary>
+        private async Task AnswerQuestion(MiniSurveyParticipationQuestionViewModel Q)
+        {
+            var Chosen = Q.QuestionItems.Where(x => x.Selected).ToList();
+            if (Chosen.Count == 0)
+            {
+                return;
+            }
+            ShowLoading = true;
+            var Response = await MiniSurveyController.AnswerQuestion(new MiniSurveyQuestion() { ID = Q.ID, QuestionItems = Chosen.Select(x => new MiniSurveyQuestionItem() { ID = x.ID }).ToList() });
+            ShowLoading = false;
+            if (Response.Success == false || Response.StatusCode != HttpStatusCode.OK)
+            {
+                ShowFailure();
+                return;
+            }
+            var Answered = new MiniSurveyParticipationQuestionViewModel(Response.Data, Response.Data.Questions.First(x => x.ID == Q.ID));
+            foreach (var Item in Answered.QuestionItems)
+            {
+                Item.SetSelected(Chosen.Any(x => x.ID == Item.ID));
+            }
+            Answered.Answered = true;
+            Questions[Questions.IndexOf(Q)] = Answered;
+        }
+
+        /// <summary>
+        /// Like and dislike toggle: the same vote again takes it back, the other vote replaces it.
+        /// Every card of the survey shows the new vote.
+        /// </summary>
+        private async Task Vote(MiniSurveyParticipationQuestionViewModel Q, Boolean Like)
+        {
+            var Liked = Like && Q.Liked == false;
+            var Disliked = Like == false && Q.Disliked == false;
+            foreach (var Card in Questions.Where(x => x.MiniSurveyID == Q.MiniSurveyID))
+            {
+                Card.Likes += (Liked ? 1 : 0) - (Card.Liked ? 1 : 0);
+                Card.Dislikes += (Disliked ? 1 : 0) - (Card.Disliked ? 1 : 0);
+                Card.Liked = Liked;
+                Card.Disliked = Disliked;
+            }
+            await MiniSurveyController.LikeSurvey(new MiniSurvey() { ID = Q.MiniSurveyID, Liked = Liked, Disliked = Disliked });
+        }
+
+        /// <summary>
+        /// Shows the report reasons for the card's survey; they are loaded once.
+        /// </summary>
+        private async Task ShowReport(MiniSurveyParticipationQuestionViewModel Q)
+        {
+            ReportedMiniSurveyID = Q.MiniSurveyID;
+            if (ReportReasons.Count == 0)
+            {
+                var Response = await MiniSurveyController.GetReportReasons();
+                if (Response.Success && Response.StatusCode == HttpStatusCode.OK)
+                {
+                    foreach (var RR in Response.Data)
+                    {
+                        ReportReasons.Add(new MiniSurveyParticipationReportReasonViewModel(RR));
+                    }
+                }
+            }
+            ShowReportReasons = ReportReasons.Count > 0;
+        }
+
+        /// <summary>
+        /// Reports the survey with the chosen reason; the cards load again without it.
+        /// </summary>
+        private async Task ReportSurvey(Int32 ReasonID)
+        {
+            ShowReportReasons = false;
+            var Response = await MiniSurveyController.ReportSurvey(new MiniSurveyReport() { MiniSurveyID = ReportedMiniSurveyID, ReportReasonID = ReasonID });
+            if (Response.Success && Response.StatusCode == HttpStatusCode.OK)
+            {
+                LoadQuestions();
+            }
+            else
+            {
+                ShowFailure();
+            }
+        }
+
+        private void ShowFailure()
+        {
+            ShowQuestions = false;
+            ShowNoSurveys = false;
+            ShowError = true;
+        }
+
+        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
+        {
+            Field = Value;
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
+        }
+    }
+
     /// <summary>
     /// View model for one poll question on the participation screen. It copies the question's
     /// fields and the poll's like, dislike and participation counts, and wraps each answer in an

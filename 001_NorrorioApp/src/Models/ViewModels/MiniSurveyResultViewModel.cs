@@ -110,7 +110,7 @@ namespace Norrorio.App.Models.ViewModels
 
         /// <summary>
         /// The caller cannot await this, so completion is visible only through the three Show
-        /// flags. Questions are appended to the existing collection, not replaced.
+        /// flags. The loaded questions replace those of an earlier load.
         /// </summary>
         public async void LoadResult(Int32 MiniSurveyID)
         {
@@ -122,6 +122,7 @@ namespace Norrorio.App.Models.ViewModels
                 ShowLoading = false;
                 ShowResult = true;
                 Result = response.Data;
+                _Questions.Clear();
                 foreach (var Q in response.Data.Questions)
                 {
                     _Questions.Add(new MiniSurveyResultQuestionViewModel(Q, response.Data.Participations, response.Data.Breaks, response.Data.UserBreaks));

@@ -6,12 +6,29 @@ using Norrorio.App.Models;
 using Norrorio.App.Models.ViewModels;
 using Norrorio.App.Controls;
 using ToolbarItem = Norrorio.App.Controls.ToolbarItem;
+using MenuItem = Xamarin.Forms.MenuItem;
 
 namespace Norrorio.App.Pages.Tools
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MiniSurveyManagement : ContentPage
     {
+        private AbsoluteLayout Loading;
+        private ScrollView Surveys;
+
+        public MiniSurveyManagement()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Loads the list on every appearance, so it is current after a new survey or a result.
+        /// </summary>
+        private void ContentPage_Appearing(object sender, EventArgs e)
+        {
+            ((MiniSurveyManagementViewModel)BindingContext).LoadSurveys();
+        }
+
         /// <summary>
         /// Loading is added first, so Surveys and noSurveys draw above it; visibility bindings
         /// decide which layer shows.
@@ -110,6 +127,8 @@ namespace Norrorio.App.Pages.Tools
                 surveyFrame.SetBinding(IsVisibleProperty, nameof(MiniSurveyManagementViewModel.ShowNewSurvey));
                 return surveyFrame;
             });
+            // Each survey is shown as the row that bt builds.
+            miniSurveys.ItemTemplate = new DataTemplate(new bt().LoadDataTemplate);
 
             RefreshView refreshView = new RefreshView()
             {

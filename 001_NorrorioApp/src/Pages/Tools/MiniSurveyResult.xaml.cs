@@ -41,7 +41,7 @@ namespace Norrorio.App.Pages.Tools
                     // Before the row has been laid out its size is not positive, so no animation
                     // runs.
                     if(parent.Height > 0 && parent.Width > 0){
-                         var bounds = new Rectangle(0, 0, parent.Width * (viewModel.Result / 100), parent.Height);
+                         var bounds = new Rectangle(0, 0, parent.Width * (viewModel.Result / 100.0), parent.Height);
 
                          target.LayoutTo(bounds, 500);
                     }
