@@ -26,5 +26,11 @@ namespace Norrorio.App
 		  : base(handle, transer)
 		{
 		}
+
+		public override void OnCreate()
+		{
+			base.OnCreate();
+			new XCTInitCaller().CallInit();
+		}
 	}
 }
