@@ -105,16 +105,22 @@ namespace Android.Gms.Location
 			if (!Phone.IsGranted (Manifest.Permission.AccessFineLocation))
 				return Tasks.Task.FromException (new Java.Lang.Exception ("SecurityException: missing ACCESS_FINE_LOCATION"));
 			lock (Phone.Geofences)
-				foreach (var g in geofencingRequest.Geofences)
+				foreach (var g in geofencingRequest.Geofences) {
 					Phone.Geofences [g.RequestId] = (g, pendingIntent);
+					Phone.Show ("[geofence added] " + g);
+				}
 			return Tasks.Task.FromResult (null);
 		}
 
 		public Tasks.Task RemoveGeofences (PendingIntent pendingIntent)
 		{
-			lock (Phone.Geofences)
-				foreach (var id in Phone.Geofences.Where (e => SameTarget (e.Value.Intent, pendingIntent)).Select (e => e.Key).ToList ())
+			lock (Phone.Geofences) {
+				var ids = Phone.Geofences.Where (e => SameTarget (e.Value.Intent, pendingIntent)).Select (e => e.Key).ToList ();
+				foreach (var id in ids)
 					Phone.Geofences.Remove (id);
+				if (ids.Count > 0)
+					Phone.Show ("[geofences removed] " + string.Join (", ", ids));
+			}
 			return Tasks.Task.FromResult (null);
 		}
 

@@ -14,6 +14,7 @@ using Xamarin.Essentials;
 using Intent = Android.Content.Intent;
 using Permission = Android.Content.PM.Permission;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Norrorio.App.Droid.Code.Services.GeoSpotService))]
 namespace Norrorio.App.Droid.Code.Services
 {
     public class GeoSpotService : IGeoSpotService
@@ -178,7 +179,7 @@ namespace Norrorio.App.Droid.Code.Services
 
         public void ShowGeoSpotNotification()
         {
-            var ps = new Droid.PushService();
+            var ps = new Droid.Code.Services.PushService();
 
             ps.ShowNotification("TODO GeoSpot NotificationTitle", "TODO GeoSpot NotificationBody");
             // Marks that geofencing still needs setting up; a later successful update removes this
