@@ -56,5 +56,21 @@ namespace Norrorio.Tests
             Assert.Equal(Control.Context.ToPixels(4), Background.CornerRadius);
             Assert.Equal((int)Control.Context.ToPixels(5), Control.PaddingLeft);
         }
+    
+        [Fact]
+        public void MapDrawsTaskPinsAndItsInfoWindowOpensTheTask()
+        {
+            var Map = new NorrorioMap();
+            var Pin = new Xamarin.Forms.Maps.Pin { Label = "Bakery", Position = new Xamarin.Forms.Maps.Position(52.5, 13.4) };
+            Map.Pins.Add(Pin);
+            Map.CustomPins.Add(new NorrorioPin { Pin = Pin, TaskDefinition = new Norrorio.App.Models.TaskDefinition { Title = "Photo the shelf", LocationDescription = "Main street 1", EndDate = new System.DateTime(2030, 1, 31), BonusPoints = 40 } });
+            Show(Map);
+
+            var Window = Tap("Bakery");
+            Assert.Contains("Main street 1", Window);
+            Assert.Contains("40", Window);
+
+            Assert.Contains("Photo the shelf", Tap("info window Bakery"));
+        }
     }
 }

@@ -26,6 +26,9 @@ namespace Android.Views
 	{
 		readonly Dictionary<int, View> children = new Dictionary<int, View> ();
 
+		/// <summary>The views of this view's layout that the app looked up, in that order.</summary>
+		public IEnumerable<View> FoundViews => children.Values;
+
 		public View (Context context) => Context = context;
 
 		public Context Context { get; }

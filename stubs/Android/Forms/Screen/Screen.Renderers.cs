@@ -15,7 +15,7 @@ namespace Xamarin.Forms.Platform.Android
     public static partial class Screen
     {
         static readonly ConditionalWeakTable<VisualElement, IVisualElementRenderer> renderers = new ConditionalWeakTable<VisualElement, IVisualElementRenderer>();
-        static readonly ConditionalWeakTable<GoogleMap, Marker> infoWindows = new ConditionalWeakTable<GoogleMap, Marker>();
+        static readonly ConditionalWeakTable<GoogleMap, Tuple<Marker, global::Android.Views.View>> infoWindows = new ConditionalWeakTable<GoogleMap, Tuple<Marker, global::Android.Views.View>>();
 
         /// <summary>The renderer registered for the element, made once per element; null when none is registered.</summary>
         public static IVisualElementRenderer RendererFor(VisualElement element)
@@ -74,13 +74,14 @@ namespace Xamarin.Forms.Platform.Android
                 {
                     Add(marker, "marker " + marker.Title, tap: () =>
                     {
-                        infoWindows.AddOrUpdate(google, marker);
-                        google.ShowInfoWindow(marker);
+                        infoWindows.AddOrUpdate(google, Tuple.Create(marker, google.ShowInfoWindow(marker)));
                     });
-                    if (infoWindows.TryGetValue(google, out var open) && open == marker)
+                    if (infoWindows.TryGetValue(google, out var open) && open.Item1 == marker)
                     {
                         depth++;
                         Add(marker, "info window " + marker.Title, tap: () => google.PerformInfoWindowClick(marker));
+                        foreach (var text in open.Item2?.FoundViews.OfType<global::Android.Widget.TextView>() ?? Enumerable.Empty<global::Android.Widget.TextView>())
+                            Add(text, text.Text);
                         depth--;
                     }
                 }
