@@ -52,7 +52,7 @@ namespace IO.Adjoe.Sdk
         static IntPtr Validate(IntPtr handle)
         {
             if (!global::Android.Runtime.JNIEnv.IsInstanceOf(handle, java_class_ref))
-                throw new global::System.InvalidCastException($"Unable to convert instance of type '{global::Android.Runtime.JNIEnv.GetClassNameFromInstance (handle)}' to type 'io.adjoe.sdk.AdjoePayoutListener'.");
+                throw new global::System.InvalidCastException($"Unable to convert instance of type '{(global::Android.Runtime.JNIEnv.GetClassNameFromInstance (handle))}' to type 'io.adjoe.sdk.AdjoePayoutListener'.");
             return handle;
         }
 
@@ -280,7 +280,7 @@ namespace IO.Adjoe.Sdk
         static IntPtr Validate(IntPtr handle)
         {
             if (!global::Android.Runtime.JNIEnv.IsInstanceOf(handle, java_class_ref))
-                throw new global::System.InvalidCastException($"Unable to convert instance of type '{global::Android.Runtime.JNIEnv.GetClassNameFromInstance (handle)}' to type 'io.adjoe.sdk.AdjoeRewardListener'.");
+                throw new global::System.InvalidCastException($"Unable to convert instance of type '{(global::Android.Runtime.JNIEnv.GetClassNameFromInstance (handle))}' to type 'io.adjoe.sdk.AdjoeRewardListener'.");
             return handle;
         }
 
@@ -470,7 +470,7 @@ namespace IO.Adjoe.Sdk
         static IntPtr Validate(IntPtr handle)
         {
             if (!global::Android.Runtime.JNIEnv.IsInstanceOf(handle, java_class_ref))
-                throw new global::System.InvalidCastException($"Unable to convert instance of type '{global::Android.Runtime.JNIEnv.GetClassNameFromInstance (handle)}' to type 'io.adjoe.sdk.AdjoeUsageManagerCallback'.");
+                throw new global::System.InvalidCastException($"Unable to convert instance of type '{(global::Android.Runtime.JNIEnv.GetClassNameFromInstance (handle))}' to type 'io.adjoe.sdk.AdjoeUsageManagerCallback'.");
             return handle;
         }
 
@@ -589,7 +589,7 @@ namespace IO.Adjoe.Sdk
         /// is needed.
         /// </summary>
         [global::Android.Runtime.Register(".ctor", "()V", "")]
-        public NotificationBroadcastReceiver() : base(IntPtr.Zero, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)
+        public unsafe NotificationBroadcastReceiver() : base(IntPtr.Zero, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)
         {
             // A handle is already set when the Java object was created first and this constructor
             // runs only to attach the managed peer. Returning here keeps the peer bound to that

@@ -1,4 +1,4 @@
-// Stand-in for Android.Content.Intent: action, extras, target component class and flags.
+// Stand-in for Android.Content.Intent: action, extras, target component (class or Java class name) and flags.
 using System;
 using System.Collections.Generic;
 using Android.OS;
@@ -41,6 +41,9 @@ namespace Android.Content
 		/// <summary>The app class this intent is addressed to (Intent(Context, Type)).</summary>
 		public Type ComponentType { get; set; }
 
+		/// <summary>The component this intent names by its Java class (SetClassName), e.g. an activity of an SDK.</summary>
+		public string ClassName { get; set; }
+
 		public ActivityFlags Flags { get; set; }
 
 		public ICollection<string> Categories { get; } = new List<string> ();
@@ -50,6 +53,12 @@ namespace Android.Content
 		public Intent AddFlags (ActivityFlags flags)
 		{
 			Flags |= flags;
+			return this;
+		}
+
+		public Intent SetClassName (string packageName, string className)
+		{
+			ClassName = packageName + "/" + className;
 			return this;
 		}
 
@@ -78,6 +87,6 @@ namespace Android.Content
 		public bool HasExtra (string name) => Extras.ContainsKey (name);
 
 		public override string ToString ()
-			=> $"Intent {{ {(Action != null ? "act=" + Action + " " : "")}{(ComponentType != null ? "cmp=" + ComponentType.FullName + " " : "")}{(Flags != 0 ? "flg=" + Flags + " " : "")}}}";
+			=> $"Intent {{ {(Action != null ? "act=" + Action + " " : "")}{(ComponentType != null ? "cmp=" + ComponentType.FullName + " " : "")}{(ClassName != null ? "cmp=" + ClassName + " " : "")}{(Flags != 0 ? "flg=" + Flags + " " : "")}}}";
 	}
 }

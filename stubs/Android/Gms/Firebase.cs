@@ -69,7 +69,10 @@ namespace Google.Ads.Identifier
 {
 	public partial class AdvertisingIdClient : Java.Lang.Object
 	{
-		public static Info GetAdvertisingIdInfo (Context context) => new Info (Phone.AdvertisingId);
+		/// <summary>Fails as on a phone without Google Play services.</summary>
+		public static Info GetAdvertisingIdInfo (Context context) => Phone.PlayServicesAvailable
+			? new Info (Phone.AdvertisingId)
+			: throw new Java.Lang.Exception ("GooglePlayServicesNotAvailableException");
 
 		public partial class Info : Java.Lang.Object
 		{

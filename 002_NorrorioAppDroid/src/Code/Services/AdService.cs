@@ -16,6 +16,7 @@ using Xamarin.Essentials;
 using Plugin.CurrentActivity;
 
 
+[assembly: Xamarin.Forms.Dependency(typeof(Norrorio.App.Droid.Code.Services.AdService))]
 namespace Norrorio.App.Droid.Code.Services
 {
     public class AdService : IAdService
@@ -110,9 +111,7 @@ namespace Norrorio.App.Droid.Code.Services
                     // 1994.
                     oCurrentCalendar.Set(CalendarField.Year, DateTime.Now.Year - gamingworld.Age);
                     oCurrentCalendar.Set(CalendarField.Month, 0);
-                    // Day 0 rolls back a day, so the date lands on the last day of the previous
-                    // year, e.g. 31 Dec 1993, one year earlier than the age implies.
-                    oCurrentCalendar.Set(CalendarField.DayOfMonth, 0);
+                    oCurrentCalendar.Set(CalendarField.DayOfMonth, 1);
                     currentJavaDateOfBirth = oCurrentCalendar.Time;
 
 
