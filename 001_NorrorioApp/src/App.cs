@@ -1,4 +1,5 @@
 using Norrorio.App.Code.Converter;
+using Norrorio.App.Models.ViewModels.User;
 using Norrorio.App.Pages.Login;
 using Xamarin.Forms;
 
@@ -12,6 +13,7 @@ namespace Norrorio.App
     {
         public App()
         {
+            SettingsViewModel.ApplySavedLanguage();
             Resources.Add("InverseBoolConverter", new InverseBoolConverter());
             Resources.Add("NullConverter", new NullConverter());
             Resources.Add("EmptyStringConverter", new EmptyStringConverter());

@@ -19,6 +19,7 @@ namespace Norrorio.App.Pages
         public static readonly List<MenuItem> Entries = new List<MenuItem>()
         {
             new MenuItem { Title = AppEntries.LABEL_Menu_Overview, TargetType = typeof(OverviewPage), Order = 0 },
+            new MenuItem { Title = AppEntries.LABEL_Settings, TargetType = typeof(SettingsPage), Order = 90 },
             new MenuItem { Title = AppEntries.LABEL_Logout, Order = 99 },
         };
 

@@ -86,6 +86,12 @@ namespace StandIn
 				Phone.GpsEnabled = args [0] == "on";
 				Phone.Show ("[device] GPS " + args [0]);
 				return true;
+			case "playservices":
+				if (args.Length != 1 || (args [0] != "on" && args [0] != "off"))
+					return Usage ("playservices on|off");
+				Phone.PlayServicesAvailable = args [0] == "on";
+				Phone.Show ("[device] Google Play services " + args [0]);
+				return true;
 			case "volume":
 				if (args.Length != 1 || !int.TryParse (args [0], out var volume))
 					return Usage ("volume N");

@@ -1,3 +1,4 @@
+using System.Linq;
 using Norrorio.App.Code;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -6,9 +7,27 @@ namespace Norrorio.App.Pages.Common
 {
     public partial class TermsPage : ContentPage
     {
+        private StackLayout slTerms;
+        private Label lblAGB2Text, lblAGB3Text, lblPrivacyText;
+
         /// <summary>
-        /// Builds the page in code; most section bodies start hidden, so a body shows only if other
-        /// code sets its IsVisible.
+        /// Builds the page; a tap on a section's header shows or hides the section's body.
+        /// </summary>
+        public TermsPage()
+        {
+            InitializeComponent();
+
+            foreach (var Section in slTerms.Children.OfType<Frame>().Select(x => (StackLayout)x.Content))
+            {
+                var Tap = new TapGestureRecognizer();
+                Tap.Tapped += (s, e) => Section.Children[1].IsVisible = !Section.Children[1].IsVisible;
+                Section.Children[0].GestureRecognizers.Add(Tap);
+            }
+        }
+
+        /// <summary>
+        /// Builds the page in code; most section bodies start hidden and show when the constructor's
+        /// header tap sets their IsVisible.
         /// </summary>
         private void InitializeComponent()
         {
