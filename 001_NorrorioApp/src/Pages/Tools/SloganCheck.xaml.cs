@@ -1,8 +1,13 @@
 using LabelHtml.Forms.Plugin.Abstractions;
 using Norrorio.App.Code;
+using Norrorio.App.Code.Controller;
 using Norrorio.App.Controls;
+using Norrorio.App.Models;
 using MLToolkit.Forms.SwipeCardView.Core;
+using ResourcesApp;
+using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -39,6 +44,18 @@ namespace Norrorio.App.Pages.Tools
         private BRANDPulseNXT nxtSC;
         private Button btnSCD_NextSlogan;
         private Label lblSCDErrorMessage;
+
+        private readonly SloganCheckViewModel ViewModel;
+        private readonly List<SloganCheckDimensionVote> Votes = new List<SloganCheckDimensionVote>();
+        private List<Dimension> Dimensions;
+        private int CurrentSlogan;
+        private bool Started;
+
+        public SloganCheckPage(SloganCheckViewModel ViewModel)
+        {
+            InitializeComponent();
+            BindingContext = this.ViewModel = ViewModel;
+        }
 
         /// <summary>
         /// Runs the Localization markup extension outside XAML, so no service provider is given and
@@ -361,6 +378,160 @@ namespace Norrorio.App.Pages.Tools
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 Children = { mainLayout }
             };
+        }
+
+        private void ContentPage_Appearing(object sender, EventArgs e)
+        {
+            // A sideways swipe moves the card, it must not open the menu.
+            if (Application.Current.MainPage is FlyoutPage Flyout)
+                Flyout.IsGestureEnabled = false;
+            if (Started)
+                return;
+            Started = true;
+            svSwipeIntroduction.IsVisible = true;
+        }
+
+        private void ContentPage_Disappearing(object sender, EventArgs e)
+        {
+            if (Application.Current.MainPage is FlyoutPage Flyout)
+                Flyout.IsGestureEnabled = true;
+        }
+
+        private async void btnCloseIntroduction_Clicked(object sender, EventArgs e)
+        {
+            svSwipeIntroduction.IsVisible = false;
+            slLoading.IsVisible = lblLoadingSlogans.IsVisible = true;
+            var List = await SloganCheckController.GetSloganCheckList();
+            slLoading.IsVisible = lblLoadingSlogans.IsVisible = false;
+            if (!List.Success)
+            {
+                ShowError();
+                return;
+            }
+            if (List.Data.Slogans.Count == 0)
+            {
+                slInfo.IsVisible = icoNoSlogans.IsVisible = lblNoSlogans.IsVisible = true;
+                return;
+            }
+            Dimensions = List.Data.Dimensions;
+            for (int i = 0; i < List.Data.Slogans.Count; i++)
+            {
+                List.Data.Slogans[i].Position = i + 1;
+                List.Data.Slogans[i].MaxPosition = List.Data.Slogans.Count;
+            }
+            ViewModel.Slogans = new ObservableCollection<SloganCheck>(List.Data.Slogans);
+            SwipeCardView.IsVisible = true;
+        }
+
+        /// <summary>
+        /// Tints the cards while one is dragged past the threshold: green to the right (yes), red to the left.
+        /// </summary>
+        private void SwipeCardView_Dragging(object sender, DraggingCardEventArgs e)
+        {
+            SwipeCardView.BackgroundColor = e.Position != DraggingCardPosition.OverThreshold ? Color.Transparent
+                : e.Direction == SwipeCardDirection.Right ? Color.FromHex("#B0E566") : Color.Red;
+        }
+
+        /// <summary>
+        /// Right is a yes, left a no. After the last card the dimensions introduction follows.
+        /// </summary>
+        private void SwipeCardView_Swiped(object sender, SwipedCardEventArgs e)
+        {
+            var Slogan = (SloganCheck)e.Item;
+            Votes.Add(new SloganCheckDimensionVote { SloganCheckID = Slogan.ID, SwipeValue = e.Direction == SwipeCardDirection.Right, IsTest = Slogan.IsTest });
+            if (Votes.Count < ViewModel.Slogans.Count)
+                return;
+            SwipeCardView.IsVisible = false;
+            svIntroductionSCD.IsVisible = true;
+        }
+
+        private void btnCloseIntroductionSCD_Clicked(object sender, EventArgs e)
+        {
+            svIntroductionSCD.IsVisible = false;
+            slSCDimensions.IsVisible = true;
+            ShowSlogan(0);
+        }
+
+        /// <summary>
+        /// Keeps the ratings of the shown slogan and shows the next one; after the last one the votes are sent.
+        /// </summary>
+        private async void btnSCD_NextSlogan_Clicked(object sender, EventArgs e)
+        {
+            if (!nxtSC.AllRated)
+            {
+                lblSCDErrorMessage.Text = AppEntries.ERROR_BRANDPulse_NXT_NotRated;
+                lblSCDErrorMessage.IsVisible = true;
+                return;
+            }
+            Votes[CurrentSlogan].DimensionValues = new Dictionary<int, byte>(nxtSC.Values);
+            if (CurrentSlogan + 1 < Votes.Count)
+            {
+                ShowSlogan(CurrentSlogan + 1);
+                return;
+            }
+
+            slSCDimensions.IsVisible = false;
+            slLoading.IsVisible = lblSendVotes.IsVisible = true;
+            var Result = await SloganCheckController.SaveVotes(Votes);
+            slLoading.IsVisible = lblSendVotes.IsVisible = false;
+            if (!Result.Success)
+            {
+                ShowError();
+                return;
+            }
+            slInfo.IsVisible = icoThxVote.IsVisible = lblThxVote.IsVisible = true;
+        }
+
+        private async void btnBackToOverview_Clicked(object sender, EventArgs e)
+        {
+            await Navigation.PopAsync();
+        }
+
+        private void ShowSlogan(int Index)
+        {
+            CurrentSlogan = Index;
+            lblSCDimensionsSlogan.Text = ViewModel.Slogans[Index].Slogan;
+            lblSCDimensionsProgress.Text = (Index + 1) + " / " + Votes.Count;
+            lblSCDErrorMessage.IsVisible = false;
+            nxtSC.Dimensions = Dimensions;
+        }
+
+        private void ShowError()
+        {
+            lblSaveError.Text = AppEntries.TEXT_AppError;
+            slInfo.IsVisible = lblSaveError.IsVisible = true;
+        }
+
+        /// <summary>
+        /// The swipe card of one slogan: its place in the row ("2 / 5") and the slogan.
+        /// </summary>
+        private class SloganCardTemplate
+        {
+            public SloganCheckPage root;
+
+            public object LoadDataTemplate()
+            {
+                var Progress = new Label { FontSize = 12, FontAttributes = FontAttributes.Bold, HorizontalOptions = LayoutOptions.End };
+                Progress.SetBinding(Label.TextProperty, new MultiBinding
+                {
+                    Bindings = { new Binding(nameof(SloganCheck.Position)), new Binding(nameof(SloganCheck.MaxPosition)) },
+                    StringFormat = "{0} / {1}"
+                });
+                var Slogan = new Label
+                {
+                    FontSize = 25,
+                    FontAttributes = FontAttributes.Bold,
+                    HorizontalTextAlignment = TextAlignment.Center,
+                    VerticalOptions = LayoutOptions.CenterAndExpand
+                };
+                Slogan.SetBinding(Label.TextProperty, nameof(SloganCheck.Slogan));
+                return new Frame
+                {
+                    HasShadow = true,
+                    Padding = new Thickness(15),
+                    Content = new StackLayout { Children = { Progress, Slogan } }
+                };
+            }
         }
     }
 }

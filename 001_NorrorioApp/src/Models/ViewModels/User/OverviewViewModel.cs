@@ -80,6 +80,10 @@ namespace Norrorio.App.Models.ViewModels.User
                 }
             }
 
+            // The slogan check and BRANDPulse load their slogans / brands themselves.
+            Items.Add(new OfferwallItem { Title = ResourcesApp.AppEntries.LABEL_SloganCheck, PageType = typeof(Pages.Tools.SloganCheckPage), PagePayload = new SloganCheckViewModel() });
+            Items.Add(new OfferwallItem { Title = ResourcesApp.AppEntries.LABEL_BRANDPulse, PageType = typeof(Pages.Tools.BRANDPulsePage), PagePayload = new BRANDPulseViewModel() });
+
             Surveys.Clear();
             foreach (var Item in Items)
                 Surveys.Add(Item);
