@@ -144,5 +144,6 @@ app.MapPost("/api/Account/ReactivateMembership/{uid:int}", (HttpContext ctx, int
 });
 
 // Each area of the app has its paths in a file of its own.
+OffersAndAdsRoutes.Map(app, store);
 
 app.Run();

@@ -80,6 +80,14 @@ namespace Norrorio.App.Models.ViewModels.User
                 }
             }
 
+            // Offers and ads open their own page.
+            var Offers = await OfferwallController.GetOffers();
+            if (Offers.Success && Offers.StatusCode == HttpStatusCode.OK)
+                Items.AddRange(Offers.Data.Select(x => new OfferwallItem { Category = OfferwallItemCategory.Points, Title = x.Name, Points = x.Bonuspoints, Icon = x.Icon, Description = x.Description, PageType = typeof(Pages.Tools.OfferwallPage), PagePayload = x }));
+            var Ads = await AdTrackController.GetAds();
+            if (Ads.Success && Ads.StatusCode == HttpStatusCode.OK)
+                Items.AddRange(Ads.Data.Select(x => new OfferwallItem { Title = x.Subject, Description = x.IntroText, PageType = typeof(Pages.Tools.AdTrackPage), PagePayload = x }));
+
             Surveys.Clear();
             foreach (var Item in Items)
                 Surveys.Add(Item);
