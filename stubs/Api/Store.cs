@@ -11,7 +11,9 @@ namespace Norrorio.Api
 
         /// <summary>The whole seed document; an area keeps its data under a key of its own.</summary>
         public JsonNode Data { get; }
-        readonly Dictionary<string, (int UserID, DateTime Expires)> Tokens = new();
+        // Tokens are signed rather than kept, so they stay valid when the server restarts (as the
+        // app keeps its token across starts).
+        static readonly byte[] TokenKey = System.Text.Encoding.UTF8.GetBytes("norrorio-api-stand-in");
 
         /// <summary>The server's log: one line a request (method, path, status).</summary>
         public static List<string> Requests { get; } = new();
@@ -37,15 +39,6 @@ namespace Norrorio.Api
             return Users.Select(u => u.AsObject()).FirstOrDefault(u => (int)u["UserID"] == UserID);
         }
 
-        /// <summary>A random token for the user, valid for one day.</summary>
-        public (string Token, DateTime Expires) NewToken(int UserID)
-        {
-            var Token = Convert.ToHexString(RandomNumberGenerator.GetBytes(24));
-            var Expires = DateTime.UtcNow.AddDays(1);
-            Tokens[Token] = (UserID, Expires);
-            return (Token, Expires);
-        }
-
         /// <summary>The user of the request's bearer token when that user is UserID, else null.</summary>
         public JsonObject Authorized(HttpContext ctx, int UserID)
         {
@@ -54,12 +47,23 @@ namespace Norrorio.Api
             return User != null && (int)User["UserID"] == UserID ? User : null;
         }
 
-        /// <summary>The user a token belongs to, or null when the token is unknown or expired.</summary>
+        /// <summary>A signed token for the user, valid for one day: "UserID.ExpiryTicks.Signature".</summary>
+        public (string Token, DateTime Expires) NewToken(int UserID)
+        {
+            var Expires = DateTime.UtcNow.AddDays(1);
+            var Payload = UserID + "." + Expires.Ticks;
+            return (Payload + "." + Sign(Payload), Expires);
+        }
+
+        static string Sign(string Payload) => Convert.ToHexString(HMACSHA256.HashData(TokenKey, System.Text.Encoding.UTF8.GetBytes(Payload)));
+
+        /// <summary>The user a token belongs to, or null when the token is not one of ours or expired.</summary>
         public JsonObject UserOfToken(string Token)
         {
-            if (Token == null || !Tokens.TryGetValue(Token, out var Entry) || Entry.Expires <= DateTime.UtcNow)
+            var Parts = (Token ?? "").Split('.');
+            if (Parts.Length != 3 || Sign(Parts[0] + "." + Parts[1]) != Parts[2] || !long.TryParse(Parts[1], out var Ticks) || Ticks <= DateTime.UtcNow.Ticks)
                 return null;
-            return FindUser(Entry.UserID);
+            return FindUser(int.Parse(Parts[0]));
         }
     }
 }

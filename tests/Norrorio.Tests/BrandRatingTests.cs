@@ -81,7 +81,7 @@ namespace Norrorio.Tests
         {
             LogInAfresh("anna@example.com", 1);
             OpenTile("BRANDPulse");
-            Assert.Contains("image https://example.com/brands/nordlicht.png", Tap("Let's go"));
+            Assert.Contains("image http://127.0.0.1:5080/media/image1.png", Tap("Let's go"));
             Assert.Contains("Rate each brand you see.", Swipe("left", "right"));
             Tap("button Next");
             Assert.Contains("Nordlicht Coffee", Tap("Frame"));
