@@ -144,5 +144,7 @@ app.MapPost("/api/Account/ReactivateMembership/{uid:int}", (HttpContext ctx, int
 });
 
 // Each area of the app has its paths in a file of its own.
+RegistrationRoutes.Map(app, store);
+ExternalLoginRoutes.Map(app, store);
 
 app.Run();

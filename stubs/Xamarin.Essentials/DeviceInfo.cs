@@ -75,7 +75,8 @@ namespace Xamarin.Essentials
 
         public static Version Version => new Version(13, 0);
 
-        public static DevicePlatform Platform => DevicePlatform.Android;
+        /// <summary>Android; a test may set iOS to take the app's iPhone paths.</summary>
+        public static DevicePlatform Platform { get; set; } = DevicePlatform.Android;
 
         public static DeviceIdiom Idiom => DeviceIdiom.Phone;
 

@@ -1,6 +1,6 @@
 // Stands in for Xamarin.Essentials WebAuthenticator and AppleSignInAuthenticator: instead of a
-// browser, the sign-in page (the local API replacement) is requested directly and its redirect to
-// the callback URL is read into the result.
+// browser (or Apple's native sign-in), the sign-in page (the local API replacement) is requested
+// directly and its redirect to the callback URL is read into the result.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -81,12 +81,18 @@ namespace Xamarin.Essentials
         }
 
         /// <summary>
-        /// The native Apple sign-in exists on iOS 13 or later only; the stand-in phone is Android
-        /// (the app takes its browser flow there), so, as on Android, this is not supported.
+        /// Apple's native sign-in (iOS 13 or later; the app takes it only on an iPhone): Apple's
+        /// sign-in service is the API replacement's sign-in page for Apple (at NORRORIO_APIURL, else
+        /// http://127.0.0.1:5080/). The values come decoded, as the native sign-in gives them.
         /// </summary>
-        public static Task<WebAuthenticatorResult> AuthenticateAsync(Options options)
+        public static async Task<WebAuthenticatorResult> AuthenticateAsync(Options options)
         {
-            throw new PlatformNotSupportedException("Apple sign-in runs on iOS 13 or later only.");
+            var callbackUrl = new Uri("norrorio://callback");
+            var api = new Uri(Environment.GetEnvironmentVariable("NORRORIO_APIURL") ?? "http://127.0.0.1:5080/");
+            var result = await WebAuthenticator.AuthenticateAsync(new Uri(api, "api/Authentication/ExternalLogin?provider=Apple&redirect_uri=" + Uri.EscapeDataString(callbackUrl.ToString())), callbackUrl);
+            foreach (var key in new List<string>(result.Properties.Keys))
+                result.Properties[key] = Uri.UnescapeDataString(result.Properties[key]);
+            return result;
         }
     }
 }

@@ -2,15 +2,18 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
+using Norrorio.App.Code;
 using Norrorio.App.Code.Controller;
 using Norrorio.App.Pages;
+using Norrorio.App.Pages.Login;
 using ResourcesApp;
 using Xamarin.Forms;
 
 namespace Norrorio.App.Models.ViewModels.Login
 {
     /// <summary>
-    /// E-mail login: checks the fields, logs in and shows the main page.
+    /// E-mail login: checks the fields, logs in and shows the main page (a not yet verified user
+    /// the code verification). Also: a forgotten password, and the registration.
     /// </summary>
     public class LoginMailViewModel : INotifyPropertyChanged
     {
@@ -27,10 +30,14 @@ namespace Norrorio.App.Models.ViewModels.Login
         public bool ShowLoading { get => _ShowLoading; set => Set(ref _ShowLoading, value); }
 
         public ICommand LoginCommand { get; }
+        public ICommand ForgotPasswordCommand { get; }
+        public ICommand NotAMemberCommand { get; }
 
         public LoginMailViewModel()
         {
             LoginCommand = new Command(async () => await Login());
+            ForgotPasswordCommand = new Command(async () => await ForgotPassword());
+            NotAMemberCommand = new Command(async () => await Application.Current.MainPage.Navigation.PushAsync(new RegistrationPage()));
         }
 
         private bool IsValidEMail()
@@ -50,10 +57,33 @@ namespace Norrorio.App.Models.ViewModels.Login
             ShowLoading = true;
             var (Success, Message) = await AuthenticationController.Login(EMail.Trim(), Password);
             ShowLoading = false;
-            if (Success)
+            if (Success && UserStates.NotVerified.Contains(await AuthenticationController.GetCurrentUserStateID()))
+            {
+                // Logged in again with the saved credentials once the code is verified.
+                AuthenticationController.Logout();
+                var Verification = new CodeVerificationViewModel();
+                Verification.Init(EMail.Trim(), Password);
+                await Application.Current.MainPage.Navigation.PushAsync(new CodeVerificationPage(Verification));
+            }
+            else if (Success)
                 Application.Current.MainPage = new MainPage();
             else
                 Error = AppEntries.ResourceManager.GetString(Message) ?? Message;
+        }
+
+        /// <summary>
+        /// Asks the server to mail a new password to the typed e-mail and shows its answer.
+        /// </summary>
+        private async System.Threading.Tasks.Task ForgotPassword()
+        {
+            Error = "";
+            if (!IsValidEMail())
+                return;
+
+            ShowLoading = true;
+            var Response = await AuthenticationController.ResetPassword(EMail.Trim());
+            ShowLoading = false;
+            Error = Response.Success ? Response.Data : AppEntries.ResourceManager.GetString(Response.Error?.Message ?? "TEXT_AppError") ?? Response.Error.Message;
         }
 
         private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
