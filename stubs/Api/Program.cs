@@ -146,5 +146,6 @@ app.MapPost("/api/Account/ReactivateMembership/{uid:int}", (HttpContext ctx, int
 // Each area of the app has its paths in a file of its own.
 RegistrationRoutes.Map(app, store);
 ExternalLoginRoutes.Map(app, store);
+GeoSpotRoutes.Map(app, store);
 
 app.Run();

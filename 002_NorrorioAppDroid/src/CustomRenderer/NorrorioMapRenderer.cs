@@ -12,6 +12,8 @@ using Xamarin.Forms.Maps.Android;
 using Xamarin.Forms.Platform.Android;
 using View = Android.Views.View;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Norrorio.App.Controls.NorrorioMap), typeof(Norrorio.App.Droid.CustomRenderer.NorrorioMapRenderer))]
+
 namespace Norrorio.App.Droid.CustomRenderer
 {
     /// <summary>
