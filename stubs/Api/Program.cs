@@ -144,6 +144,8 @@ app.MapPost("/api/Account/ReactivateMembership/{uid:int}", (HttpContext ctx, int
 });
 
 // Each area of the app has its paths in a file of its own.
+RegistrationRoutes.Map(app, store);
+ExternalLoginRoutes.Map(app, store);
 GeoSpotRoutes.Map(app, store);
 BrandRatingRoutes.Map(app, store);
 OffersAndAdsRoutes.Map(app, store);
