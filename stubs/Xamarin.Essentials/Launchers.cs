@@ -1,4 +1,4 @@
-// Stands in for Xamarin.Essentials Browser, Launcher, Share and Email: a headless phone opens
+// Stands in for Xamarin.Essentials Browser and Share: a headless phone opens
 // nothing, so each request is recorded in a public list and printed to the console.
 using System;
 using System.Collections.Generic;
@@ -14,20 +14,6 @@ namespace Xamarin.Essentials
         {
             Opened.Add(uri);
             Console.Out.WriteLine("[browser] " + uri);
-            return Task.CompletedTask;
-        }
-
-        public static Task OpenAsync(Uri uri) => OpenAsync(uri.ToString());
-    }
-
-    public static class Launcher
-    {
-        public static List<string> Opened { get; } = new List<string>();
-
-        public static Task OpenAsync(string uri)
-        {
-            Opened.Add(uri);
-            Console.Out.WriteLine("[launcher] " + uri);
             return Task.CompletedTask;
         }
 
@@ -51,27 +37,6 @@ namespace Xamarin.Essentials
         {
             Requests.Add(request);
             Console.Out.WriteLine("[share] " + string.Join(" ", new[] { request.Title, request.Text, request.Uri }).Trim());
-            return Task.CompletedTask;
-        }
-    }
-
-    public class EmailMessage
-    {
-        public string Subject { get; set; }
-
-        public string Body { get; set; }
-
-        public List<string> To { get; set; } = new List<string>();
-    }
-
-    public static class Email
-    {
-        public static List<EmailMessage> Composed { get; } = new List<EmailMessage>();
-
-        public static Task ComposeAsync(EmailMessage message)
-        {
-            Composed.Add(message);
-            Console.Out.WriteLine("[email] to " + string.Join(", ", message.To) + ": " + message.Subject);
             return Task.CompletedTask;
         }
     }
