@@ -217,7 +217,7 @@ namespace Norrorio.Api
                         return false;
                     if (Value["Gender"] != null)
                         return (string)Value["Gender"] == (string)Account["Gender"];
-                    var Birthday = DateTime.Parse((string)Account["Birthday"]);
+                    var Birthday = Account["Birthday"].GetValue<DateTime>();
                     var Age = (int)((DateTime.Today - Birthday).TotalDays / 365.25);
                     return Age >= (int)Value["MinAge"] && Age <= (int)Value["MaxAge"];
                 }

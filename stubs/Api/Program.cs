@@ -144,6 +144,11 @@ app.MapPost("/api/Account/ReactivateMembership/{uid:int}", (HttpContext ctx, int
 });
 
 // Each area of the app has its paths in a file of its own.
+RegistrationRoutes.Map(app, store);
+ExternalLoginRoutes.Map(app, store);
+GeoSpotRoutes.Map(app, store);
+BrandRatingRoutes.Map(app, store);
+OffersAndAdsRoutes.Map(app, store);
 MiniSurveyRoutes.Map(app, store);
 
 app.Run();
