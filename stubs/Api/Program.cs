@@ -150,5 +150,6 @@ GeoSpotRoutes.Map(app, store);
 BrandRatingRoutes.Map(app, store);
 OffersAndAdsRoutes.Map(app, store);
 MiniSurveyRoutes.Map(app, store);
+ChallengeRoutes.Map(app, store);
 
 app.Run();

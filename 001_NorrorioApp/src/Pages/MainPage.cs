@@ -21,6 +21,7 @@ namespace Norrorio.App.Pages
             new MenuItem { Title = AppEntries.LABEL_Menu_Overview, TargetType = typeof(OverviewPage), Order = 0 },
             new MenuItem { Title = AppEntries.LABEL_Menu_MiniSurveys, TargetType = typeof(Tools.MiniSurveyManagement), Order = 20 },
             new MenuItem { Title = AppEntries.LABEL_Menu_MiniSurveyParticipation, TargetType = typeof(Tools.MiniSurveyParticipation), Order = 21 },
+            new MenuItem { Title = AppEntries.LABEL_Menu_Challenges, TargetType = typeof(Community.ChallengePage), Order = 30 },
             new MenuItem { Title = AppEntries.LABEL_Settings, TargetType = typeof(SettingsPage), Order = 90 },
             new MenuItem { Title = AppEntries.LABEL_Logout, Order = 99 },
         };

@@ -10,6 +10,8 @@ namespace Norrorio.App.Pages.Community
     {
         private sealed partial class dl
         {
+            internal object[] parentValues;
+
             internal object LoadDataTemplate()
             {
                 var gapLabel = new Label

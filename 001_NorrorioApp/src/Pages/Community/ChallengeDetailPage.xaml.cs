@@ -1,12 +1,57 @@
+using FFImageLoading.Svg.Forms;
 using Norrorio.App.Controls;
 using Norrorio.App.Models.ViewModels.Community;
+using ResourcesApp;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
 
 namespace Norrorio.App.Pages.Community {
 	public partial class ChallengeDetailPage : ContentPage {
+		public ChallengeDetailPage(int ChallengeID) {
+			BindingContext = new ChallengeDetailViewModel(ChallengeID);
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// The challenge's badge above its leaderboard rows (built by dj), with the loading and
+		/// error states; the title is the challenge's header. The rows load on every appearance.
+		/// </summary>
+		private void InitializeComponent() {
+			Appearing += (sender, e) => ((ChallengeDetailViewModel)BindingContext).LoadRanking();
+			this.SetBinding(TitleProperty, "Header");
+
+			var badgeImage = new SvgCachedImage {
+				WidthRequest = 60,
+				HeightRequest = 60,
+				HorizontalOptions = LayoutOptions.Center
+			};
+			badgeImage.SetBinding(Image.SourceProperty, "Badge.Source");
+			var loadingIndicator = new ActivityIndicator { IsRunning = true };
+			loadingIndicator.SetBinding(IsVisibleProperty, "ShowLoading");
+			var errorLabel = new Label {
+				Text = AppEntries.TEXT_AppError,
+				HorizontalTextAlignment = TextAlignment.Center
+			};
+			errorLabel.SetBinding(IsVisibleProperty, "ShowError");
+
+			var rankingList = new StackLayout();
+			rankingList.SetBinding(BindableLayout.ItemsSourceProperty, "Ranking");
+			var contentStack = new StackLayout {
+				Padding = new Thickness(10, 20),
+				Children = { badgeImage, loadingIndicator, errorLabel, rankingList }
+			};
+			var scrollView = new ScrollView { Content = contentStack };
+			var rowLoader = new dj();
+			var rowTemplate = new DataTemplate(rowLoader.LoadDataTemplate);
+			rowLoader.parentValues = new object[] { rowTemplate, rankingList, contentStack, scrollView, this };
+			BindableLayout.SetItemTemplate(rankingList, rowTemplate);
+			Content = scrollView;
+		}
+
 		private sealed partial class dj {
+			internal object[] parentValues;
+
 			internal object LoadDataTemplate() {
 				var gapLabel = new Label {
 					HorizontalTextAlignment = TextAlignment.Center,

@@ -15,8 +15,11 @@ namespace Norrorio.App.Pages.Community
 {
     public partial class ChallengePage : ContentPage
     {
-        private sealed partial class dm
+        private partial class dm
         {
+            internal ChallengePage root;
+            internal object[] parentValues;
+
             /// <summary>
             /// Builds one challenge card per list item. Plain bindings resolve against the item,
             /// while command bindings search up the tree for the page view model, because commands
@@ -263,6 +266,19 @@ namespace Norrorio.App.Pages.Community
                 // not update it.
                 return (string)((IMarkupExtension)new Localization { Resource = resource }).ProvideValue(null);
             }
+        }
+
+        // InitializeComponent builds each section's cards through a loader of its own; all three are dm.
+        private sealed class AvailableChallengeTemplate : dm
+        {
+        }
+
+        private sealed class AcceptedChallengeTemplate : dm
+        {
+        }
+
+        private sealed class PastChallengeTemplate : dm
+        {
         }
     }
 }

@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Norrorio.App.Pages.Community
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ChallengePage
     {
         #region Constructors
@@ -310,13 +309,6 @@ namespace Norrorio.App.Pages.Community
         private static Binding ViewModelBinding(string path)
         {
             return new Binding(path, source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(ChallengeViewModel)));
-        }
-
-        private static string Localize(string resource)
-        {
-            // Calls the localization markup extension directly with no service provider, so it
-            // must not depend on one being supplied.
-            return (string)((IMarkupExtension)new Localization { Resource = resource }).ProvideValue(null);
         }
 
         #endregion

@@ -13,10 +13,11 @@ namespace Norrorio.App.Pages.Community
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ChallengePage : ContentPage
     {
-        public ChallengePage()
-        {
-            InitializeComponent();
-        }
+        // The page's grid: .4 puts a header in row 0 and a footer in row 2, InitializeComponent
+        // the overview in row 1. ChallengeCVW is .4's list of all challenges; the page shows them
+        // in the overview's three sections, so it is not placed.
+        private readonly Grid rootLayout = new Grid { RowDefinitions = { new RowDefinition { Height = GridLength.Auto }, new RowDefinition(), new RowDefinition { Height = GridLength.Auto } } };
+        private readonly CollectionView ChallengeCVW = new CollectionView();
 
         /// <summary>
         /// Reads a localized string through the Localization markup extension, with no service
@@ -24,7 +25,17 @@ namespace Norrorio.App.Pages.Community
         /// </summary>
         private static string Localize(string resource)
         {
+            // Calls the localization markup extension directly with no service provider, so it
+            // must not depend on one being supplied.
             return (string)((IMarkupExtension)new Localization { Resource = resource }).ProvideValue(null);
+        }
+
+        /// <summary>
+        /// Loads the challenges on every appearance, so they are current after the leaderboard.
+        /// </summary>
+        private void ContentPage_Appearing(object sender, EventArgs e)
+        {
+            ((ChallengeViewModel)BindingContext).LoadChallenges();
         }
 
         /// <summary>
@@ -41,6 +52,7 @@ namespace Norrorio.App.Pages.Community
             };
             Appearing += ContentPage_Appearing;
             BindingContext = new ChallengeViewModel();
+            Title = Localize("LABEL_Menu_Challenges");
 
             var rootLayout = new AbsoluteLayout();
 
@@ -310,7 +322,9 @@ namespace Norrorio.App.Pages.Community
             badgeLayout.Children.Add(badgeFrame);
             rootLayout.Children.Add(badgeLayout);
 
-            Content = rootLayout;
+            Grid.SetRow(rootLayout, 1);
+            this.rootLayout.Children.Add(rootLayout);
+            Content = this.rootLayout;
         }
     }
 }
