@@ -99,18 +99,41 @@ app.MapGet("/api/Account/Info/{uid:int}", (HttpContext ctx, int uid) =>
     return User == null ? Unauthorized() : Results.Json(User["Account"]);
 });
 
-// The posted fields replace the stored ones.
+// The posted fields replace the stored ones (the e-mail is the login's too); a field that fails its
+// check gets its error key in the answer ({"Success": false, "ErrorEMail": ...}) and nothing is stored.
 app.MapPost("/api/Account/Update/{uid:int}", async (HttpContext ctx, int uid) =>
 {
     var User = store.Authorized(ctx, uid);
     if (User == null)
         return Unauthorized();
-    foreach (var (Key, Value) in await ReadBody(ctx))
+    var Body = await ReadBody(ctx);
+    var Errors = new JsonObject();
+    if (string.IsNullOrWhiteSpace((string)Body["Firstname"]))
+        Errors["ErrorFirstname"] = "ERROR_Required";
+    if (string.IsNullOrWhiteSpace((string)Body["Lastname"]))
+        Errors["ErrorLastname"] = "ERROR_Required";
+    var EMail = ((string)Body["EMail"])?.Trim();
+    if (EMail == null || !System.Text.RegularExpressions.Regex.IsMatch(EMail, @"^[^@\s]+@[^@\s]+\.[^@\s]+$"))
+        Errors["ErrorEMail"] = "ERROR_InvalidEMail";
+    else if (store.FindUser(EMail) is var Other && Other != null && Other != User)
+        Errors["ErrorEMail"] = "ERROR_EMailInUse";
+    if (!DateTime.TryParse((string)Body["Birthday"], out var Birthday) || Birthday > DateTime.Today || Birthday.Year < 1900)
+        Errors["ErrorBirthday"] = "ERROR_InvalidBirthday";
+    if (!string.IsNullOrEmpty((string)Body["Zip"]) && !((string)Body["Zip"]).All(char.IsDigit))
+        Errors["ErrorZip"] = "ERROR_InvalidInput";
+    if (Errors.Count > 0)
+    {
+        Errors["Success"] = false;
+        return Results.Json(Errors);
+    }
+    foreach (var (Key, Value) in Body)
         User["Account"][Key] = Value?.DeepClone();
-    return Empty();
+    User["Account"]["EMail"] = User["EMail"] = EMail;
+    return Results.Json(new { Success = true });
 });
 
 // Body {"OldPassword": "...", "NewPassword": "..."}; the new password is the one the next login checks.
+// A wrong old or a short new password gets its error key in the answer ({"Success": false, ...}).
 app.MapPost("/api/Account/ChangePassword/{uid:int}", async (HttpContext ctx, int uid) =>
 {
     var User = store.Authorized(ctx, uid);
@@ -118,11 +141,11 @@ app.MapPost("/api/Account/ChangePassword/{uid:int}", async (HttpContext ctx, int
         return Unauthorized();
     var Body = await ReadBody(ctx);
     if ((string)Body["OldPassword"] != (string)User["Password"])
-        return Error(400, "ERROR_LoginFailed");
-    if (string.IsNullOrEmpty((string)Body["NewPassword"]))
-        return Error(400, "ERROR_InvalidInput");
+        return Results.Json(new { Success = false, ErrorOldPassword = "ERROR_WrongPassword" });
+    if (((string)Body["NewPassword"] ?? "").Length < 8)
+        return Results.Json(new { Success = false, ErrorNewPassword = "ERROR_PasswordTooShort" });
     User["Password"] = (string)Body["NewPassword"];
-    return Empty();
+    return Results.Json(new { Success = true });
 });
 
 app.MapPost("/api/Account/CancelMembership/{uid:int}", (HttpContext ctx, int uid) =>
@@ -144,5 +167,6 @@ app.MapPost("/api/Account/ReactivateMembership/{uid:int}", (HttpContext ctx, int
 });
 
 // Each area of the app has its paths in a file of its own.
+CommunityRoutes.Map(app, store);
 
 app.Run();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Norrorio.App.Code.Controller;
+using Norrorio.App.Pages.Community;
 using Norrorio.App.Pages.Login;
 using Norrorio.App.Pages.User;
 using ResourcesApp;
@@ -19,6 +20,8 @@ namespace Norrorio.App.Pages
         public static readonly List<MenuItem> Entries = new List<MenuItem>()
         {
             new MenuItem { Title = AppEntries.LABEL_Menu_Overview, TargetType = typeof(OverviewPage), Order = 0 },
+            new MenuItem { Title = AppEntries.LABEL_LocalChamp, TargetType = typeof(LocalChampPage), Order = 40 },
+            new MenuItem { Title = AppEntries.LABEL_Menu_Account, TargetType = typeof(AccountPage), Order = 80 },
             new MenuItem { Title = AppEntries.LABEL_Logout, Order = 99 },
         };
 

@@ -1,5 +1,8 @@
+using Norrorio.App.Code.Services;
 using Norrorio.App.Models;
+using System;
 using System.Threading.Tasks;
+using Xamarin.Forms;
 
 namespace Norrorio.App.Code.Controller
 {
@@ -41,6 +44,14 @@ namespace Norrorio.App.Code.Controller
         {
             var Response = await APIController.SendPOSTRequestAsync<object, CommonResponse>("api/Account/ReactivateMembership/[UID]", null, showLoading: true);
             return Response;
+        }
+
+        /// <summary>
+        /// A member's avatar picture from the API, or null when the member has none.
+        /// </summary>
+        public static ImageSource GetAvatar(string Avatar)
+        {
+            return string.IsNullOrEmpty(Avatar) ? null : ImageSource.FromUri(new Uri(new Uri(NorrorioService.GetSettingsValue("APIUrl")), "api/Account/Avatar/" + Uri.EscapeDataString(Avatar)));
         }
     }
 }

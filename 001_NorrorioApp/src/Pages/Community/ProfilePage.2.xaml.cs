@@ -1,6 +1,5 @@
 using Norrorio.App.Code;
 using Norrorio.App.Controls;
-using Norrorio.App.Models.ViewModels;
 using Norrorio.App.Models.ViewModels.Community;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
@@ -8,7 +7,7 @@ using Xamarin.Forms.Xaml;
 
 namespace Norrorio.App.Pages.Community
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    // [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProfilePage : ContentPage
     {
         private DataTemplate CreateUserItemTemplate()

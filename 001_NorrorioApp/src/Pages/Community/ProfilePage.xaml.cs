@@ -8,6 +8,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Norrorio.App.Models.ViewModels.Community;
 using PC = Xamarin.Forms.PancakeView;
+using MenuItem = Xamarin.Forms.MenuItem;
+using ToolbarItem = Xamarin.Forms.ToolbarItem;
 
 namespace Norrorio.App.Pages.Community
 {

@@ -18,7 +18,7 @@ namespace Norrorio.App.Pages.User {
         /// Builds one follower card: a fixed 85-wide frame holding a one-column grid with avatar
         /// (row 0), name (row 1, takes the spare height) and follow button (row 2).
         /// </summary>
-        private View CreateFollowerTemplate() {
+        private View CreateFollowerCard() {
             var avatarBorder = new BorderMarkupExtension {
                 Color = FollowerBorderColor,
                 Thickness = 2
@@ -47,7 +47,7 @@ namespace Norrorio.App.Pages.User {
                 FontSize = 20,
                 Text = FontAwesomeIcon.FAUser
             };
-            avatarIcon.SetBinding(VisualElement.IsVisibleProperty, new Binding("HasAvatar", converter: FindConverter("InverseBoolConverter")));
+            avatarIcon.SetBinding(VisualElement.IsVisibleProperty, new Binding("HasAvatar", converter: FindConverterOrNull("InverseBoolConverter")));
 
             var avatarStack = new StackLayout {
                 BackgroundColor = Color.White
@@ -96,7 +96,7 @@ namespace Norrorio.App.Pages.User {
             };
             // The label hides once Follow is true, while the frame below hides through
             // NullConverter on the same Follow value.
-            followLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("Follow", converter: FindConverter("InverseBoolConverter")));
+            followLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("Follow", converter: FindConverterOrNull("InverseBoolConverter")));
             followLabel.GestureRecognizers.Add(followTap);
 
             var followStack = new StackLayout();
@@ -114,7 +114,7 @@ namespace Norrorio.App.Pages.User {
                 BorderColor = FollowColor,
                 Content = followStack
             };
-            followFrame.SetBinding(VisualElement.IsVisibleProperty, new Binding("Follow", converter: FindConverter("NullConverter")));
+            followFrame.SetBinding(VisualElement.IsVisibleProperty, new Binding("Follow", converter: FindConverterOrNull("NullConverter")));
             Grid.SetColumn(followFrame, 0);
             Grid.SetRow(followFrame, 2);
 
@@ -145,7 +145,7 @@ namespace Norrorio.App.Pages.User {
         /// key is absent in both or the value is not an IValueConverter, and a binding given a null
         /// converter passes values through unchanged.
         /// </summary>
-        private IValueConverter FindConverter(string key) {
+        private IValueConverter FindConverterOrNull(string key) {
             object value;
             if (Resources != null && Resources.TryGetValue(key, out value))
                 return value as IValueConverter;

@@ -12,8 +12,8 @@ namespace Norrorio.App.Pages.User {
     using Xamarin.Forms.Xaml;
     
     
-    [Xamarin.Forms.Xaml.XamlCompilationAttribute(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    [Xamarin.Forms.Xaml.XamlFilePathAttribute("Pages\\User\\AccountPage.xaml")]
+    // [Xamarin.Forms.Xaml.XamlCompilationAttribute(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+    // [Xamarin.Forms.Xaml.XamlFilePathAttribute("Pages\\User\\AccountPage.xaml")]
     public partial class AccountPage : Xamarin.Forms.TabbedPage {
         
         private sealed class FollowerItemTemplate {

@@ -1,7 +1,6 @@
 using Norrorio.App.Code;
 using Norrorio.App.Controls;
 using Norrorio.App.Models.ViewModels.User;
-using Plugin.DeviceOrientation;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
@@ -14,6 +13,10 @@ namespace Norrorio.App.Pages.User
         public AccountPage()
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(FollowerList, CreateFollowerTemplate());
+            BindableLayout.SetItemTemplate(FollowsList, CreateFollowerTemplate());
+            // The lists reload whenever the page shows again, e.g. back from a profile.
+            Appearing += (sender, e) => ((AccountFollowerViewModel)BindingContext).Load();
         }
 
         private DataTemplate CreateFollowerTemplate()

@@ -148,7 +148,7 @@ namespace Xamarin.Forms.Platform.Android
         static void Back()
         {
             var app = Application.Current;
-            if (app?.MainPage == null)
+            if (app?.MainPage == null || CancelDialog())
                 return;
             var flyout = ShownPages().OfType<FlyoutPage>().FirstOrDefault(f => f.IsPresented);
             if (flyout != null)
@@ -216,6 +216,9 @@ namespace Xamarin.Forms.Platform.Android
         {
             items = new List<Item>();
             depth = 0;
+            var dialogText = RenderDialog();
+            if (dialogText != null)
+                return dialogText;
             var text = new StringBuilder();
             var path = ShownPages(frontOnly: true);
             if (path.Count == 0)

@@ -45,7 +45,7 @@ namespace Norrorio.App.Models.ViewModels.User
         {
             RefreshCommand = new Command(InitOverview);
             SurveyItemTapCommand = new Command<OfferwallItem>(async Item => await OpenItem(Item));
-            CompleteProfileCommand = new Command(() => { });
+            CompleteProfileCommand = new Command(async () => await ((Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation).PushAsync(new Pages.User.AccountPage()));
             AppReviewLaterCommand = new Command(() => ShowAppReview = false);
             OpenAppReviewCommand = new Command(() =>
             {

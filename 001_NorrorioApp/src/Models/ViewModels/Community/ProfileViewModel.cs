@@ -1,0 +1,158 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Norrorio.App.Code.Controller;
+using Norrorio.App.Pages.Community;
+using Norrorio.App.Pages.User;
+using ResourcesApp;
+using Xamarin.Forms;
+
+namespace Norrorio.App.Models.ViewModels.Community
+{
+    /// <summary>
+    /// A member's profile (ProfileID null: the user's own): header with rank ring and follow state,
+    /// last mini surveys, followers and follows loaded page by page, badges; reporting the member.
+    /// </summary>
+    public class ProfileViewModel : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private Color _RankColor;
+        private ImageSource _AvatarImageSource;
+        private string _Name, _Rank;
+        private bool? _Follow;
+        private bool _ShowEnterCommunityText, _ShowMoreFollowerOption, _ShowMoreFollowsOption, _HasBadges, _ShowLoading, _ShowError;
+        private int FollowerCount, FollowsCount;
+
+        public int? ProfileID { get; set; }
+
+        public Color RankColor { get => _RankColor; set => Set(ref _RankColor, value); }
+        public ImageSource AvatarImageSource { get => _AvatarImageSource; set { Set(ref _AvatarImageSource, value); OnChanged(nameof(ShowAvatar)); } }
+        public bool ShowAvatar => AvatarImageSource != null;
+        public string Name { get => _Name; set => Set(ref _Name, value); }
+        public string Rank { get => _Rank; set => Set(ref _Rank, value); }
+        public bool? Follow { get => _Follow; set => Set(ref _Follow, value); }
+        public bool ShowEnterCommunityText { get => _ShowEnterCommunityText; set => Set(ref _ShowEnterCommunityText, value); }
+        public bool ShowMoreFollowerOption { get => _ShowMoreFollowerOption; set => Set(ref _ShowMoreFollowerOption, value); }
+        public bool ShowMoreFollowsOption { get => _ShowMoreFollowsOption; set => Set(ref _ShowMoreFollowsOption, value); }
+        public bool HasBadges { get => _HasBadges; set => Set(ref _HasBadges, value); }
+        public bool ShowLoading { get => _ShowLoading; set => Set(ref _ShowLoading, value); }
+        public bool ShowError { get => _ShowError; set => Set(ref _ShowError, value); }
+
+        public ObservableCollection<UserFollowMiniSurvey> UserMiniSurvey { get; } = new ObservableCollection<UserFollowMiniSurvey>();
+        public ObservableCollection<UserFollowerViewModel> UserFollower { get; } = new ObservableCollection<UserFollowerViewModel>();
+        public ObservableCollection<UserFollowerViewModel> UserFollows { get; } = new ObservableCollection<UserFollowerViewModel>();
+        public ObservableCollection<Badge> Badges { get; } = new ObservableCollection<Badge>();
+
+        public ICommand HomeCommand { get; }
+        public ICommand ReportCommand { get; }
+        public ICommand ShowMoreFollowerCommand { get; }
+        public ICommand ShowMoreFollowsCommand { get; }
+        public ICommand ProfileCommand { get; }
+        public ICommand FollowCommand { get; }
+        public ICommand UnfollowCommand { get; }
+
+        public ProfileViewModel()
+        {
+            HomeCommand = new Command(() =>
+            {
+                if (Application.Current.MainPage is FlyoutPage Flyout)
+                    Flyout.Detail = new NavigationPage(new OverviewPage());
+            });
+            ReportCommand = new Command(async () => await Report());
+            ShowMoreFollowerCommand = new Command(async () => await LoadMore(UserFollower, await CommunityController.GetFollower(ProfileID, UserFollower.Count)));
+            ShowMoreFollowsCommand = new Command(async () => await LoadMore(UserFollows, await CommunityController.GetFollows(ProfileID, UserFollows.Count)));
+            ProfileCommand = new Command<int>(async ID => await Navigation.PushAsync(new ProfilePage(ID)));
+            FollowCommand = new Command<int>(async ID => await SetFollow(ID, true));
+            UnfollowCommand = new Command<int>(async ID => await SetFollow(ID, false));
+        }
+
+        private static INavigation Navigation => (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
+
+        public async void Refresh()
+        {
+            ShowLoading = true;
+            var Response = await CommunityController.GetProfile(ProfileID);
+            ShowError = !Response.Success;
+            if (Response.Success)
+            {
+                var Profile = Response.Data;
+                RankColor = string.IsNullOrEmpty(Profile.RankColor) ? Color.Default : Color.FromHex(Profile.RankColor);
+                AvatarImageSource = AccountController.GetAvatar(Profile.Avatar);
+                Name = Profile.Name;
+                Rank = Profile.Rank;
+                Follow = Profile.Follow;
+                // Someone else's profile without a follow state: the user has not joined the community.
+                ShowEnterCommunityText = Profile.Follow == null && ProfileID != null && ProfileID != await AuthenticationController.GetCurrentUserID();
+                FollowerCount = Profile.Follower;
+                FollowsCount = Profile.Follows;
+                Fill(UserMiniSurvey, Profile.UserMiniSurvey);
+                Fill(UserFollower, Profile.UserFollower?.Select(x => new UserFollowerViewModel(x)));
+                Fill(UserFollows, Profile.UserFollows?.Select(x => new UserFollowerViewModel(x)));
+                Fill(Badges, Profile.Badges);
+                HasBadges = Badges.Count > 0;
+                UpdateMoreOptions();
+            }
+            ShowLoading = false;
+        }
+
+        private async Task LoadMore(ObservableCollection<UserFollowerViewModel> List, Response<List<UserFollower>> Page)
+        {
+            if (Page.Success)
+                foreach (var Member in Page.Data)
+                    List.Add(new UserFollowerViewModel(Member));
+            UpdateMoreOptions();
+        }
+
+        private void UpdateMoreOptions()
+        {
+            ShowMoreFollowerOption = UserFollower.Count < FollowerCount;
+            ShowMoreFollowsOption = UserFollows.Count < FollowsCount;
+        }
+
+        /// <summary>
+        /// Follows or unfollows a member (the profile's or a row's); the profile reloads, as the
+        /// lists of both members change.
+        /// </summary>
+        private async Task SetFollow(int ID, bool Follow)
+        {
+            await CommunityController.Follow(new UserFollowAction { UserID = ID, Follow = Follow });
+            Refresh();
+        }
+
+        private async Task Report()
+        {
+            if (ProfileID == null)
+                return;
+            var Reasons = await CommunityController.GetReportReasons();
+            if (!Reasons.Success)
+                return;
+            var Page = Application.Current.MainPage;
+            var Choice = await Page.DisplayActionSheet(AppEntries.LABEL_ReportUser, AppEntries.LABEL_Cancel, null, Reasons.Data.Select(x => x.Name).ToArray());
+            var Reason = Reasons.Data.FirstOrDefault(x => x.Name == Choice);
+            if (Reason == null)
+                return;
+            var Response = await CommunityController.Report(new UserReport { UserID = ProfileID.Value, ReportReasonID = Reason.ID });
+            await Page.DisplayAlert(AppEntries.LABEL_ReportUser, Response.Success ? AppEntries.TEXT_UserReported : AppEntries.TEXT_AppError, AppEntries.LABEL_OK);
+        }
+
+        private static void Fill<T>(ObservableCollection<T> List, IEnumerable<T> Items)
+        {
+            List.Clear();
+            foreach (var Item in Items ?? Enumerable.Empty<T>())
+                List.Add(Item);
+        }
+
+        private void OnChanged(string Name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
+
+        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
+        {
+            Field = Value;
+            OnChanged(Name);
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Norrorio.App.Code.Controller;
+using Norrorio.App.Models.ViewModels.Community;
+using Norrorio.App.Pages.Community;
+using Xamarin.Forms;
+
+namespace Norrorio.App.Models.ViewModels.User
+{
+    /// <summary>
+    /// The user's own community on the account page: who follows the user and whom the user
+    /// follows; rows open profiles and follow / unfollow.
+    /// </summary>
+    public class AccountFollowerViewModel : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private bool _ShowLoading, _ShowError, _ShowEnterCommunityText;
+
+        public ObservableCollection<UserFollowerViewModel> Follower { get; } = new ObservableCollection<UserFollowerViewModel>();
+        public ObservableCollection<UserFollowerViewModel> Follows { get; } = new ObservableCollection<UserFollowerViewModel>();
+        public bool ShowEnterCommunityText { get => _ShowEnterCommunityText; set => Set(ref _ShowEnterCommunityText, value); }
+        public bool ShowLoading { get => _ShowLoading; set => Set(ref _ShowLoading, value); }
+        public bool ShowError { get => _ShowError; set => Set(ref _ShowError, value); }
+
+        public ICommand ProfileCommand { get; }
+        public ICommand FollowCommand { get; }
+        public ICommand UnfollowCommand { get; }
+
+        public AccountFollowerViewModel()
+        {
+            ProfileCommand = new Command<int>(async ID => await Navigation.PushAsync(new ProfilePage(ID)));
+            FollowCommand = new Command<int>(async ID => await SetFollow(ID, true));
+            UnfollowCommand = new Command<int>(async ID => await SetFollow(ID, false));
+        }
+
+        private static INavigation Navigation => (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
+
+        public async void Load()
+        {
+            ShowLoading = true;
+            var Response = await CommunityController.GetMyCommunity();
+            ShowError = !Response.Success;
+            if (Response.Success)
+            {
+                ShowEnterCommunityText = !Response.Data.CommunityConsent;
+                Fill(Follower, Response.Data.Follower);
+                Fill(Follows, Response.Data.Follows);
+            }
+            ShowLoading = false;
+        }
+
+        /// <summary>
+        /// Both lists reload: following a follower also adds the member to the follows.
+        /// </summary>
+        private async Task SetFollow(int ID, bool Follow)
+        {
+            await CommunityController.Follow(new UserFollowAction { UserID = ID, Follow = Follow });
+            Load();
+        }
+
+        private static void Fill(ObservableCollection<UserFollowerViewModel> List, IEnumerable<UserFollower> Members)
+        {
+            List.Clear();
+            foreach (var Member in Members ?? Enumerable.Empty<UserFollower>())
+                List.Add(new UserFollowerViewModel(Member));
+        }
+
+        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
+        {
+            Field = Value;
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
+        }
+    }
+}
