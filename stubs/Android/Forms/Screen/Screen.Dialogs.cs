@@ -1,5 +1,6 @@
 // Part of the screen: the dialogs a page opens (DisplayAlert, DisplayActionSheet), shown over the app as Android shows
 // them: title, message and numbered buttons. A tap on a button closes the dialog with that answer; `back` cancels it.
+// Forms holds a page's dialogs back until its platform is enabled, which the renderers do for the pages they show.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +23,12 @@ namespace Xamarin.Forms.Platform.Android
 
         static bool HookDialogs()
         {
+            MainLoop.Instance.Idling += () =>
+            {
+                var pages = ShownPages().Where(p => !p.IsPlatformEnabled).ToList();
+                pages.ForEach(p => p.IsPlatformEnabled = true);
+                return pages.Count > 0;
+            };
             MessagingCenter.Subscribe<Page, AlertArguments>(typeof(Screen), Page.AlertSignalName, (page, args) =>
             {
                 var dialog = new Dialog { Title = args.Title, Message = args.Message, Cancel = () => args.SetResult(false) };
