@@ -128,7 +128,8 @@ app.MapPost("/api/Account/Update/{uid:int}", async (HttpContext ctx, int uid) =>
     }
     foreach (var (Key, Value) in Body)
         User["Account"][Key] = Value?.DeepClone();
-    User["Account"]["EMail"] = User["EMail"] = EMail;
+    User["Account"]["EMail"] = EMail;
+    User["EMail"] = EMail;
     return Results.Json(new { Success = true });
 });
 

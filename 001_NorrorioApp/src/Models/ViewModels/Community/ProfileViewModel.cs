@@ -26,9 +26,11 @@ namespace Norrorio.App.Models.ViewModels.Community
         private string _Name, _Rank;
         private bool? _Follow;
         private bool _ShowEnterCommunityText, _ShowMoreFollowerOption, _ShowMoreFollowsOption, _HasBadges, _ShowLoading, _ShowError;
+        private int? _ProfileID;
         private int FollowerCount, FollowsCount;
 
-        public int? ProfileID { get; set; }
+        // Set after the page bound its follow buttons to it, so it announces the change.
+        public int? ProfileID { get => _ProfileID; set => Set(ref _ProfileID, value); }
 
         public Color RankColor { get => _RankColor; set => Set(ref _RankColor, value); }
         public ImageSource AvatarImageSource { get => _AvatarImageSource; set { Set(ref _AvatarImageSource, value); OnChanged(nameof(ShowAvatar)); } }
