@@ -29,7 +29,9 @@ namespace Norrorio.Tests
             ApiUrl = "http://127.0.0.1:" + ((IPEndPoint)Listener.LocalEndpoint).Port + "/";
             Listener.Stop();
             Environment.SetEnvironmentVariable("NORRORIO_APIURL", ApiUrl);
-            new Thread(() => typeof(Store).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "--urls", ApiUrl.TrimEnd('/') } })) { IsBackground = true }.Start();
+            // A local: reading the static field from the API's thread would wait for this constructor to end.
+            var Urls = ApiUrl.TrimEnd('/');
+            new Thread(() => typeof(Store).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "--urls", Urls } })) { IsBackground = true }.Start();
             using var Client = new HttpClient();
             for (int i = 0; i < 100; i++)
             {
