@@ -11,7 +11,7 @@ using static Norrorio.Tests.Phone;
 namespace Norrorio.Tests
 {
     /// <summary>
-    /// Profiles, the local champ and the account page. Anna (1) follows Dora (4) and Emil (5); Dora is
+    /// Profiles, the local champ and the account page. Anna (1) follows Dora (101) and Emil (102); Dora is
     /// the local champ of Anna's country and has six followers and five follows (pages of three).
     /// </summary>
     public class CommunityTests
@@ -104,17 +104,17 @@ namespace Norrorio.Tests
             Assert.False((await CommunityController.Follow(new UserFollowAction { UserID = 1, Follow = true })).Success);
             Assert.Null((await CommunityController.GetProfile(null)).Data.Follow);
 
-            Assert.True((await CommunityController.Follow(new UserFollowAction { UserID = 10, Follow = true })).Success);
-            Assert.True((await CommunityController.Follow(new UserFollowAction { UserID = 10, Follow = true })).Success);
-            var Jana = (await CommunityController.GetProfile(10)).Data;
+            Assert.True((await CommunityController.Follow(new UserFollowAction { UserID = 107, Follow = true })).Success);
+            Assert.True((await CommunityController.Follow(new UserFollowAction { UserID = 107, Follow = true })).Success);
+            var Jana = (await CommunityController.GetProfile(107)).Data;
             Assert.True(Jana.Follow);
             Assert.Equal(1, Jana.UserFollower.Count(x => x.ID == 1));
             Assert.Null(Jana.UserFollower.Single(x => x.ID == 1).Follow);
 
-            await CommunityController.Follow(new UserFollowAction { UserID = 10, Follow = false });
-            Assert.False((await CommunityController.GetProfile(10)).Data.Follow);
-            Assert.DoesNotContain((await CommunityController.GetMyCommunity()).Data.Follows, x => x.ID == 10);
-            Assert.Contains((await CommunityController.GetMyCommunity()).Data.Follower, x => x.ID == 10);
+            await CommunityController.Follow(new UserFollowAction { UserID = 107, Follow = false });
+            Assert.False((await CommunityController.GetProfile(107)).Data.Follow);
+            Assert.DoesNotContain((await CommunityController.GetMyCommunity()).Data.Follows, x => x.ID == 107);
+            Assert.Contains((await CommunityController.GetMyCommunity()).Data.Follower, x => x.ID == 107);
         }
 
         [Fact]
@@ -140,13 +140,13 @@ namespace Norrorio.Tests
             Start();
             LocalChampViewModel Champ = null;
             MainLoop.Instance.Run(() => Champ = new LocalChampViewModel());
-            var Dora = new UserFollower { ID = 4, Name = "Dora E." };
+            var Dora = new UserFollower { ID = 101, Name = "Dora E." };
 
             Champ.SetLocalChamp(new UserLocalChamp { OwnParticipants = 3 }, 1);
             Assert.Equal((true, false, false), (Champ.ShowNoLeader, Champ.ShowIAmLeader, Champ.ShowLeader));
             Assert.Null(Champ.CurrentChamp);
 
-            Champ.SetLocalChamp(new UserLocalChamp { Champ = Dora, Participants = 30, OwnParticipants = 30 }, 4);
+            Champ.SetLocalChamp(new UserLocalChamp { Champ = Dora, Participants = 30, OwnParticipants = 30 }, 101);
             Assert.Equal((false, true, false), (Champ.ShowNoLeader, Champ.ShowIAmLeader, Champ.ShowLeader));
 
             Champ.SetLocalChamp(new UserLocalChamp { Champ = Dora, Participants = 30, OwnParticipants = 7 }, 1);

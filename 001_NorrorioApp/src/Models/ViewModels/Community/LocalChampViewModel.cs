@@ -4,6 +4,7 @@ using System.Windows.Input;
 using Norrorio.App.Code;
 using Norrorio.App.Code.Controller;
 using Norrorio.App.Pages.Community;
+using Norrorio.App.Pages.Tools;
 using Norrorio.App.Pages.User;
 using ResourcesApp;
 using Xamarin.Forms;
@@ -38,7 +39,7 @@ namespace Norrorio.App.Models.ViewModels.Community
         public LocalChampViewModel()
         {
             OpenProfileCommand = new Command<int>(async ID => await Navigation.PushAsync(new ProfilePage(ID)));
-            CreateMiniSurveyCommand = new Command(() => { });
+            CreateMiniSurveyCommand = new Command(async () => await Navigation.PushAsync(new MiniSurveyNewSurvey()));
             CompleteProfileCommand = new Command(async () => await Navigation.PushAsync(new AccountPage()));
             Load();
         }
