@@ -126,6 +126,7 @@ namespace Norrorio.Tests
             Assert.Contains("Dora E.", Screen);
             Assert.Contains("30 mini survey participants", Screen);
             Assert.Contains("You have 12 mini survey participants, the local champ has 30.", Screen);
+            Assert.Contains("== < (menu) New survey ==", Tap("button Create your own mini survey"));
 
             LogIn("ben@example.com");
             Run("menu");
