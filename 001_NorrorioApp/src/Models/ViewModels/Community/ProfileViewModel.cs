@@ -66,8 +66,8 @@ namespace Norrorio.App.Models.ViewModels.Community
                     Flyout.Detail = new NavigationPage(new OverviewPage());
             });
             ReportCommand = new Command(async () => await Report());
-            ShowMoreFollowerCommand = new Command(async () => await LoadMore(UserFollower, await CommunityController.GetFollower(ProfileID, UserFollower.Count)));
-            ShowMoreFollowsCommand = new Command(async () => await LoadMore(UserFollows, await CommunityController.GetFollows(ProfileID, UserFollows.Count)));
+            ShowMoreFollowerCommand = new Command(async () => AddPage(UserFollower, await CommunityController.GetFollower(ProfileID, UserFollower.Count)));
+            ShowMoreFollowsCommand = new Command(async () => AddPage(UserFollows, await CommunityController.GetFollows(ProfileID, UserFollows.Count)));
             ProfileCommand = new Command<int>(async ID => await Navigation.PushAsync(new ProfilePage(ID)));
             FollowCommand = new Command<int>(async ID => await SetFollow(ID, true));
             UnfollowCommand = new Command<int>(async ID => await SetFollow(ID, false));
@@ -102,7 +102,7 @@ namespace Norrorio.App.Models.ViewModels.Community
             ShowLoading = false;
         }
 
-        private async Task LoadMore(ObservableCollection<UserFollowerViewModel> List, Response<List<UserFollower>> Page)
+        private void AddPage(ObservableCollection<UserFollowerViewModel> List, Response<List<UserFollower>> Page)
         {
             if (Page.Success)
                 foreach (var Member in Page.Data)

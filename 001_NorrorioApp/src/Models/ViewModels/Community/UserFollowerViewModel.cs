@@ -1,5 +1,3 @@
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using Norrorio.App.Code.Controller;
 using Xamarin.Forms;
 
@@ -9,19 +7,16 @@ namespace Norrorio.App.Models.ViewModels.Community
     /// One member in a list (follower rows, the local champ): Follow is whether the user follows
     /// the member, null where no follow button belongs (the user's own row, or the user has not
     /// joined the community). Value is a number shown with the member (the champ's participants).
+    /// The lists reload after a follow, so the row itself never changes.
     /// </summary>
-    public class UserFollowerViewModel : INotifyPropertyChanged
+    public class UserFollowerViewModel
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        private bool? _Follow;
-
         public UserFollowerViewModel(UserFollower Member, int Value = 0)
         {
             ID = Member.ID;
             Name = Member.Name;
             AvatarImageSource = AccountController.GetAvatar(Member.Avatar);
-            _Follow = Member.Follow;
+            Follow = Member.Follow;
             this.Value = Value;
         }
 
@@ -30,6 +25,6 @@ namespace Norrorio.App.Models.ViewModels.Community
         public ImageSource AvatarImageSource { get; }
         public bool HasAvatar => AvatarImageSource != null;
         public int Value { get; }
-        public bool? Follow { get => _Follow; set { _Follow = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Follow))); } }
+        public bool? Follow { get; }
     }
 }

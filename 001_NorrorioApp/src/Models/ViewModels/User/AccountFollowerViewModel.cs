@@ -20,13 +20,11 @@ namespace Norrorio.App.Models.ViewModels.User
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
-        private bool _ShowLoading, _ShowError, _ShowEnterCommunityText;
+        private bool _ShowEnterCommunityText;
 
         public ObservableCollection<UserFollowerViewModel> Follower { get; } = new ObservableCollection<UserFollowerViewModel>();
         public ObservableCollection<UserFollowerViewModel> Follows { get; } = new ObservableCollection<UserFollowerViewModel>();
         public bool ShowEnterCommunityText { get => _ShowEnterCommunityText; set => Set(ref _ShowEnterCommunityText, value); }
-        public bool ShowLoading { get => _ShowLoading; set => Set(ref _ShowLoading, value); }
-        public bool ShowError { get => _ShowError; set => Set(ref _ShowError, value); }
 
         public ICommand ProfileCommand { get; }
         public ICommand FollowCommand { get; }
@@ -43,16 +41,13 @@ namespace Norrorio.App.Models.ViewModels.User
 
         public async void Load()
         {
-            ShowLoading = true;
             var Response = await CommunityController.GetMyCommunity();
-            ShowError = !Response.Success;
             if (Response.Success)
             {
                 ShowEnterCommunityText = !Response.Data.CommunityConsent;
                 Fill(Follower, Response.Data.Follower);
                 Fill(Follows, Response.Data.Follows);
             }
-            ShowLoading = false;
         }
 
         /// <summary>
