@@ -1,6 +1,7 @@
 // Stand-in for the app server's challenges: the challenges of the user's country with the user's
 // state, accepting one, claiming its badge and its leaderboard; seeded under "Challenges" and
-// "ChallengeParticipants" (ChallengeID, UserID, Name, Avatar, Value, BadgeClaimed) in data.json.
+// "ChallengeParticipants" (ChallengeID, UserID, Value, BadgeClaimed) in data.json. Names, avatars
+// and the badges of a profile are the community members' ("Community").
 using System.Text.Json.Nodes;
 using static Norrorio.Api.Http;
 
@@ -14,6 +15,7 @@ namespace Norrorio.Api
         {
             var Challenges = store.Data["Challenges"].AsArray();
             var Participants = store.Data["ChallengeParticipants"].AsArray();
+            JsonObject Member(int uid) => store.Data["Community"]["Members"].AsArray().Select(m => m.AsObject()).FirstOrDefault(m => (int)m["UserID"] == uid);
 
             JsonObject Find(JsonObject User, int id) => Challenges.Select(c => c.AsObject())
                 .FirstOrDefault(c => (int)c["ID"] == id && (int)c["CountryID"] == (int)User["UserCountryID"]);
@@ -53,7 +55,7 @@ namespace Norrorio.Api
                 var Challenge = Find(User, id);
                 if (Challenge == null || Ended(Challenge) || Ranked(Challenge).Any(p => (int)p["UserID"] == uid))
                     return Error(400, "ERROR_InvalidInput");
-                Participants.Add(new JsonObject { ["ChallengeID"] = id, ["UserID"] = uid, ["Name"] = (string)User["Account"]["Firstname"], ["Avatar"] = null, ["Value"] = 0, ["BadgeClaimed"] = false });
+                Participants.Add(new JsonObject { ["ChallengeID"] = id, ["UserID"] = uid, ["Value"] = 0, ["BadgeClaimed"] = false });
                 return Empty();
             });
 
@@ -71,6 +73,7 @@ namespace Norrorio.Api
                 if (Seen == null || !(bool)Seen["IsRegistered"] || (bool)Seen["BadgeClaimed"] || !Completed())
                     return Error(400, "ERROR_InvalidInput");
                 Ranked(Challenge).First(p => (int)p["UserID"] == uid)["BadgeClaimed"] = true;
+                Member(uid)?["Badges"].AsArray().Add(Seen["Badge"].DeepClone());
                 return Results.Json(Seen["Badge"]);
             });
 
@@ -87,7 +90,8 @@ namespace Norrorio.Api
                 var Own = Ranks.FindIndex(p => (int)p["UserID"] == uid);
                 var Result = View(ctx, Challenge, uid);
                 Result["Ranking"] = new JsonArray(Ranks.Select((p, i) => (p, i)).Where(x => x.i < 3 || Own >= 0 && Math.Abs(x.i - Own) <= 1)
-                    .Select(x => (JsonNode)new JsonObject { ["UserID"] = (int)x.p["UserID"], ["Name"] = (string)x.p["Name"], ["Avatar"] = (string)x.p["Avatar"], ["Place"] = x.i + 1, ["Value"] = (int)x.p["Value"] }).ToArray());
+                    .Select(x => (JsonNode)new JsonObject { ["UserID"] = (int)x.p["UserID"], ["Place"] = x.i + 1, ["Value"] = (int)x.p["Value"],
+                        ["Name"] = (string)Member((int)x.p["UserID"])?["Name"] ?? (string)store.FindUser((int)x.p["UserID"])?["Account"]["Firstname"], ["Avatar"] = (string)Member((int)x.p["UserID"])?["Avatar"] }).ToArray());
                 return Results.Json(Result);
             });
         }

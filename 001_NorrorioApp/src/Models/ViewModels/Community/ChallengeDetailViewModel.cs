@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -6,7 +5,7 @@ using System.Net;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Norrorio.App.Code.Controller;
-using Norrorio.App.Code.Services;
+using Norrorio.App.Pages.Community;
 using Xamarin.Forms;
 
 namespace Norrorio.App.Models.ViewModels.Community
@@ -34,8 +33,10 @@ namespace Norrorio.App.Models.ViewModels.Community
         public ChallengeDetailViewModel(int ChallengeID)
         {
             this.ChallengeID = ChallengeID;
-            ProfileCommand = new Command<int>(ID => { });
+            ProfileCommand = new Command<int>(async ID => await Navigation.PushAsync(new ProfilePage(ID)));
         }
+
+        private static INavigation Navigation => (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
 
         public async void LoadRanking()
         {
@@ -71,8 +72,7 @@ namespace Norrorio.App.Models.ViewModels.Community
                     Value = Rank.Value,
                     HasGap = Rank.Place > PreviousPlace + 1,
                     ProfileColor = Rank.UserID == OwnUserID ? Color.FromHex("#00646E") : Color.Default,
-                    HasAvatar = !string.IsNullOrEmpty(Rank.Avatar),
-                    AvatarImageSource = string.IsNullOrEmpty(Rank.Avatar) ? null : ImageSource.FromUri(new Uri($"{NorrorioService.GetSettingsValue("APIUrl")}api/Account/Avatar/{Rank.Avatar}"))
+                    AvatarImageSource = AccountController.GetAvatar(Rank.Avatar)
                 });
                 PreviousPlace = Rank.Place;
             }
@@ -97,7 +97,7 @@ namespace Norrorio.App.Models.ViewModels.Community
         public int Value { get; set; }
         public bool HasGap { get; set; }
         public Color ProfileColor { get; set; }
-        public bool HasAvatar { get; set; }
         public ImageSource AvatarImageSource { get; set; }
+        public bool HasAvatar => AvatarImageSource != null;
     }
 }
