@@ -11,6 +11,12 @@ namespace Norrorio.App
     /// </summary>
     public class App : Application
     {
+        /// <summary>
+        /// The navigation of the shown pages: the main page's detail once logged in, else the
+        /// login pages'.
+        /// </summary>
+        public static INavigation CurrentNavigation => (Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Current.MainPage.Navigation;
+
         public App()
         {
             SettingsViewModel.ApplySavedLanguage();

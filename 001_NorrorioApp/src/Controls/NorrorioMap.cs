@@ -25,7 +25,7 @@ namespace Norrorio.App.Controls
         /// </summary>
         public void OpenTask()
         {
-            var Navigation = (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
+            var Navigation = App.CurrentNavigation;
             Navigation.PushAsync(new ContentPage
             {
                 Title = TaskDefinition.Title,

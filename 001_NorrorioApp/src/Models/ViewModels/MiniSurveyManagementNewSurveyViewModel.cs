@@ -76,7 +76,7 @@ namespace Norrorio.App.Models.ViewModels
             ShowLoading = false;
             if (Response.Success && Response.StatusCode == HttpStatusCode.OK)
             {
-                var Navigation = (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
+                var Navigation = App.CurrentNavigation;
                 await Navigation.PopAsync();
             }
             else

@@ -52,7 +52,7 @@ namespace Norrorio.App.Models.ViewModels
             DeleteSurveyCommand = new Command<int>(async ID => await ChangeSurvey(MiniSurveyController.DeleteSurvey(ID)));
         }
 
-        private static INavigation Navigation => (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
+        private static INavigation Navigation => App.CurrentNavigation;
 
         public async void LoadSurveys()
         {

@@ -36,7 +36,7 @@ namespace Norrorio.App.Models.ViewModels.Community
             ProfileCommand = new Command<int>(async ID => await Navigation.PushAsync(new ProfilePage(ID)));
         }
 
-        private static INavigation Navigation => (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
+        private static INavigation Navigation => App.CurrentNavigation;
 
         public async void LoadRanking()
         {

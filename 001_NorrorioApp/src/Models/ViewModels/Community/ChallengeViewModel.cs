@@ -53,7 +53,7 @@ namespace Norrorio.App.Models.ViewModels.Community
             OpenChallengeDetailCommand = new Command<int>(async ID => await Navigation.PushAsync(new ChallengeDetailPage(ID)));
         }
 
-        private static INavigation Navigation => (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
+        private static INavigation Navigation => App.CurrentNavigation;
 
         public async void LoadChallenges()
         {

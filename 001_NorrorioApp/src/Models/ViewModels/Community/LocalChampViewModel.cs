@@ -44,7 +44,7 @@ namespace Norrorio.App.Models.ViewModels.Community
             Load();
         }
 
-        private static INavigation Navigation => (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
+        private static INavigation Navigation => App.CurrentNavigation;
 
         public async void Load()
         {

@@ -37,7 +37,7 @@ namespace Norrorio.App.Models.ViewModels.User
             UnfollowCommand = new Command<int>(async ID => await SetFollow(ID, false));
         }
 
-        private static INavigation Navigation => (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
+        private static INavigation Navigation => App.CurrentNavigation;
 
         public async void Load()
         {

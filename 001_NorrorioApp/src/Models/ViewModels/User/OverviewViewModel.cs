@@ -45,7 +45,7 @@ namespace Norrorio.App.Models.ViewModels.User
         {
             RefreshCommand = new Command(InitOverview);
             SurveyItemTapCommand = new Command<OfferwallItem>(async Item => await OpenItem(Item));
-            CompleteProfileCommand = new Command(async () => await ((Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation).PushAsync(new Pages.User.AccountPage()));
+            CompleteProfileCommand = new Command(async () => await App.CurrentNavigation.PushAsync(new Pages.User.AccountPage()));
             AppReviewLaterCommand = new Command(() => ShowAppReview = false);
             OpenAppReviewCommand = new Command(() =>
             {
@@ -101,7 +101,7 @@ namespace Norrorio.App.Models.ViewModels.User
 
         private async Task OpenItem(OfferwallItem Item)
         {
-            var Navigation = (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
+            var Navigation = App.CurrentNavigation;
             if (Item.PageType != null)
                 await Navigation.PushAsync((Page)Activator.CreateInstance(Item.PageType, Item.PagePayload));
             else if (!string.IsNullOrEmpty(Item.Link))

@@ -78,7 +78,7 @@ namespace Norrorio.App.Models.ViewModels.User
             OpenContactCommand = new Command(async () => await Browser.OpenAsync(NorrorioService.GetSettingsValue("ContactURL")));
             OpenTermsCommand = new Command(async () =>
             {
-                var Navigation = (Application.Current.MainPage as FlyoutPage)?.Detail.Navigation ?? Application.Current.MainPage.Navigation;
+                var Navigation = App.CurrentNavigation;
                 await Navigation.PushAsync(new TermsPage());
             });
         }
