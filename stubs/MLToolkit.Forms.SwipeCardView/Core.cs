@@ -17,9 +17,7 @@ namespace MLToolkit.Forms.SwipeCardView.Core
     public enum DraggingCardPosition
     {
         Start,
-        UnderThreshold,
         OverThreshold,
-        FinishedUnderThreshold,
         FinishedOverThreshold
     }
 

@@ -9,15 +9,13 @@ namespace Plugin.StoreReview
     public interface IStoreReview
     {
         Task RequestReview(bool testMode);
-
-        void OpenStoreReviewPage(string appId);
     }
 
     public static class CrossStoreReview
     {
         public static IStoreReview Current { get; } = new RecordedStoreReview();
 
-        /// <summary>"review" for an in-app review, "page APPID" for an opened review page.</summary>
+        /// <summary>"review" for each in-app review.</summary>
         public static List<string> Requests { get; } = new List<string>();
 
         private class RecordedStoreReview : IStoreReview
@@ -27,8 +25,6 @@ namespace Plugin.StoreReview
                 Record("review");
                 return Task.CompletedTask;
             }
-
-            public void OpenStoreReviewPage(string appId) => Record("page " + appId);
 
             private static void Record(string request)
             {

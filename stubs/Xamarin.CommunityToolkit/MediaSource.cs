@@ -4,15 +4,13 @@ using System;
 namespace Xamarin.CommunityToolkit.Core
 {
     /// <summary>
-    /// A media address; a string or Uri converts to it, as in a binding.
+    /// A media address; a string converts to it, as in a binding.
     /// </summary>
     public class MediaSource
     {
         public Uri Uri { get; set; }
 
         public static implicit operator MediaSource(string source) => string.IsNullOrEmpty(source) ? null : new MediaSource { Uri = new Uri(source, UriKind.RelativeOrAbsolute) };
-
-        public static implicit operator MediaSource(Uri uri) => uri == null ? null : new MediaSource { Uri = uri };
 
         public override string ToString() => Uri?.ToString();
     }

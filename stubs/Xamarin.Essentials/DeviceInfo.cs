@@ -58,8 +58,6 @@ namespace Xamarin.Essentials
 
     public enum DeviceType
     {
-        Unknown,
-        Physical,
         Virtual
     }
 
@@ -108,15 +106,11 @@ namespace Xamarin.Essentials
 
     public static class AppInfo
     {
-        public static string Name => "Norrorio";
-
         public static string VersionString => "1.0";
     }
 
     public enum NetworkAccess
     {
-        Unknown,
-        None,
         Internet
     }
 
@@ -127,7 +121,6 @@ namespace Xamarin.Essentials
 
     public enum PermissionStatus
     {
-        Unknown,
         Denied,
         Granted
     }

@@ -29,23 +29,11 @@ namespace Xamarin.Forms.Maps
         public static bool operator !=(Position left, Position right) => !left.Equals(right);
     }
 
-    public enum PinType
-    {
-        Generic,
-        Place,
-        SavedPin,
-        SearchResult
-    }
-
     public class Pin : Element
     {
         public string Label { get; set; }
 
-        public string Address { get; set; }
-
         public Position Position { get; set; }
-
-        public PinType Type { get; set; }
     }
 
     public class Map : View

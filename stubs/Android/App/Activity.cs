@@ -12,14 +12,8 @@ namespace Android.App
 		{
 		}
 
-		public Activity (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer)
-		{
-		}
-
 		/// <summary>The intent that started this activity.</summary>
 		public Intent Intent { get; set; }
-
-		public bool IsFinishing { get; private set; }
 
 		protected virtual void OnCreate (Bundle savedInstanceState)
 		{
@@ -42,7 +36,6 @@ namespace Android.App
 
 		public virtual void Finish ()
 		{
-			IsFinishing = true;
 			if (StandIn.Phone.CurrentActivity == this)
 				StandIn.Phone.CurrentActivity = null;
 		}
@@ -58,8 +51,6 @@ namespace Android.App
 
 		public void PerformRequestPermissionsResult (int requestCode, string [] permissions, Android.Content.PM.Permission [] results)
 			=> OnRequestPermissionsResult (requestCode, permissions, results);
-
-		public void PerformConfigurationChanged (Android.Content.Res.Configuration config) => OnConfigurationChanged (config);
 	}
 
 	public partial class Application : ContextWrapper
@@ -68,11 +59,6 @@ namespace Android.App
 
 		/// <summary>The application context (set when the Application is created).</summary>
 		public static Context Context => context ??= new ContextWrapper ();
-
-		public Application ()
-		{
-			context = this;
-		}
 
 		public Application (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer)
 		{

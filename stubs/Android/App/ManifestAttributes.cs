@@ -8,11 +8,8 @@ namespace Android.App
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
 	public sealed class ActivityAttribute : Attribute
 	{
-		public string Name { get; set; }
 		public string Label { get; set; }
-		public string Icon { get; set; }
 		public string Theme { get; set; }
-		public bool MainLauncher { get; set; }
 		public ConfigChanges ConfigurationChanges { get; set; }
 		public bool Exported { get; set; }
 		public bool NoHistory { get; set; }
@@ -22,19 +19,13 @@ namespace Android.App
 	[AttributeUsage (AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = false, Inherited = false)]
 	public sealed class ApplicationAttribute : Attribute
 	{
-		public string Name { get; set; }
-		public string Label { get; set; }
-		public string Icon { get; set; }
-		public string Theme { get; set; }
 	}
 
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
 	public sealed class ServiceAttribute : Attribute
 	{
-		public string Name { get; set; }
 		public bool Enabled { get; set; }
 		public bool Exported { get; set; }
-		public string Permission { get; set; }
 	}
 
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
@@ -44,8 +35,6 @@ namespace Android.App
 		public string [] Actions { get; }
 		public string [] Categories { get; set; }
 		public string DataScheme { get; set; }
-		public string DataHost { get; set; }
-		public int Priority { get; set; }
 	}
 
 	[AttributeUsage (AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true, Inherited = false)]
@@ -54,7 +43,6 @@ namespace Android.App
 		public MetaDataAttribute (string name) => Name = name;
 		public string Name { get; }
 		public string Resource { get; set; }
-		public string Value { get; set; }
 	}
 }
 
@@ -63,10 +51,8 @@ namespace Android.Content
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
 	public sealed class BroadcastReceiverAttribute : Attribute
 	{
-		public string Name { get; set; }
 		public string Label { get; set; }
 		public bool Enabled { get; set; }
 		public bool Exported { get; set; }
-		public string Permission { get; set; }
 	}
 }

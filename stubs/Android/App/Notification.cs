@@ -6,17 +6,12 @@ namespace Android.App
 {
 	public enum NotificationImportance
 	{
-		None = 0,
-		Min = 1,
-		Low = 2,
 		Default = 3,
 		High = 4,
 	}
 
 	public enum NotificationVisibility
 	{
-		Secret = -1,
-		Private = 0,
 		Public = 1,
 	}
 
@@ -60,9 +55,6 @@ namespace Android.App
 		public string ChannelId { get; internal set; }
 		public string Title { get; internal set; }
 		public string Text { get; internal set; }
-		public int SmallIcon { get; internal set; }
-		public int Color { get; internal set; }
-		public bool AutoCancel { get; internal set; }
 		public PendingIntent ContentIntent { get; internal set; }
 
 		public partial class Builder : Java.Lang.Object
@@ -71,11 +63,11 @@ namespace Android.App
 
 			public Builder (Context context, string channelId) => n.ChannelId = channelId;
 
-			public Builder SetSmallIcon (int icon) { n.SmallIcon = icon; return this; }
-			public Builder SetColor (int argb) { n.Color = argb; return this; }
+			public Builder SetSmallIcon (int icon) => this;
+			public Builder SetColor (int argb) => this;
 			public Builder SetContentTitle (string title) { n.Title = title; return this; }
 			public Builder SetContentText (string text) { n.Text = text; return this; }
-			public Builder SetAutoCancel (bool autoCancel) { n.AutoCancel = autoCancel; return this; }
+			public Builder SetAutoCancel (bool autoCancel) => this;
 			public Builder SetContentIntent (PendingIntent intent) { n.ContentIntent = intent; return this; }
 			public Notification Build () => n;
 		}

@@ -9,10 +9,6 @@ namespace Android.App
 		public Service ()
 		{
 		}
-
-		public Service (IntPtr handle, Android.Runtime.JniHandleOwnership transfer) : base (handle, transfer)
-		{
-		}
 	}
 
 	public abstract partial class IntentService : Service

@@ -3,10 +3,7 @@ namespace Android.Content.Res
 {
 	public enum Orientation
 	{
-		Undefined = 0,
 		Portrait = 1,
-		Landscape = 2,
-		Square = 3,
 	}
 
 	public partial class Configuration : Java.Lang.Object
@@ -26,10 +23,7 @@ namespace Android.Content.PM
 
 	public enum LaunchMode
 	{
-		Multiple = 0,
 		SingleTop = 1,
-		SingleTask = 2,
-		SingleInstance = 3,
 	}
 
 	public enum Permission

@@ -8,9 +8,7 @@ namespace Android.Content
 	[Flags]
 	public enum ActivityFlags
 	{
-		NewTask = 0x10000000,
 		ClearTop = 0x04000000,
-		SingleTop = 0x20000000,
 	}
 
 	public partial class Intent : Java.Lang.Object
@@ -20,7 +18,6 @@ namespace Android.Content
 		public const string ActionBootCompleted = "android.intent.action.BOOT_COMPLETED";
 		public const string CategoryDefault = "android.intent.category.DEFAULT";
 		public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
-		public const string CategoryLauncher = "android.intent.category.LAUNCHER";
 
 		public Intent ()
 		{
@@ -46,8 +43,6 @@ namespace Android.Content
 
 		public ActivityFlags Flags { get; set; }
 
-		public ICollection<string> Categories { get; } = new List<string> ();
-
 		public Bundle Extras { get; } = new Bundle ();
 
 		public Intent AddFlags (ActivityFlags flags)
@@ -62,25 +57,11 @@ namespace Android.Content
 			return this;
 		}
 
-		public Intent SetAction (string action)
-		{
-			Action = action;
-			return this;
-		}
-
-		public Intent PutExtra (string name, string value)
-		{
-			Extras.PutString (name, value);
-			return this;
-		}
-
 		public Intent PutExtra (string name, int value)
 		{
 			Extras.PutInt (name, value);
 			return this;
 		}
-
-		public string GetStringExtra (string name) => Extras.GetString (name);
 
 		public int GetIntExtra (string name, int defaultValue) => Extras.ContainsKey (name) ? Extras.GetInt (name) : defaultValue;
 

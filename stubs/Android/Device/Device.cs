@@ -22,9 +22,6 @@ namespace Android.OS
 {
 	public enum BuildVersionCodes
 	{
-		R = 30,
-		S = 31,
-		Tiramisu = 33,
 	}
 
 	public static class Build

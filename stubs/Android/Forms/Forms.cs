@@ -9,7 +9,6 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        public static bool IsInitialized { get; private set; }
 
         public static Context Context { get; private set; }
 
@@ -23,7 +22,6 @@ namespace Xamarin.Forms
             Device.SetIdiom(TargetIdiom.Phone);
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute), typeof(ExportCellAttribute), typeof(ExportImageSourceHandlerAttribute) });
             DependencyService.Register<ISystemResourcesProvider, HeadlessResourcesProvider>();
-            IsInitialized = true;
         }
     }
 

@@ -49,7 +49,6 @@ namespace Android.Gms.Tasks
 		public static Task FromResult (Java.Lang.Object result) => new Task (result, null);
 		public static Task FromException (Java.Lang.Exception exception) => new Task (null, exception);
 
-		public bool IsComplete => true;
 		public bool IsSuccessful => Exception == null;
 		public Java.Lang.Object Result { get; }
 		public Java.Lang.Exception Exception { get; }

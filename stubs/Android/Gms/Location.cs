@@ -29,7 +29,6 @@ namespace Android.Gms.Location
 		public double Latitude { get; internal set; }
 		public double Longitude { get; internal set; }
 		public float Radius { get; internal set; }
-		public long ExpirationDuration { get; internal set; }
 		public int TransitionTypes { get; internal set; }
 		public int LoiteringDelay { get; internal set; }
 
@@ -50,7 +49,7 @@ namespace Android.Gms.Location
 			return this;
 		}
 
-		public GeofenceBuilder SetExpirationDuration (long durationMillis) { g.ExpirationDuration = durationMillis; return this; }
+		public GeofenceBuilder SetExpirationDuration (long durationMillis) => this;
 		public GeofenceBuilder SetTransitionTypes (int transitionTypes) { g.TransitionTypes = transitionTypes; return this; }
 		public GeofenceBuilder SetLoiteringDelay (int loiteringDelayMs) { g.LoiteringDelay = loiteringDelayMs; return this; }
 
@@ -69,13 +68,12 @@ namespace Android.Gms.Location
 		public const int InitialTriggerDwell = 4;
 
 		public IList<IGeofence> Geofences { get; } = new List<IGeofence> ();
-		public int InitialTrigger { get; private set; }
 
 		public partial class Builder : Java.Lang.Object
 		{
 			readonly GeofencingRequest r = new GeofencingRequest ();
 
-			public Builder SetInitialTrigger (int initialTrigger) { r.InitialTrigger = initialTrigger; return this; }
+			public Builder SetInitialTrigger (int initialTrigger) => this;
 
 			public Builder AddGeofences (IList<IGeofence> geofences)
 			{

@@ -103,11 +103,10 @@ namespace Android.Gms.Maps.Model
 	{
 		public LatLng Position { get; private set; }
 		public string Title { get; private set; }
-		public BitmapDescriptor Icon { get; private set; }
 
 		public MarkerOptions SetPosition (LatLng latlng) { Position = latlng; return this; }
 		public MarkerOptions SetTitle (string title) { Title = title; return this; }
-		public MarkerOptions SetIcon (BitmapDescriptor icon) { Icon = icon; return this; }
+		public MarkerOptions SetIcon (BitmapDescriptor icon) => this;
 	}
 
 	public sealed partial class Marker : Java.Lang.Object

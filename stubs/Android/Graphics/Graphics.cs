@@ -11,15 +11,8 @@ namespace Android.Graphics
 		public Color (int argb) => this.argb = argb;
 		public Color (int r, int g, int b, int a) => argb = (a & 0xff) << 24 | (r & 0xff) << 16 | (g & 0xff) << 8 | (b & 0xff);
 
-		public byte A => (byte) (argb >> 24);
-		public byte R => (byte) (argb >> 16);
-		public byte G => (byte) (argb >> 8);
-		public byte B => (byte) argb;
-
 		public static Color Transparent => new Color (0);
 		public static Color Green => new Color (unchecked ((int) 0xff00ff00));
-
-		public int ToArgb () => argb;
 
 		public static explicit operator int (Color color) => color.argb;
 
@@ -29,9 +22,6 @@ namespace Android.Graphics
 	public enum TypefaceStyle
 	{
 		Normal = 0,
-		Bold = 1,
-		Italic = 2,
-		BoldItalic = 3,
 	}
 
 	public partial class Typeface : Java.Lang.Object
@@ -70,18 +60,18 @@ namespace Android.Graphics.Drawables
 
 	public partial class GradientDrawable : Drawable
 	{
-		public Color Color { get; private set; }
 		public float CornerRadius { get; private set; }
 		public int StrokeWidth { get; private set; }
-		public Color StrokeColor { get; private set; }
 
-		public void SetColor (Color argb) => Color = argb;
+		public void SetColor (Color argb)
+		{
+		}
+
 		public void SetCornerRadius (float radius) => CornerRadius = radius;
 
 		public void SetStroke (int width, Color color)
 		{
 			StrokeWidth = width;
-			StrokeColor = color;
 		}
 	}
 }

@@ -9,8 +9,6 @@ namespace Java.Lang
 	{
 		IntPtr handle;
 
-		public Throwable () => handle = StandIn.Handles.Add (this);
-
 		public Throwable (string message) : base (message) => handle = StandIn.Handles.Add (this);
 
 		public Throwable (IntPtr handle, JniHandleOwnership transfer) : base (StandIn.Handles.Get (handle) is StandIn.JavaInstance ji && ji.Fields.TryGetValue ("message", out var m) ? m as string : null)
@@ -20,9 +18,6 @@ namespace Java.Lang
 
 		public IntPtr Handle => handle;
 		public JniObjectReference PeerReference => new JniObjectReference (handle);
-		public virtual JniPeerMembers JniPeerMembers => null;
-		protected virtual IntPtr ThresholdClass => IntPtr.Zero;
-		protected virtual Type ThresholdType => GetType ();
 
 		protected void SetHandle (IntPtr value, JniHandleOwnership transfer)
 		{
@@ -44,10 +39,6 @@ namespace Java.Lang
 
 	public partial class Exception : Throwable
 	{
-		public Exception ()
-		{
-		}
-
 		public Exception (string message) : base (message)
 		{
 		}
@@ -82,19 +73,9 @@ namespace Java.Util
 {
 	public partial class Date : Java.Lang.Object
 	{
-		public Date () : this (DateTime.Now)
-		{
-		}
-
 		public Date (DateTime value) => Value = value;
-
-		public Date (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer)
-		{
-		}
 
 		/// <summary>The moment this Date stands for.</summary>
 		public DateTime Value { get; set; }
-
-		public long Time => new DateTimeOffset (Value).ToUnixTimeMilliseconds ();
 	}
 }

@@ -7,14 +7,11 @@ namespace Android.OS
 	{
 		readonly Dictionary<string, object> values = new Dictionary<string, object> ();
 
-		public void PutString (string key, string value) => values [key] = value;
 		public void PutInt (string key, int value) => values [key] = value;
-		public string GetString (string key) => values.TryGetValue (key, out var v) ? v as string : null;
 		public int GetInt (string key) => values.TryGetValue (key, out var v) && v is int i ? i : 0;
 		public object Get (string key) => values.TryGetValue (key, out var v) ? v : null;
 		public void Put (string key, object value) => values [key] = value;
 		public bool ContainsKey (string key) => values.ContainsKey (key);
 		public ICollection<string> KeySet () => values.Keys;
-		public int Size () => values.Count;
 	}
 }

@@ -35,11 +35,9 @@ namespace StandIn
 
 		public string Name { get; }
 		public string Super { get; private set; } = "java/lang/Object";
-		public List<string> Interfaces { get; } = new List<string> ();
 		public bool Registered { get; internal set; }
 
 		public JavaClass Extends (string super) { Super = super; return this; }
-		public JavaClass Implements (params string [] interfaces) { Interfaces.AddRange (interfaces); return this; }
 		public JavaClass Constructor (string signature, Action<JavaInstance, object []> body) { ctors [signature] = body; return this; }
 		public JavaClass Method (string nameAndSignature, Func<object, object [], object> body) { methods [nameAndSignature] = body; return this; }
 		public JavaClass Static (string nameAndSignature, Func<object [], object> body) { statics [nameAndSignature] = body; return this; }
@@ -57,7 +55,7 @@ namespace StandIn
 	{
 		sealed class MethodId
 		{
-			public string Class, Name, Signature;
+			public string Name, Signature;
 		}
 
 		static readonly object gate = new object ();
@@ -300,14 +298,14 @@ namespace StandIn
 		{
 			var target = Handles.Get (handle);
 			if (target is JavaInstance ji)
-				return ji.Class.Chain ().Any (c => c.Name == cls || c.Interfaces.Contains (cls)) || cls == "java/lang/Object";
+				return ji.Class.Chain ().Any (c => c.Name == cls) || cls == "java/lang/Object";
 			if (Handles.Peer (handle) is IJavaObject p)
 				return JavaNames (p.GetType ()).Contains (cls);
 			return cls == "java/lang/Object" || (target is string && cls == "java/lang/String");
 		}
 
 		internal static IntPtr MethodIdOf (IntPtr classHandle, string name, string sig)
-			=> Handles.Add (new MethodId { Class = ((JavaClass) Handles.Get (classHandle)).Name, Name = name, Signature = sig });
+			=> Handles.Add (new MethodId { Name = name, Signature = sig });
 
 		internal static object CallById (IntPtr self, IntPtr methodId, object [] args)
 		{
@@ -317,8 +315,6 @@ namespace StandIn
 				return Call (target, id.Name, id.Signature, args);
 			return Call (Handles.Peer (self) ?? target, id.Name, id.Signature, args);
 		}
-
-		internal static int ArgCount (IntPtr methodId) => Parameters (((MethodId) Handles.Get (methodId)).Signature).Count;
 
 		internal static string SignatureOf (IntPtr methodId) => ((MethodId) Handles.Get (methodId)).Signature;
 

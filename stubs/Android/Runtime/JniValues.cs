@@ -8,7 +8,6 @@ namespace Java.Interop
 	{
 		public JniObjectReference (IntPtr handle) => Handle = handle;
 		public IntPtr Handle { get; }
-		public bool IsValid => Handle != IntPtr.Zero;
 	}
 
 	/// <summary>One JNI argument: a handle, int or boolean, read by the method signature.</summary>
@@ -18,7 +17,6 @@ namespace Java.Interop
 		public JniArgumentValue (IntPtr value) => Value = value.ToInt64 ();
 		public JniArgumentValue (bool value) => Value = value ? 1 : 0;
 		public JniArgumentValue (int value) => Value = value;
-		public JniArgumentValue (long value) => Value = value;
 	}
 
 	/// <summary>A Java class, known by its handle in the table.</summary>
@@ -41,7 +39,6 @@ namespace Android.Runtime
 		public readonly long Value;
 		public JValue (IntPtr value) => Value = value.ToInt64 ();
 		public JValue (int value) => Value = value;
-		public JValue (bool value) => Value = value ? 1 : 0;
 		public JValue (IJavaObject value) => Value = value == null ? 0 : value.Handle.ToInt64 ();
 	}
 

@@ -48,7 +48,6 @@ namespace StandIn
 		public static List<Intent> StartedActivities { get; } = new List<Intent> ();
 		/// <summary>The last RemoteViews given to the home-screen widget.</summary>
 		public static Android.Widget.RemoteViews Widget { get; set; }
-		public static List<string> Toasts { get; } = new List<string> ();
 
 		/// <summary>Permissions the user has granted.</summary>
 		public static HashSet<string> GrantedPermissions { get; } = new HashSet<string> ();
@@ -95,12 +94,6 @@ namespace StandIn
 		{
 			Widget = views;
 			Show ("[widget]" + Environment.NewLine + views.Describe ());
-		}
-
-		public static void Toast (string text)
-		{
-			Toasts.Add (text);
-			Show ("[toast] " + text);
 		}
 
 		public static bool IsGranted (string permission) => GrantedPermissions.Contains (permission);

@@ -12,7 +12,6 @@ namespace Android.Views
 	{
 		Down = 0,
 		Up = 1,
-		Move = 2,
 		Cancel = 3,
 	}
 
@@ -35,11 +34,7 @@ namespace Android.Views
 		public Android.Content.Res.Resources Resources => Context.Resources;
 		public float Elevation { get; set; }
 		public Drawable Background { get; private set; }
-		public Color BackgroundColor { get; private set; }
 		public int PaddingLeft { get; private set; }
-		public int PaddingTop { get; private set; }
-		public int PaddingRight { get; private set; }
-		public int PaddingBottom { get; private set; }
 
 		public event EventHandler<TouchEventArgs> Touch;
 
@@ -63,16 +58,12 @@ namespace Android.Views
 
 		public void SetBackgroundColor (Color color)
 		{
-			BackgroundColor = color;
 			Background = null;
 		}
 
 		public void SetPadding (int left, int top, int right, int bottom)
 		{
 			PaddingLeft = left;
-			PaddingTop = top;
-			PaddingRight = right;
-			PaddingBottom = bottom;
 		}
 
 		public class TouchEventArgs : EventArgs
@@ -119,9 +110,10 @@ namespace Android.Widget
 		}
 
 		public string Text { get; set; }
-		public Typeface Typeface { get; private set; }
 
-		public void SetTypeface (Typeface tf, TypefaceStyle style) => Typeface = tf;
+		public void SetTypeface (Typeface tf, TypefaceStyle style)
+		{
+		}
 	}
 
 	public partial class EditText : TextView

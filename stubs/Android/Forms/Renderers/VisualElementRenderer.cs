@@ -11,8 +11,6 @@ namespace Xamarin.Forms.Platform.Android
 {
     public interface IVisualElementRenderer
     {
-        VisualElement Element { get; }
-
         AView View { get; }
 
         void SetElement(VisualElement element);
@@ -49,8 +47,6 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         public TElement Element { get; private set; }
-
-        VisualElement IVisualElementRenderer.Element => Element;
 
         AView IVisualElementRenderer.View => this;
 

@@ -34,7 +34,6 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         static readonly List<string> notices = new List<string>();
-        static readonly Dictionary<Type, Action<Element, string>> swipers = new Dictionary<Type, Action<Element, string>>();
         static List<Page> shownPages = new List<Page>();
         static List<Item> items;
         static int depth;
@@ -50,9 +49,6 @@ namespace Xamarin.Forms.Platform.Android
 
         /// <summary>Set by `quit`.</summary>
         public static bool QuitRequested { get; internal set; }
-
-        /// <summary>Lets a control stand-in say how it is swiped ("left" / "right" / "up" / "down").</summary>
-        public static void RegisterSwipe<T>(Action<T, string> swipe) where T : Element => swipers[typeof(T)] = (e, d) => swipe((T)e, d);
 
         public static bool WaitIdle(TimeSpan? maxWait = null) => MainLoop.Instance.WaitIdle(maxWait);
 
@@ -391,9 +387,6 @@ namespace Xamarin.Forms.Platform.Android
 
         static Action<string> SwipeOf(View view)
         {
-            for (var type = view.GetType(); type != null; type = type.BaseType)
-                if (swipers.TryGetValue(type, out var swiper))
-                    return d => swiper(view, d);
             var swipes = view.GestureRecognizers.OfType<SwipeGestureRecognizer>().ToList();
             if (swipes.Count > 0)
                 return d =>
