@@ -15,11 +15,9 @@ namespace Norrorio.App.Models.ViewModels
     /// A new mini survey: up to five questions, each with three answers. Create checks every
     /// question and answer, sends the survey and goes back to the page it came from.
     /// </summary>
-    public class MiniSurveyManagementNewSurveyViewModel : INotifyPropertyChanged
+    public class MiniSurveyManagementNewSurveyViewModel : ViewModelBase
     {
         public const int MaxQuestions = 5;
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         private bool _ShowLoading, _ShowError;
         private string _Error;
@@ -59,8 +57,8 @@ namespace Norrorio.App.Models.ViewModels
 
         private void QuestionsChanged()
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ShowNewQuestion)));
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ShowQuestionDelete)));
+            OnPropertyChanged(nameof(ShowNewQuestion));
+            OnPropertyChanged(nameof(ShowQuestionDelete));
         }
 
         private async Task CreateSurvey()
@@ -84,23 +82,15 @@ namespace Norrorio.App.Models.ViewModels
                 ShowError = true;
             }
         }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
-        }
     }
 
     /// <summary>
     /// One question: its text, whether it allows multiple answers or is a quiz (one excludes the
     /// other) and its three answers, of which a quiz marks one as right.
     /// </summary>
-    public class MiniSurveyManagementNewSurveyQuestionViewModel : INotifyPropertyChanged
+    public class MiniSurveyManagementNewSurveyQuestionViewModel : ViewModelBase
     {
         public const int AnswerCount = 3;
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         private int _Order;
         private string _Name, _Error;
@@ -175,18 +165,10 @@ namespace Norrorio.App.Models.ViewModels
                 QuestionItems = QuestionItems.Select(x => new MiniSurveyQuestionItem { Name = x.Name.Trim(), Order = x.Order, QuizAnswer = Quiz && x.QuizAnswer }).ToList()
             };
         }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
-        }
     }
 
-    public class MiniSurveyManagementNewSurveyQuestionItemViewModel : INotifyPropertyChanged
+    public class MiniSurveyManagementNewSurveyQuestionItemViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private readonly MiniSurveyManagementNewSurveyQuestionViewModel Question;
         private string _Name, _Error;
         private bool _QuizAnswer;
@@ -213,12 +195,6 @@ namespace Norrorio.App.Models.ViewModels
         {
             this.Order = Order;
             this.Question = Question;
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 }

@@ -17,10 +17,8 @@ namespace Norrorio.App.Models.ViewModels
     /// The user's own mini surveys: tapping one opens its result; a row shares, ends or deletes
     /// its survey, after which the list loads again.
     /// </summary>
-    public class MiniSurveyManagementViewModel : INotifyPropertyChanged
+    public class MiniSurveyManagementViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private bool _ShowNewSurvey, _ShowLoading, _ShowSurveys, _ShowNoSurveys, _IsRefreshing;
         private MiniSurveyManagementItemViewModel _SelectedMiniSurvey;
 
@@ -97,12 +95,6 @@ namespace Norrorio.App.Models.ViewModels
         {
             await Request;
             LoadSurveys();
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 

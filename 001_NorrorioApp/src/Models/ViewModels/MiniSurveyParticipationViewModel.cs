@@ -18,7 +18,7 @@ namespace Norrorio.App.Models.ViewModels
     /// The participation screen: one card for each unanswered question of other members' active
     /// surveys. A card is answered, liked or disliked, swiped away or its survey reported.
     /// </summary>
-    public class MiniSurveyParticipationViewModel : INotifyPropertyChanged
+    public class MiniSurveyParticipationViewModel : ViewModelBase
     {
         public MiniSurveyParticipationViewModel()
         {
@@ -29,8 +29,6 @@ namespace Norrorio.App.Models.ViewModels
             ReportSurveyCommand2 = new Command<Int32>(async ReasonID => await ReportSurvey(ReasonID));
             HideReportReasonsCommand = new Command(() => ShowReportReasons = false);
         }
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public ObservableCollection<MiniSurveyParticipationQuestionViewModel> Questions { get; } = new ObservableCollection<MiniSurveyParticipationQuestionViewModel>();
 
@@ -177,12 +175,6 @@ namespace Norrorio.App.Models.ViewModels
             ShowQuestions = false;
             ShowNoSurveys = false;
             ShowError = true;
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 

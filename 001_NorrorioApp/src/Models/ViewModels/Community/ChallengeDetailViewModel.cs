@@ -13,10 +13,8 @@ namespace Norrorio.App.Models.ViewModels.Community
     /// <summary>
     /// A challenge's leaderboard; tapping a row's avatar or name opens that member's profile.
     /// </summary>
-    public class ChallengeDetailViewModel : INotifyPropertyChanged
+    public class ChallengeDetailViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private readonly int ChallengeID;
         private bool _ShowLoading, _ShowError;
         private string _Header;
@@ -77,12 +75,6 @@ namespace Norrorio.App.Models.ViewModels.Community
                 PreviousPlace = Rank.Place;
             }
             return Items;
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 

@@ -18,10 +18,8 @@ namespace Norrorio.App.Models.ViewModels.Community
     /// claiming a badge loads them again; every load ends with "CHALLENGE_ProgressChange", so
     /// lists showing Challenges rebuild their cards with the new progress.
     /// </summary>
-    public class ChallengeViewModel : INotifyPropertyChanged
+    public class ChallengeViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private bool _HasChallenges, _HasAvailableChallenges, _HasAcceptedChallenges, _HasPastChallenges, _ShowLoading, _ShowError, _ShowClaimedBadge;
         private Badge _ClaimedBadge;
         private string _TextChallengeBadgeClaimed;
@@ -106,12 +104,6 @@ namespace Norrorio.App.Models.ViewModels.Community
             List.Clear();
             foreach (var Item in Items)
                 List.Add(Item);
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 }

@@ -15,10 +15,8 @@ namespace Norrorio.App.Models.ViewModels.Community
     /// The local champ near the user and the user's standing; short registrations see the
     /// complete-profile screen instead. Loads when created (the page has no Appearing handler).
     /// </summary>
-    public class LocalChampViewModel : INotifyPropertyChanged
+    public class LocalChampViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private UserFollowerViewModel _CurrentChamp;
         private string _LocalChampStatText;
         private bool _ShowNoLeader, _ShowIAmLeader, _ShowLeader, _ShowShortRegInfo, _ShowLoading, _ShowError;
@@ -72,12 +70,6 @@ namespace Norrorio.App.Models.ViewModels.Community
             ShowIAmLeader = Data.Champ != null && Data.Champ.ID == UserID;
             ShowLeader = Data.Champ != null && Data.Champ.ID != UserID;
             LocalChampStatText = ShowLeader ? string.Format(AppEntries.TEXT_LocalChampStat, Data.OwnParticipants, Data.Participants) : null;
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 }

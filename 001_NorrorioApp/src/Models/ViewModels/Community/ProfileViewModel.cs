@@ -17,10 +17,8 @@ namespace Norrorio.App.Models.ViewModels.Community
     /// A member's profile (ProfileID null: the user's own): header with rank ring and follow state,
     /// last mini surveys, followers and follows loaded page by page, badges; reporting the member.
     /// </summary>
-    public class ProfileViewModel : INotifyPropertyChanged
+    public class ProfileViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private Color _RankColor;
         private ImageSource _AvatarImageSource;
         private string _Name, _Rank;
@@ -33,7 +31,7 @@ namespace Norrorio.App.Models.ViewModels.Community
         public int? ProfileID { get => _ProfileID; set => Set(ref _ProfileID, value); }
 
         public Color RankColor { get => _RankColor; set => Set(ref _RankColor, value); }
-        public ImageSource AvatarImageSource { get => _AvatarImageSource; set { Set(ref _AvatarImageSource, value); OnChanged(nameof(ShowAvatar)); } }
+        public ImageSource AvatarImageSource { get => _AvatarImageSource; set { Set(ref _AvatarImageSource, value); OnPropertyChanged(nameof(ShowAvatar)); } }
         public bool ShowAvatar => AvatarImageSource != null;
         public string Name { get => _Name; set => Set(ref _Name, value); }
         public string Rank { get => _Rank; set => Set(ref _Rank, value); }
@@ -147,14 +145,6 @@ namespace Norrorio.App.Models.ViewModels.Community
             List.Clear();
             foreach (var Item in Items ?? Enumerable.Empty<T>())
                 List.Add(Item);
-        }
-
-        private void OnChanged(string Name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            OnChanged(Name);
         }
     }
 }

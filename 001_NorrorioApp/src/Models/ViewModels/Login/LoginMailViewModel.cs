@@ -15,10 +15,8 @@ namespace Norrorio.App.Models.ViewModels.Login
     /// E-mail login: checks the fields, logs in and shows the main page (a not yet verified user
     /// the code verification). Also: a forgotten password, and the registration.
     /// </summary>
-    public class LoginMailViewModel : INotifyPropertyChanged
+    public class LoginMailViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private string _EMail, _Password, _ErrorEMail, _ErrorPassword, _Error;
         private bool _ShowLoading;
 
@@ -84,12 +82,6 @@ namespace Norrorio.App.Models.ViewModels.Login
             var Response = await AuthenticationController.ResetPassword(EMail.Trim());
             ShowLoading = false;
             Error = Response.Success ? Response.Data : AppEntries.ResourceManager.GetString(Response.Error?.Message ?? "TEXT_AppError") ?? Response.Error.Message;
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 }

@@ -21,10 +21,8 @@ namespace Norrorio.App.Models.ViewModels.Login
     /// person's data is filled in, the password may stay empty, and the identity can instead be
     /// linked to an existing account (its e-mail and password).
     /// </summary>
-    public class RegistrationViewModel : INotifyPropertyChanged
+    public class RegistrationViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private readonly OAuthData Social;
         private DateTime RegStart;
         private List<Country> _Countries = new List<Country>();
@@ -168,12 +166,6 @@ namespace Norrorio.App.Models.ViewModels.Login
         private static string Text(string Key)
         {
             return string.IsNullOrEmpty(Key) ? "" : AppEntries.ResourceManager.GetString(Key) ?? Key;
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 }

@@ -14,10 +14,8 @@ namespace Norrorio.App.Models.ViewModels.Tools
     /// then the button to its survey. The survey button shows when the media has ended, at the
     /// start for one image, and once the last image of a carousel is reached.
     /// </summary>
-    public class AdTrackViewModel : INotifyPropertyChanged
+    public class AdTrackViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private AdTrack _Ad;
         private AdTrackMultimedia _MultimediaImage, _MultimediaAudioVideo;
         private int _CurrentProspectPosition;
@@ -127,12 +125,6 @@ namespace Norrorio.App.Models.ViewModels.Tools
         {
             if (MultimediaIsImage || MultimediaProspectImages.Count > 0 && CurrentProspectPosition == MultimediaProspectImages.Count - 1)
                 ShowSurveyButton();
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 }

@@ -13,10 +13,8 @@ namespace Norrorio.App.Models.ViewModels.Tools
     /// One offer: its icon (the gamepad glyph when it has none), the link it opens and, when it
     /// has one, its support link. A link that cannot be opened shows the app error.
     /// </summary>
-    public class OfferwallViewModel : INotifyPropertyChanged
+    public class OfferwallViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private OfferwallOffer _Offer;
         private bool _ShowImage;
         private string _Error;
@@ -51,12 +49,6 @@ namespace Norrorio.App.Models.ViewModels.Tools
             {
                 Error = AppEntries.TEXT_AppError;
             }
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 }

@@ -16,10 +16,8 @@ namespace Norrorio.App.Models.ViewModels.User
     /// The user's own community on the account page: who follows the user and whom the user
     /// follows; rows open profiles and follow / unfollow.
     /// </summary>
-    public class AccountFollowerViewModel : INotifyPropertyChanged
+    public class AccountFollowerViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private bool _ShowEnterCommunityText;
 
         public ObservableCollection<UserFollowerViewModel> Follower { get; } = new ObservableCollection<UserFollowerViewModel>();
@@ -64,12 +62,6 @@ namespace Norrorio.App.Models.ViewModels.User
             List.Clear();
             foreach (var Member in Members ?? Enumerable.Empty<UserFollower>())
                 List.Add(new UserFollowerViewModel(Member));
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 }

@@ -15,10 +15,8 @@ namespace Norrorio.App.Models.ViewModels.User
     /// The account tab: personal data with an error text per field, the password change and the
     /// membership (cancel / reactivate). Errors come from the server as text keys.
     /// </summary>
-    public class AccountViewModel : INotifyPropertyChanged
+    public class AccountViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private static readonly string[] GenderValues = { "female", "male", "diverse" };
 
         private string _Firstname, _Lastname, _EMail, _Street, _Zip, _City, _OldPassword, _NewPassword;
@@ -138,12 +136,6 @@ namespace Norrorio.App.Models.ViewModels.User
         private static string Text(string Key)
         {
             return string.IsNullOrEmpty(Key) ? null : AppEntries.ResourceManager.GetString(Key) ?? Key;
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 }

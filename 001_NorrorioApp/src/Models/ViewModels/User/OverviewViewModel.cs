@@ -19,10 +19,8 @@ namespace Norrorio.App.Models.ViewModels.User
     /// The overview: tiles of the user's current interviews and partner surveys, the
     /// complete-profile banner and the app review prompt.
     /// </summary>
-    public class OverviewViewModel : INotifyPropertyChanged
+    public class OverviewViewModel : ViewModelBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private bool _ShowLoading, _ShowSurveys, _ShowCompleteProfileInfo, _ShowAppReview;
 
         // Set while the tiles load: showing the loading state makes the RefreshView run
@@ -106,12 +104,6 @@ namespace Norrorio.App.Models.ViewModels.User
                 await Navigation.PushAsync((Page)Activator.CreateInstance(Item.PageType, Item.PagePayload));
             else if (!string.IsNullOrEmpty(Item.Link))
                 await Browser.OpenAsync(Item.Link);
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 }

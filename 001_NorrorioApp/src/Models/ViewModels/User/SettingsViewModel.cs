@@ -18,12 +18,10 @@ namespace Norrorio.App.Models.ViewModels.User
     /// The settings: push notifications (the device's registration with the server), the app
     /// language, the info links and the app version.
     /// </summary>
-    public class SettingsViewModel : INotifyPropertyChanged
+    public class SettingsViewModel : ViewModelBase
     {
         /// <summary>Preferences key of the chosen language's culture code.</summary>
         public const string LanguageKey = "Language";
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         private bool _PushEnabled, _PushActive, _ShowLoading, _ShowError;
         private string _PushError;
@@ -127,12 +125,6 @@ namespace Norrorio.App.Models.ViewModels.User
             var Culture = Code == null ? CultureInfo.InstalledUICulture : new CultureInfo(Code);
             CultureInfo.DefaultThreadCurrentUICulture = Culture;
             CultureInfo.CurrentUICulture = Culture;
-        }
-
-        private void Set<T>(ref T Field, T Value, [CallerMemberName] string Name = null)
-        {
-            Field = Value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Name));
         }
     }
 }
