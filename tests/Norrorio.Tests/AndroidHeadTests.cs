@@ -25,7 +25,7 @@ namespace Norrorio.Tests
             LogIn("anna@example.com");
             lock (Device.Geofences)
                 Device.Geofences.Clear();
-            Device.GrantedPermissions.Add(Fine);
+            Device.SetGranted(Fine, true);
             Device.GpsEnabled = true;
         }
 
@@ -126,14 +126,14 @@ namespace Norrorio.Tests
         public void FailedRegistrationStopsAtThatSpotAndShowsTheGeoSpotNotification()
         {
             AnnaWithLocation();
-            Device.GrantedPermissions.Remove(Fine);
+            Device.SetGranted(Fine, false);
             Assert.Contains("TODO GeoSpot NotificationTitle", Run("push-data Task=GeoSpot Command=Update"));
             Assert.Empty(Geofences());
             Assert.True(Preferences.ContainsKey("GeospotProject"));
 
             // The permission is taken away once the first spot is registered.
-            Device.GrantedPermissions.Add(Fine);
-            Action<string> Revoke = Line => { if (Line.StartsWith("[geofence added]")) Device.GrantedPermissions.Remove(Fine); };
+            Device.SetGranted(Fine, true);
+            Action<string> Revoke = Line => { if (Line.StartsWith("[geofence added]")) Device.SetGranted(Fine, false); };
             Device.Shown += Revoke;
             try
             {
@@ -164,6 +164,7 @@ namespace Norrorio.Tests
             Assert.Equal(new[] { "11", "12", "13" }, Geofences());
 
             LogIn("ben@example.com");
+            Device.SetGranted(Fine, true);
             Preferences.Set("GeospotUpdateOnReboot", true);
             Run("boot");
             Assert.False(Preferences.ContainsKey("GeospotUpdateOnReboot"));

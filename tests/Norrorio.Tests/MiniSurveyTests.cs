@@ -123,6 +123,13 @@ namespace Norrorio.Tests
 
             Run("tap 1");
             Assert.EndsWith("/vote/MiniSurvey/Participation/6f1c2a9e-0d4b-4c1e-9a51-3b7e2f0c1103", Share.Requests.Last().Uri);
+
+            // Every question shows its own figures at once, not only the first.
+            Run("back");
+            TapAbove("How do you take your coffee?");
+            Run("swipe " + Find("carousel") + " left");
+            Assert.Equal("100 %", Next("Morning"));
+            Assert.Equal("100 %", Next("Afternoon"));
         }
 
         [Fact]

@@ -118,7 +118,9 @@ namespace Norrorio.Tests
             Assert.Contains("The code is wrong.", Tap("Confirm code"));
 
             Type("\"Verification code\"", Code("dana@example.com").ToLower());
+            var Logins = Requests("/auth/token");
             Assert.Contains("Overview", Tap("Confirm code"));
+            Assert.Equal(Logins + 1, Requests("/auth/token"));
         }
 
         [Fact]

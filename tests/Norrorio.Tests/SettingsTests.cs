@@ -50,6 +50,9 @@ namespace Norrorio.Tests
 
             Assert.Contains("You can leave at any time.", Tap("2. Membership"));
             Assert.DoesNotContain("You can leave at any time.", Tap("2. Membership"));
+
+            Tap("1. Scope");
+            Assert.Equal("These terms apply to everyone who uses this app.", Xamarin.Forms.Platform.Android.Screen.Elements.First(e => e.Number == Find("1. Scope") + 1).Text);
         }
 
         [Fact]

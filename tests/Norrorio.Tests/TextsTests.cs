@@ -45,11 +45,11 @@ namespace Norrorio.Tests
             try
             {
                 CultureInfo.CurrentUICulture = new CultureInfo("en-US");
-                var Raw = (string)new Localization { Resource = "TEXT_AgbT1" }.ProvideValue(null);
-                var Stripped = (string)new Localization { Resource = "TEXT_AgbT1", RemoveHTML = true }.ProvideValue(null);
+                var Raw = (string)new Localization { Resource = "TEXT_AgbT2" }.ProvideValue(null);
+                var Stripped = (string)new Localization { Resource = "TEXT_AgbT2", RemoveHTML = true }.ProvideValue(null);
 
                 Assert.Contains("<b>", Raw);
-                Assert.Equal("These terms apply to everyone who uses this app.", Stripped);
+                Assert.Equal("Membership is free.", Stripped);
             }
             finally
             {

@@ -77,7 +77,7 @@ namespace StandIn
 				if (args.Length != 1)
 					return Usage ("grant PERMISSION");
 				var permission = args [0].Contains ('.') ? args [0] : "android.permission." + args [0].ToUpperInvariant ();
-				Phone.GrantedPermissions.Add (permission);
+				Phone.SetGranted (permission, true);
 				Phone.Show ("[permission] " + permission + ": Granted");
 				return true;
 			case "gps":

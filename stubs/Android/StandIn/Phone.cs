@@ -1,6 +1,7 @@
 // Stand-in for the phone around the app: what Android would show besides the app, and the device state the app reads.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Android.Content;
 
 namespace StandIn
@@ -49,12 +50,6 @@ namespace StandIn
 		/// <summary>The last RemoteViews given to the home-screen widget.</summary>
 		public static Android.Widget.RemoteViews Widget { get; set; }
 
-		/// <summary>Permissions the user has granted.</summary>
-		public static HashSet<string> GrantedPermissions { get; } = new HashSet<string> ();
-		/// <summary>When true, a permission request is answered "granted" (as if the user tapped Allow).</summary>
-		public static bool GrantOnRequest { get; set; } = true;
-		public static List<string> RequestedPermissions { get; } = new List<string> ();
-
 		public static bool GpsEnabled { get; set; } = true;
 		public static int MusicVolume { get; set; } = 8;
 		public static int MusicVolumeMax { get; set; } = 15;
@@ -96,16 +91,42 @@ namespace StandIn
 			Show ("[widget]" + Environment.NewLine + views.Describe ());
 		}
 
-		public static bool IsGranted (string permission) => GrantedPermissions.Contains (permission);
+		/// <summary>
+		/// The permissions the user has granted, one a line, kept as a phone keeps them over a restart: in
+		/// $NORRORIO_DATA/permissions, else ~/.local/share/norrorio/permissions. Read on every call, so a new
+		/// NORRORIO_DATA is a phone with none granted.
+		/// </summary>
+		static string PermissionsFile {
+			get {
+				var root = Environment.GetEnvironmentVariable ("NORRORIO_DATA");
+				if (string.IsNullOrEmpty (root))
+					root = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.UserProfile), ".local", "share", "norrorio");
+				Directory.CreateDirectory (root);
+				return Path.Combine (root, "permissions");
+			}
+		}
 
-		/// <summary>What the permission dialog answers: grants (when GrantOnRequest) and reports the results to the activity.</summary>
+		static HashSet<string> GrantedPermissions () => new HashSet<string> (File.Exists (PermissionsFile) ? File.ReadAllLines (PermissionsFile) : new string [0]);
+
+		public static bool IsGranted (string permission) => GrantedPermissions ().Contains (permission);
+
+		/// <summary>Grants the permission, or takes it back, as the user does in the phone's settings.</summary>
+		public static void SetGranted (string permission, bool granted)
+		{
+			var all = GrantedPermissions ();
+			if (granted)
+				all.Add (permission);
+			else
+				all.Remove (permission);
+			File.WriteAllLines (PermissionsFile, all);
+		}
+
+		/// <summary>What the permission dialog answers: grants (the user taps Allow) and reports the results to the activity.</summary>
 		public static void RequestPermissions (Android.App.Activity activity, string [] permissions, int requestCode)
 		{
 			var results = new Android.Content.PM.Permission [permissions.Length];
 			for (int i = 0; i < permissions.Length; i++) {
-				RequestedPermissions.Add (permissions [i]);
-				if (GrantOnRequest)
-					GrantedPermissions.Add (permissions [i]);
+				SetGranted (permissions [i], true);
 				results [i] = IsGranted (permissions [i]) ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied;
 				Show ($"[permission] {permissions [i]}: {results [i]}");
 			}

@@ -127,9 +127,11 @@ namespace Norrorio.App.Models.ViewModels
                 {
                     _Questions.Add(new MiniSurveyResultQuestionViewModel(Q, response.Data.Participations, response.Data.Breaks, response.Data.UserBreaks));
                 }
-                // Only the first question starts its break animation. First() needs at least one
-                // question in the result.
-                _Questions.First().StartAnimation();
+                // Every question starts its break animation.
+                foreach (var QVM in _Questions)
+                {
+                    QVM.StartAnimation();
+                }
             }
             else
             {

@@ -63,9 +63,18 @@ namespace Norrorio.App.Pages.Login
                 Error.Text = AppEntries.ResourceManager.GetString(Data.Error ?? "ERROR_ExternalLoginFailed") ?? Data.Error;
         }
 
+        private bool Started;
+
+        /// <summary>
+        /// Tries the saved login once, when the page first shows; the pages pushed from here log in
+        /// themselves.
+        /// </summary>
         protected override async void OnAppearing()
         {
             base.OnAppearing();
+            if (Started)
+                return;
+            Started = true;
             await TryLogin();
         }
 

@@ -1,4 +1,5 @@
 using Norrorio.App.Code.Controller;
+using Norrorio.App.Controls;
 using Norrorio.App.Models.ViewModels.Login;
 using ResourcesApp;
 using Xamarin.Forms;
@@ -31,16 +32,16 @@ namespace Norrorio.App.Pages.Login
                 Fields.Children.Add(FieldError);
             }
 
-            Add(new Picker { Title = AppEntries.LABEL_Gender, ItemsSource = Model.Genders }, Picker.SelectedIndexProperty, nameof(Model.SexIndex), nameof(Model.ErrorGender));
+            Add(new StandardPicker { Title = AppEntries.LABEL_Gender, ItemsSource = Model.Genders }, Picker.SelectedIndexProperty, nameof(Model.SexIndex), nameof(Model.ErrorGender));
             Add(new Entry { Placeholder = AppEntries.LABEL_Firstname, StyleClass = new[] { "White" } }, Entry.TextProperty, nameof(Model.Firstname), nameof(Model.ErrorFirstname));
             Add(new Entry { Placeholder = AppEntries.LABEL_Lastname, StyleClass = new[] { "White" } }, Entry.TextProperty, nameof(Model.Lastname), nameof(Model.ErrorLastname));
             Add(new Entry { Placeholder = AppEntries.LABEL_Email, Keyboard = Keyboard.Email, StyleClass = new[] { "White" } }, Entry.TextProperty, nameof(Model.EMail), nameof(Model.ErrorEMail));
-            Add(new Picker { Title = AppEntries.LABEL_Language, ItemsSource = Model.Languages }, Picker.SelectedItemProperty, nameof(Model.Language));
-            var Country = new Picker { Title = AppEntries.LABEL_Country, ItemDisplayBinding = new Binding("Name") };
+            Add(new StandardPicker { Title = AppEntries.LABEL_Language, ItemsSource = Model.Languages }, Picker.SelectedItemProperty, nameof(Model.Language));
+            var Country = new StandardPicker { Title = AppEntries.LABEL_Country, ItemDisplayBinding = new Binding("Name") };
             Country.SetBinding(Picker.ItemsSourceProperty, nameof(Model.Countries));
             Add(Country, Picker.SelectedItemProperty, nameof(Model.Country), nameof(Model.ErrorCountry));
             Fields.Children.Add(new Label { Text = AppEntries.LABEL_Birthday });
-            var Birthday = new DatePicker { Format = "yyyy-MM-dd" };
+            var Birthday = new StandardDatepicker { Format = "yyyy-MM-dd" };
             Birthday.SetBinding(DatePicker.MinimumDateProperty, nameof(Model.MinimumDate));
             Birthday.SetBinding(DatePicker.MaximumDateProperty, nameof(Model.MaximumDate));
             Add(Birthday, DatePicker.DateProperty, nameof(Model.Birthday), nameof(Model.ErrorBirthdate));
