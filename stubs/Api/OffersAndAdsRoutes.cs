@@ -1,5 +1,6 @@
 // Stand-in for the app server's offers and ads: a user's offers (offerwall) and ads (AdTrack),
-// seeded under "Offers" and "AdTracks" in data.json, and the media files they name (media/).
+// seeded under "Offers" and "AdTracks" in data.json, the media files they name (media/), and the
+// user's gaming world with the ad SDK's key ("PlaytimeHash").
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.StaticFiles;
 using static Norrorio.Api.Http;
@@ -15,6 +16,22 @@ namespace Norrorio.Api
 
             app.MapGet("/api/AdTrack/Ads/{uid:int}", (HttpContext ctx, int uid) =>
                 store.Authorized(ctx, uid) == null ? Unauthorized() : Results.Json(OfUser(ctx, store.Data["AdTracks"], uid)));
+
+            // The gaming world of a user whose registration is complete: the account's sex and age
+            // and the SDK key; a short registration (states 126 to 128) has none.
+            app.MapGet("/api/Offerwall/Gamingworld/{uid:int}", (HttpContext ctx, int uid) =>
+            {
+                var User = store.Authorized(ctx, uid);
+                if (User == null)
+                    return Unauthorized();
+                if ((int)User["UserStateID"] is >= 126 and <= 128)
+                    return Error(404, "No gaming world for this user.");
+                var Birthday = User["Account"]["Birthday"].GetValue<DateTime>();
+                var Age = DateTime.Today.Year - Birthday.Year;
+                if (Birthday.Date > DateTime.Today.AddYears(-Age))
+                    Age--;
+                return Results.Json(new { Gender = (string)User["Account"]["Gender"], Age, PlaytimeHash = (string)store.Data["PlaytimeHash"] });
+            });
 
             app.MapGet("/media/{file}", (string file) =>
             {

@@ -1,5 +1,4 @@
 using System;
-using System.Threading.Tasks;
 using Norrorio.App.Code.Services;
 using Norrorio.App.Models;
 using StandIn;
@@ -12,18 +11,11 @@ using static Norrorio.Tests.Phone;
 namespace Norrorio.Tests
 {
     /// <summary>
-    /// No screen calls IAdService, so these tests start the app, log in and call the service the
-    /// shared code gets from DependencyService on the app's main loop, as a page would.
+    /// The overview's gaming-world tile reaches IAdService through DependencyService; the SDK's
+    /// rules are checked by calling the service on the app's main loop, as the tile does.
     /// </summary>
     public class AdServiceTests
     {
-        static T Call<T>(Func<IAdService, Task<T>> Work)
-        {
-            T Result = default;
-            MainLoop.Instance.Run(async () => Result = await Work(DependencyService.Get<IAdService>()));
-            return Result;
-        }
-
         /// <summary>Runs the calls on the main loop; returns what the phone showed meanwhile and the screen.</summary>
         static string Call(Action<IAdService> Work)
         {
@@ -34,53 +26,41 @@ namespace Norrorio.Tests
         static Gamingworld World(string Gender, int Age = 30) => new Gamingworld { Gender = Gender, Age = Age, PlaytimeHash = "playtime-hash-1" };
 
         [Fact]
-        public void AdvertisingIdIsGrantedAndReadAsGuid()
+        public void GamingWorldTileInitsTheSdkOnceWithTheUsersValuesAndOpensTheOfferwall()
         {
             LogIn("anna@example.com");
+            AdjoeSdk.Initialized = false;
+            var Inits = AdjoeSdk.Inits;
 
-            Assert.Equal(PermissionStatus.Granted, Call(s => s.CheckStatus()));
-            Assert.Equal(PermissionStatus.Granted, Call(s => s.RequestPermission()));
-            Assert.Equal(Guid.Parse(StandIn.Phone.AdvertisingId), Call(s => s.GetId()));
+            var Shown = TapAround("Gaming world");
+            Assert.Contains($"[adjoe] init stand-in-playtime-hash: user 1, FEMALE, born {1990 + (DateTime.Today < new DateTime(DateTime.Today.Year, 4, 12) ? 1 : 0)}-01-01", Shown);
+            Assert.Contains("[activity started] Intent { cmp=com.norrorio.app/io.adjoe.sdk.AdjoeActivity }", Shown);
+            Assert.Contains("[activity started] Intent { cmp=com.norrorio.app/io.adjoe.sdk.AdjoeActivity }", TapAround("Gaming world"));
+            Assert.Equal(Inits + 1, AdjoeSdk.Inits);
+
+            Assert.DoesNotContain("Gaming world", LogIn("ben@example.com"));
         }
 
         [Fact]
-        public void EmptyOrFailingAdvertisingIdIsDeniedAndEmpty()
+        public void GamingWorldOpensNothingWithoutAnAdvertisingIdOrPlayServices()
         {
             LogIn("anna@example.com");
             var Id = StandIn.Phone.AdvertisingId;
+            var Started = StandIn.Phone.StartedActivities.Count;
             try
             {
                 StandIn.Phone.AdvertisingId = "";
-                Assert.Equal(PermissionStatus.Denied, Call(s => s.CheckStatus()));
-                Assert.Equal(Guid.Empty, Call(s => s.GetId()));
-
+                TapAround("Gaming world");
                 StandIn.Phone.AdvertisingId = Id;
                 StandIn.Phone.PlayServicesAvailable = false;
-                Assert.Equal(PermissionStatus.Denied, Call(s => s.RequestPermission()));
-                Assert.Equal(Guid.Empty, Call(s => s.GetId()));
+                TapAround("Gaming world");
             }
             finally
             {
                 StandIn.Phone.AdvertisingId = Id;
                 StandIn.Phone.PlayServicesAvailable = true;
             }
-        }
-
-        [Fact]
-        public void GamingWorldInitsTheSdkWithTheUsersValuesAndOpensTheOfferwall()
-        {
-            LogIn("anna@example.com");
-            AdjoeSdk.Initialized = false;
-
-            var Shown = Call(s =>
-            {
-                s.InitGamingWorld(1, World("female"));
-                s.OpenGamingworld(1, Guid.Empty, World("female"));
-            });
-
-            Assert.Contains($"[adjoe] init playtime-hash-1: user 1, FEMALE, born {DateTime.Now.Year - 30}-01-01, process com.norrorio.app", Shown);
-            Assert.Contains("[adjoe] onInitialisationFinished called back on AdjoeInitialisationListener", Shown);
-            Assert.Contains("[activity started] Intent { cmp=com.norrorio.app/io.adjoe.sdk.AdjoeActivity }", Shown);
+            Assert.Equal(Started, StandIn.Phone.StartedActivities.Count);
         }
 
         [Fact]

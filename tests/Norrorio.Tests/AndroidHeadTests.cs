@@ -149,6 +149,26 @@ namespace Norrorio.Tests
         }
 
         [Fact]
+        public void GeoSpotFlagAsksForLocationOnTheOverviewThenRegistersTheSpots()
+        {
+            Assert.DoesNotContain(Fine, LogIn("anna@example.com"));
+            lock (Device.Geofences)
+                Device.Geofences.Clear();
+            Assert.Contains("TODO GeoSpot NotificationTitle", Run("push-data Task=GeoSpot Command=Update"));
+
+            Run("menu");
+            Assert.Contains("[permission] " + Fine + ": Granted", Tap("Overview"));
+            Assert.Empty(Geofences());
+
+            var Before = Requests("/api/GeoSpot/Registered/1/13");
+            Run("menu");
+            Tap("Overview");
+            Assert.Equal(new[] { "11", "12", "13" }, Geofences());
+            Assert.Equal(Before + 1, Requests("/api/GeoSpot/Registered/1/13"));
+            Assert.False(Preferences.ContainsKey("GeospotProject"));
+        }
+
+        [Fact]
         public void BootReregistersOnlyWhenTheFlagIsSetAndNoSpotsClearTheFlag()
         {
             AnnaWithLocation();

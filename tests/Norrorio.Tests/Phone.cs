@@ -61,6 +61,18 @@ namespace Norrorio.Tests
 
         public static string Tap(string Text) => Run("tap " + Find(Text));
 
+        /// <summary>
+        /// Taps the element with the text (the first after the element reading After, when given),
+        /// else the nearest tappable element around it: the frame, row or tile it sits in.
+        /// </summary>
+        public static string TapAround(string Text, string After = null)
+        {
+            var Items = Screen.Elements.ToList();
+            var Start = After == null ? 0 : Items.FindIndex(e => e.Text == After);
+            var Index = Items.FindIndex(Start, e => e.Text.Contains(Text));
+            return Run("tap " + Items.Take(Index + 1).Last(e => e.Tappable && (e == Items[Index] || e.Depth < Items[Index].Depth)).Number);
+        }
+
         public static string Type(string Placeholder, string Text) => Run("type " + Find(Placeholder) + " " + Text);
 
         public static int Requests(string Path)

@@ -10,5 +10,14 @@ namespace Norrorio.App.Code.Controller
         {
             return APIController.SendGETRequestAsync<IEnumerable<OfferwallOffer>>("api/Offerwall/Offers/[UID]");
         }
+
+        /// <summary>
+        /// What the ad SDK's gaming world is opened with for the user; not found for a user who has
+        /// none.
+        /// </summary>
+        public static Task<Response<Gamingworld>> GetGamingworld()
+        {
+            return APIController.SendGETRequestAsync<Gamingworld>("api/Offerwall/Gamingworld/[UID]");
+        }
     }
 }

@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Norrorio.App.Code;
 using Norrorio.App.Code.Controller;
+using Norrorio.App.Code.Services;
 using Plugin.StoreReview;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -88,6 +89,10 @@ namespace Norrorio.App.Models.ViewModels.User
             var Ads = await AdTrackController.GetAds();
             if (Ads.Success && Ads.StatusCode == HttpStatusCode.OK)
                 Items.AddRange(Ads.Data.Select(x => new OfferwallItem { Title = x.Subject, Description = x.IntroText, PageType = typeof(Pages.Tools.AdTrackPage), PagePayload = x }));
+            // The ad SDK's gaming world opens the SDK's offerwall, for users the server gives one.
+            var Gamingworld = await OfferwallController.GetGamingworld();
+            if (Gamingworld.Success && Gamingworld.StatusCode == HttpStatusCode.OK)
+                Items.Add(new OfferwallItem { Title = ResourcesApp.AppEntries.LABEL_Gamingworld, PagePayload = Gamingworld.Data });
 
             Surveys.Clear();
             foreach (var Item in Items)
@@ -104,6 +109,23 @@ namespace Norrorio.App.Models.ViewModels.User
                 await Navigation.PushAsync((Page)Activator.CreateInstance(Item.PageType, Item.PagePayload));
             else if (!string.IsNullOrEmpty(Item.Link))
                 await Browser.OpenAsync(Item.Link);
+            else if (Item.PagePayload is Gamingworld Gamingworld)
+                await OpenGamingworld(Gamingworld);
+        }
+
+        /// <summary>
+        /// Opens the gaming world once the advertising ID may be used: the SDK is set up with the
+        /// user's values, then shows its offerwall.
+        /// </summary>
+        private static async Task OpenGamingworld(Gamingworld Gamingworld)
+        {
+            var AdService = DependencyService.Get<IAdService>();
+            if (await AdService.CheckStatus() != PermissionStatus.Granted && await AdService.RequestPermission() != PermissionStatus.Granted)
+                return;
+            var UserID = await AuthenticationController.GetCurrentUserID();
+            var AdID = await AdService.GetId();
+            AdService.InitGamingWorld(UserID, Gamingworld);
+            AdService.OpenGamingworld(UserID, AdID, Gamingworld);
         }
     }
 }
