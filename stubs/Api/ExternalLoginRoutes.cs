@@ -96,7 +96,7 @@ namespace Norrorio.Api
         }
 
         /// <summary>The login answer (as auth/token gives it) for an active user.</summary>
-        static IResult LoginOf(Store store, JsonObject User)
+        public static IResult LoginOf(Store store, JsonObject User)
         {
             if (!(bool)User["Active"])
                 return Error(400, "ERROR_UserInactive");

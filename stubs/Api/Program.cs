@@ -42,11 +42,7 @@ app.MapPost("/auth/token", async (HttpContext ctx) =>
     var User = store.FindUser((string)Form["username"]);
     if (Form["grant_type"] != "password" || User == null || (string)User["Password"] != Form["password"])
         return Error(400, "ERROR_LoginFailed");
-    if (!(bool)User["Active"])
-        return Error(400, "ERROR_UserInactive");
-
-    var (Token, Expires) = store.NewToken((int)User["UserID"]);
-    return Results.Json(new { UserID = (int)User["UserID"], UserStateID = (int)User["UserStateID"], UserCountryID = (int)User["UserCountryID"], Token, TokenExpires = Expires });
+    return ExternalLoginRoutes.LoginOf(store, User);
 });
 
 app.MapGet("/api/Panelist/ResetPassword", (string email) =>

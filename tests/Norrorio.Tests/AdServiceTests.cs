@@ -2,7 +2,6 @@ using System;
 using Norrorio.App.Code.Services;
 using Norrorio.App.Models;
 using StandIn;
-using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;

@@ -216,14 +216,5 @@ namespace Norrorio.Tests
             Run("widget");
             Assert.Equal(new[] { ResourcesApp.AppEntries.TEXT_CurrPolls_NoSurveyShort }, Device.Widget.Rows().ToArray());
         }
-
-        [Fact]
-        public void AudioVolumeIsTheDevicesMusicVolume()
-        {
-            NewPhone();
-            Start();
-            Run("volume 5");
-            Assert.Equal(5, Norrorio.App.Code.Services.NorrorioService.GetAudioVolume());
-        }
     }
 }

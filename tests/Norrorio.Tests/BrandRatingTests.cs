@@ -24,13 +24,6 @@ namespace Norrorio.Tests
             }
         }
 
-        /// <summary>Taps the overview tile above the title.</summary>
-        static string OpenTile(string Title)
-        {
-            var Label = Find(Title);
-            return Run("tap " + Xamarin.Forms.Platform.Android.Screen.Elements.Last(e => e.Number < Label && e.Tappable).Number);
-        }
-
         static string Swipe(params string[] Directions)
         {
             string Screen = null;
@@ -53,7 +46,7 @@ namespace Norrorio.Tests
         public void SloganCheckSendsASwipeAndRatingsForEachSlogan()
         {
             LogInAfresh("anna@example.com", 1);
-            Assert.Contains("Welcome to the slogan check.", OpenTile("Slogan check"));
+            Assert.Contains("Welcome to the slogan check.", TapAround("Slogan check"));
             Tap("Let's go");
             Assert.Contains("Rate the slogan on each point.", Swipe("right", "left", "right"));
             Assert.Contains("1 / 3", Tap("button Next"));
@@ -72,7 +65,7 @@ namespace Norrorio.Tests
             Assert.True((bool)Votes[2]["IsTest"]);
 
             Assert.Contains("Overview", Tap("Back to overview"));
-            OpenTile("Slogan check");
+            TapAround("Slogan check");
             Assert.Contains("No slogans available right now.", Tap("Let's go"));
         }
 
@@ -80,7 +73,7 @@ namespace Norrorio.Tests
         public void BRANDPulseShowsTheBrandsAndSendsTheirRatings()
         {
             LogInAfresh("anna@example.com", 1);
-            OpenTile("BRANDPulse");
+            TapAround("BRANDPulse");
             Assert.Contains("image http://127.0.0.1:5080/media/image1.png", Tap("Let's go"));
             Assert.Contains("Rate each brand you see.", Swipe("left", "right"));
             Tap("button Next");
@@ -102,7 +95,7 @@ namespace Norrorio.Tests
         public void EveryDimensionMustBeRatedBeforeTheNextSlogan()
         {
             LogInAfresh("anna@example.com", 1);
-            OpenTile("Slogan check");
+            TapAround("Slogan check");
             Tap("Let's go");
             Swipe("right", "right", "right");
             Tap("button Next");
@@ -123,10 +116,10 @@ namespace Norrorio.Tests
         public void WithoutSlogansOrBrandsTheEmptyTextShows()
         {
             LogInAfresh("ben@example.com", 2);
-            OpenTile("Slogan check");
+            TapAround("Slogan check");
             Assert.Contains("No slogans available right now.", Tap("Let's go"));
             Tap("Back to overview");
-            OpenTile("BRANDPulse");
+            TapAround("BRANDPulse");
             Assert.Contains("No brands available right now.", Tap("Let's go"));
         }
 
@@ -134,7 +127,7 @@ namespace Norrorio.Tests
         public void AFailedSaveShowsTheErrorAndKeepsNoVotes()
         {
             LogInAfresh("anna@example.com", 1);
-            OpenTile("BRANDPulse");
+            TapAround("BRANDPulse");
             Tap("Let's go");
             Swipe("right", "right");
             Tap("button Next");

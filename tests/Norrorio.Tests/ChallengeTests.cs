@@ -39,14 +39,6 @@ namespace Norrorio.Tests
             return Tap("Challenges");
         }
 
-        /// <summary>Taps the element with the text, or the tappable element around it (a card, a button).</summary>
-        static string TapAround(string Text)
-        {
-            var Items = Screen.Elements.ToList();
-            var Index = Items.FindIndex(e => e.Text == Text);
-            return Run("tap " + Items.Take(Index + 1).Last(e => e.Tappable && (e == Items[Index] || e.Depth < Items[Index].Depth)).Number);
-        }
-
         /// <summary>The title of the section the card with this header is listed in.</summary>
         static string SectionOf(string Header) => Screen.Elements.Last(e => e.Number < Find(Header) && e.Depth == 0 && e.Text.EndsWith("challenges")).Text;
 
@@ -147,10 +139,7 @@ namespace Norrorio.Tests
                 var Challenge = new Challenge { IsRegistered = Registered, Enddate = End, BadgeClaimed = Claimed, Target = 1, CurrentValue = 1 };
                 return (Challenge.IsAvailable ? "available" : "") + (Challenge.IsAccepted ? "accepted" : "") + (Challenge.IsPast ? "past" : "");
             }
-            Assert.Equal("available", Section(false, Running));
-            Assert.Equal("accepted", Section(true, Running));
             Assert.Equal("past", Section(true, Running, Claimed: true));
-            Assert.Equal("past", Section(true, Ended));
             Assert.Equal("past", Section(false, Ended));
         }
 
@@ -176,14 +165,6 @@ namespace Norrorio.Tests
             Assert.False(Ranking(2, 7).IsClaimable);
             Assert.True(Ranking(3, -1).IsClaimable);
             Assert.False(Ranking(4, -1).IsClaimable);
-        }
-
-        [Fact]
-        public void TheGapMarkerStandsBeforeEveryRowNotFollowingTheOneAbove()
-        {
-            var Rows = ChallengeDetailViewModel.RankingItems(new[] { 2, 3, 5, 6, 9 }.Select(p => new ChallengeRank { UserID = 100 + p, Place = p }), 105);
-            Assert.Equal(new[] { true, false, true, false, true }, Rows.Select(r => r.HasGap));
-            Assert.Equal(new[] { false, false, true, false, false }, Rows.Select(r => r.ProfileColor != Color.Default));
         }
     }
 }

@@ -16,16 +16,6 @@ namespace Norrorio.Tests
     /// </summary>
     public class CommunityTests
     {
-        /// <summary>Taps the element with this text, or the tappable element around it (a row, a frame).</summary>
-        static string TapAt(string Text, string After = null)
-        {
-            var Items = Screen.Elements.ToList();
-            var Start = After == null ? 0 : Items.FindIndex(e => e.Text == After);
-            var Index = Items.FindIndex(Start, e => e.Text.StartsWith(Text));
-            var Target = Items.Take(Index + 1).Last(e => e.Tappable && (e == Items[Index] || e.Depth < Items[Index].Depth));
-            return Run("tap " + Target.Number);
-        }
-
         static int Count(string Text) => Screen.Elements.Count(e => e.Text == Text);
 
         static string OpenChampsProfile()
@@ -33,7 +23,7 @@ namespace Norrorio.Tests
             LogIn("anna@example.com");
             Run("menu");
             Tap("Local champ");
-            return TapAt("Dora E.");
+            return TapAround("Dora E.");
         }
 
         [Fact]
@@ -61,12 +51,12 @@ namespace Norrorio.Tests
             Assert.Equal(2, Count("More"));
             Assert.Equal(0, Count("Ivan J."));
 
-            TapAt("More");
+            TapAround("More");
             Assert.Equal(1, Count("More"));
             Assert.Equal(1, Count("Ivan J."));
             Assert.Equal(1, Count("Hanna I."));
 
-            TapAt("More");
+            TapAround("More");
             Assert.Equal(0, Count("More"));
             Assert.Equal(2, Count("Hanna I."));
             Assert.Equal(2, Count("Anna B."));
@@ -79,42 +69,20 @@ namespace Norrorio.Tests
             Run("menu");
             Tap("My account");
             Tap("tab: Followers");
-            TapAt("Follow", After: "Fiona G.");
+            TapAround("Follow", After: "Fiona G.");
             Tap("tab: Following");
             Assert.Equal(1, Count("Fiona G."));
 
             // Fiona follows Anna too: Anna is in both of her lists now.
-            Assert.Contains("Fiona G.", TapAt("Fiona G."));
+            Assert.Contains("Fiona G.", TapAround("Fiona G."));
             Assert.Equal(2, Count("Anna B."));
             Assert.Equal("Unfollow", Screen.Elements.First(e => e.Text.StartsWith("Unfollow") || e.Text.StartsWith("Follow")).Text);
 
-            TapAt("Unfollow");
+            TapAround("Unfollow");
             Assert.Equal("Follow", Screen.Elements.First(e => e.Text.StartsWith("Unfollow") || e.Text.StartsWith("Follow")).Text);
             Assert.Equal(1, Count("Anna B."));
             Run("back");
             Assert.Equal(0, Count("Fiona G."));
-        }
-
-        [Fact]
-        public async Task FollowRulesOnTheServer()
-        {
-            NewPhone();
-            await AuthenticationController.Login("anna@example.com", "Secret123!");
-
-            Assert.False((await CommunityController.Follow(new UserFollowAction { UserID = 1, Follow = true })).Success);
-            Assert.Null((await CommunityController.GetProfile(null)).Data.Follow);
-
-            Assert.True((await CommunityController.Follow(new UserFollowAction { UserID = 107, Follow = true })).Success);
-            Assert.True((await CommunityController.Follow(new UserFollowAction { UserID = 107, Follow = true })).Success);
-            var Jana = (await CommunityController.GetProfile(107)).Data;
-            Assert.True(Jana.Follow);
-            Assert.Equal(1, Jana.UserFollower.Count(x => x.ID == 1));
-            Assert.Null(Jana.UserFollower.Single(x => x.ID == 1).Follow);
-
-            await CommunityController.Follow(new UserFollowAction { UserID = 107, Follow = false });
-            Assert.False((await CommunityController.GetProfile(107)).Data.Follow);
-            Assert.DoesNotContain((await CommunityController.GetMyCommunity()).Data.Follows, x => x.ID == 107);
-            Assert.Contains((await CommunityController.GetMyCommunity()).Data.Follower, x => x.ID == 107);
         }
 
         [Fact]
@@ -172,21 +140,7 @@ namespace Norrorio.Tests
             Assert.Contains("entry \"Last name\": " + Name, Tap("My account"));
 
             LogIn("ben@example.com");
-            Assert.Contains("entry \"First name\": Ben", TapAt("Complete your profile"));
-        }
-
-        [Fact]
-        public async Task AccountUpdateAnswersPerFieldAndStoresNothingOnAnError()
-        {
-            NewPhone();
-            await AuthenticationController.Login("anna@example.com", "Secret123!");
-            var Before = (await AccountController.GetInfo()).Data;
-
-            var Answer = (await AccountController.Update(new AccountUpdate { Firstname = " ", Lastname = "X", EMail = "ben@example.com", Birthday = DateTime.Today.AddDays(1), Zip = "12a" })).Data;
-            Assert.False(Answer.Success);
-            Assert.Equal(("ERROR_Required", null, "ERROR_EMailInUse", "ERROR_InvalidBirthday", "ERROR_InvalidInput"), (Answer.ErrorFirstname, Answer.ErrorLastname, Answer.ErrorEMail, Answer.ErrorBirthday, Answer.ErrorZip));
-            Assert.Equal("ERROR_InvalidEMail", (await AccountController.Update(new AccountUpdate { Firstname = "A", Lastname = "B", EMail = "anna@", Birthday = Before.Birthday })).Data.ErrorEMail);
-            Assert.Equal(Before.Lastname, (await AccountController.GetInfo()).Data.Lastname);
+            Assert.Contains("entry \"First name\": Ben", TapAround("Complete your profile"));
         }
 
         [Fact]

@@ -25,14 +25,6 @@ namespace Norrorio.Tests
 
         const string Play = "<f04b>", Pause = "<f04c>", SoundHint = "Please turn on the sound.", SurveyButton = "Zur Umfrage";
 
-        /// <summary>Taps what a person would touch to hit the text: its line or the nearest tappable one around it.</summary>
-        static string Open(string Text)
-        {
-            var Items = Screen.Elements.ToList();
-            var i = Items.FindIndex(e => e.Text.Contains(Text));
-            return Run("tap " + Items.Take(i + 1).Last(e => e.Tappable && (e == Items[i] || e.Depth < Items[i].Depth)).Number);
-        }
-
         /// <summary>The screen after the time has passed (the device's timers and the player run meanwhile).</summary>
         static string After(double Seconds)
         {
@@ -46,20 +38,20 @@ namespace Norrorio.Tests
         static string StartAd(string Subject)
         {
             LogIn("anna@example.com");
-            Open(Subject);
-            return Open("Let's go");
+            TapAround(Subject);
+            return TapAround("Let's go");
         }
 
         [Fact]
         public void OfferTileShowsTheOfferAndHereWeGoOpensItsLink()
         {
             LogIn("anna@example.com");
-            var Screen = Open("Dragon Realm");
+            var Screen = TapAround("Dragon Realm");
             Assert.Contains("image " + ApiUrl + "media/offer.png", Screen);
             Assert.Contains("500", Screen);
             Assert.Contains("Install the game and reach level 10 within 7 days.", Screen);
 
-            Open("Let's go");
+            TapAround("Let's go");
             Assert.Equal("http://127.0.0.1:5080/offer/1", Browser.Opened.Last());
         }
 
@@ -67,33 +59,33 @@ namespace Norrorio.Tests
         public void SupportItemShowsOnlyWithASupportLinkAndALinkThatCannotOpenShowsTheError()
         {
             LogIn("anna@example.com");
-            Open("Dragon Realm");
+            TapAround("Dragon Realm");
             Tap("toolbar: Support");
             Assert.Equal("http://127.0.0.1:5080/offer/1/support", Browser.Opened.Last());
 
             Run("back");
-            var Screen = Open("Puzzle Planet");
+            var Screen = TapAround("Puzzle Planet");
             Assert.DoesNotContain("toolbar: Support", Screen);
             Assert.Contains("<f11b>", Screen);
 
             MainLoop.Instance.Run(() => Shown.Navigation.PushAsync(new OfferwallPage(new OfferwallOffer { Name = "Broken" })));
             Run("show");
-            Assert.Contains("Something went wrong.", Open("Let's go"));
+            Assert.Contains("Something went wrong.", TapAround("Let's go"));
         }
 
         [Fact]
         public void AdTileShowsTheIntroThenPlaysToTheEndAndTheSurveyButtonOpensTheSurvey()
         {
             LogIn("anna@example.com");
-            Assert.Contains("Listen to a short radio spot", Open("Radio spot"));
-            var Screen = Open("Let's go");
+            Assert.Contains("Listen to a short radio spot", TapAround("Radio spot"));
+            var Screen = TapAround("Let's go");
             Assert.DoesNotContain("Listen to a short radio spot", Screen);
             Assert.DoesNotContain(SurveyButton, Screen);
 
-            Open(Play);
+            TapAround(Play);
             After(1.5);
             Assert.Contains("progress 100%", After(0.2));
-            Open(SurveyButton);
+            TapAround(SurveyButton);
             Assert.Equal("http://127.0.0.1:5080/survey/ad/1", Browser.Opened.Last());
         }
 
@@ -108,7 +100,7 @@ namespace Norrorio.Tests
 
             Run("volume 5");
             After(0.3);
-            Open(Play);
+            TapAround(Play);
             Run("volume 0");
             Screen = After(0.3);
             Assert.DoesNotContain(Pause, Screen);
@@ -125,18 +117,18 @@ namespace Norrorio.Tests
         public void SurveyButtonShowsOnlyOnceTheMediaEndedOrTheLastImageIsShown()
         {
             StartAd("TV commercial");
-            Open(Play);
+            TapAround(Play);
             Thread.Sleep(300);
-            Assert.DoesNotContain(SurveyButton, Open(Pause));
+            Assert.DoesNotContain(SurveyButton, TapAround(Pause));
 
-            Open(Play);
+            TapAround(Play);
             var Screen = After(1.5);
             Assert.Contains(SurveyButton, Screen);
             Assert.DoesNotContain(Play, Screen);
 
             Run("back");
-            Open("Print campaign");
-            Assert.Contains("carousel 1/3", Open("Let's go"));
+            TapAround("Print campaign");
+            Assert.Contains("carousel 1/3", TapAround("Let's go"));
             Assert.DoesNotContain(SurveyButton, Run("swipe " + Find("carousel") + " left"));
             Assert.Contains(SurveyButton, Run("swipe " + Find("carousel") + " left"));
         }

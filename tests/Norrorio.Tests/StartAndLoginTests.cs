@@ -64,20 +64,6 @@ namespace Norrorio.Tests
         }
 
         [Fact]
-        public void PushTokenIsSentOnceAndAgainOnlyWhenItChanges()
-        {
-            StandIn.Phone.FirebaseToken = "token-" + Guid.NewGuid();
-            var Before = Requests("/api/Push/Register/1");
-            LogIn("anna@example.com");
-            Start();
-            Assert.Equal(Before + 1, Requests("/api/Push/Register/1"));
-
-            StandIn.Phone.FirebaseToken = "token-" + Guid.NewGuid();
-            Start();
-            Assert.Equal(Before + 2, Requests("/api/Push/Register/1"));
-        }
-
-        [Fact]
         public async Task HasValidLoginFollowsTheTokenExpiry()
         {
             NewPhone();

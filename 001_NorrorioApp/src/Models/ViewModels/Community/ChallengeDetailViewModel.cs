@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using System.Net;
-using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Norrorio.App.Code.Controller;
 using Norrorio.App.Pages.Community;

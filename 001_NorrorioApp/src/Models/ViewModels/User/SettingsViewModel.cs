@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Net;
-using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Norrorio.App.Code.Controller;
 using Norrorio.App.Code.Services;
