@@ -88,9 +88,9 @@ namespace Norrorio.App.Models.ViewModels.User
             if (Ads.Success && Ads.StatusCode == HttpStatusCode.OK)
                 Items.AddRange(Ads.Data.Select(x => new OfferwallItem { Title = x.Subject, Description = x.IntroText, PageType = typeof(Pages.Tools.AdTrackPage), PagePayload = x }));
             // The ad SDK's gaming world opens the SDK's offerwall, for users the server gives one.
-            var Gamingworld = await OfferwallController.GetGamingworld();
-            if (Gamingworld.Success && Gamingworld.StatusCode == HttpStatusCode.OK)
-                Items.Add(new OfferwallItem { Title = ResourcesApp.AppEntries.LABEL_Gamingworld, PagePayload = Gamingworld.Data });
+            var Gaming = await OfferwallController.GetGamingworld();
+            if (Gaming.Success && Gaming.StatusCode == HttpStatusCode.OK)
+                Items.Add(new OfferwallItem { Title = ResourcesApp.AppEntries.LABEL_Gamingworld, PagePayload = Gaming.Data });
 
             Surveys.Clear();
             foreach (var Item in Items)
