@@ -38,6 +38,10 @@ namespace Norrorio.Tests
             LogIn("ben@example.com");
             Run("menu");
             Tap("Mini surveys");
+            var Page = Norrorio.App.App.CurrentNavigation.NavigationStack.Last();
+            var Management = (MiniSurveyManagementViewModel)Page.BindingContext;
+            MainLoop.Instance.Run(() => { Management.ShowNewSurvey = false; Management.ShowNewSurvey = true; });
+            Assert.Single(Page.ToolbarItems);
             Assert.Equal("Active", StateOf("How do you take your coffee?"));
             Assert.Equal("Under review", StateOf("Do you like board games?"));
             Assert.Equal("Finished", StateOf("Which season do you like best?"));

@@ -111,6 +111,12 @@ namespace Norrorio.Tests
             Screen = After(0.3);
             Assert.Contains(Play, Screen);
             Assert.DoesNotContain(SoundHint, Screen);
+
+            MainLoop.Instance.Run(() => Shown.Navigation.PushAsync(new ContentPage()));
+            After(0.3);
+            Run("back");
+            Run("volume 0");
+            Assert.Contains(SoundHint, After(0.3));
         }
 
         [Fact]

@@ -100,6 +100,18 @@ namespace Norrorio.Tests
             Assert.Equal((false, "ERROR_UserInactive"), await AuthenticationController.LoginWithSavedCredentials());
             Assert.True(await CredentialsService.HasSavedCredentials());
 
+            CredentialsService.SaveCredentials("anna@example.com", "Secret123!");
+            Environment.SetEnvironmentVariable("NORRORIO_APIURL", "http://127.0.0.1:1/");
+            try
+            {
+                Assert.False((await AuthenticationController.LoginWithSavedCredentials()).Item1);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("NORRORIO_APIURL", ApiUrl);
+            }
+            Assert.Equal("anna@example.com", await CredentialsService.GetUsername());
+
             CredentialsService.SaveCredentials("anna@example.com", "wrong");
             Assert.False((await AuthenticationController.LoginWithSavedCredentials()).Item1);
             Assert.False(await CredentialsService.HasSavedCredentials());

@@ -37,20 +37,21 @@ namespace Norrorio.App.Controls
 
             // The parent must be a ContentPage, or this cast throws InvalidCastException.
             var toolbarItems = ((ContentPage)toolbarItem.Parent).ToolbarItems;
-            // The Contains checks keep the item from being added twice or removed when it is
-            // absent.
-            if ((bool)newValue && !toolbarItems.Contains(toolbarItem))
+            // The Contains check keeps the item from being added twice. It runs in the queued
+            // change, so an earlier change still in the queue has been made by then.
+            if ((bool)newValue)
             {
                 // The change is queued on the main thread, so the collection is changed there even
                 // if the value was set elsewhere. Because it is queued, it runs after this handler
                 // returns.
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    toolbarItems.Add(toolbarItem);
+                    if (!toolbarItems.Contains(toolbarItem))
+                        toolbarItems.Add(toolbarItem);
                 });
             }
 
-            else if (!(bool)newValue && toolbarItems.Contains(toolbarItem))
+            else
             {
                 Device.BeginInvokeOnMainThread(() =>
                 {

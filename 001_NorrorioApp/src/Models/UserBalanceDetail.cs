@@ -149,8 +149,9 @@ namespace Norrorio.App.Models
 
                             case "Saldo":
                                 // Keeps the text after the first "(" with spaces and ")" removed.
-                                // Example: "X (a b)" gives "ab", which is shown as "(ab)".
-                                var reason = BonusActionText.Split('(')[1].Replace(" ", "").Replace(")", "");
+                                // Example: "X (a b)" gives "ab", which is shown as "(ab)". A
+                                // text without "(" gives an empty reason.
+                                var reason = BonusActionText?.Split('(').ElementAtOrDefault(1)?.Replace(" ", "").Replace(")", "");
                                 text += AppEntries.LABEL_Balancing + " (" + reason + ")";
                                 break;
 

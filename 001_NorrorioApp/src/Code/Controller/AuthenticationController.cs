@@ -14,7 +14,8 @@ namespace Norrorio.App.Code.Controller
     public class AuthenticationController
     {
         /// <summary>
-        /// Returns (success, message). The message is "Success" or an error key or text.
+        /// Returns (success, message). The message is "Success", an error key or text, or null when
+        /// the server could not be reached.
         /// Credentials and the login token are saved only on HTTP 200.
         /// </summary>
         public static async Task<(bool, string)> Login(string EMail, string Password)
@@ -30,8 +31,8 @@ namespace Norrorio.App.Code.Controller
             }
             else
             {
-                // "ERROR_LoginFailed" is used when the API gives no error object.
-                return (false, Response.Error == null ? "ERROR_LoginFailed" : Response.Error.Message);
+                // "ERROR_LoginFailed" is used when the API answers with no error object.
+                return (false, Response.Error == null ? (Response.StatusCode == 0 ? null : "ERROR_LoginFailed") : Response.Error.Message);
             }
         }
 
@@ -274,7 +275,7 @@ namespace Norrorio.App.Code.Controller
                 if (!Success)
                 {
                     //Only manipulate login if not connection error
-                    if (string.IsNullOrEmpty(Error) || !Error.Equals("ERROR_UserInactive"))
+                    if (!string.IsNullOrEmpty(Error) && !Error.Equals("ERROR_UserInactive"))
                     {
                         CredentialsService.DeleteCredentials();
                     }

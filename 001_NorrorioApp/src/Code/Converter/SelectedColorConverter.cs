@@ -42,10 +42,10 @@ namespace Norrorio.App.Code.Converter
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (!(bool)value)
-                return SelectedColor;
+            if ((Color)value == SelectedColor)
+                return true;
             else
-                return UnselectedColor;
+                return false;
         }
     }
 }

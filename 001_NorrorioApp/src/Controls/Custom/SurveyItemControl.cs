@@ -184,8 +184,8 @@ namespace Norrorio.App.Controls.Custom
 
             // Only assigning a different SurveyItem rebuilds the card. Setting the same instance
             // again raises no change, and edits made inside the current item leave the card as it
-            // is.
-            if (propertyName == SurveyItemProperty.PropertyName)
+            // is. A cleared item leaves the card as it is too.
+            if (propertyName == SurveyItemProperty.PropertyName && SurveyItem != null)
                 RenderSurveyItem();
         }
     }

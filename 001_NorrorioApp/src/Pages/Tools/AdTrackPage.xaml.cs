@@ -12,6 +12,7 @@ namespace Norrorio.App.Pages.Tools
 		private bool IsInitialized = false;
 		private AdTrack CurrentAd;
 		private bool MediaEnded = false;
+		private Func<bool> VolumePoll;
 
 		public AdTrackPage(AdTrack AT)
 		{
@@ -26,7 +27,7 @@ namespace Norrorio.App.Pages.Tools
 		private void ContentPage_Appearing(object sender, EventArgs e)
 		{
 			// Appearing can fire more than once, so loading and the poll start only on the first
-			// appearance.
+			// appearance; a poll stopped by the page disappearing starts again on each return.
 			if (IsInitialized == false)
 			{
 				(BindingContext as AdTrackViewModel).LoadAds(CurrentAd);
@@ -37,7 +38,7 @@ namespace Norrorio.App.Pages.Tools
 					// Every 200 ms the volume is checked. While it is 0, the play and pause
 					// buttons stay hidden and any playing media is paused, so the ad cannot run
 					// muted.
-					Device.StartTimer(TimeSpan.FromMilliseconds(200), () =>
+					Device.StartTimer(TimeSpan.FromMilliseconds(200), VolumePoll = () =>
 					{
 						if (NorrorioService.GetAudioVolume() == 0)
 						{
@@ -82,6 +83,11 @@ namespace Norrorio.App.Pages.Tools
 				}
 
 				IsInitialized = true;
+			}
+			else if (VolumePoll != null && MediaEnded)
+			{
+				MediaEnded = false;
+				Device.StartTimer(TimeSpan.FromMilliseconds(200), VolumePoll);
 			}
 		}
 

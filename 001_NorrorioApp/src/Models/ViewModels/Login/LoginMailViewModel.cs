@@ -65,7 +65,7 @@ namespace Norrorio.App.Models.ViewModels.Login
             else if (Success)
                 Application.Current.MainPage = new MainPage();
             else
-                Error = AppEntries.ResourceManager.GetString(Message) ?? Message;
+                Error = AppEntries.ResourceManager.GetString(Message ?? "TEXT_AppError") ?? Message;
         }
 
         /// <summary>
