@@ -29,19 +29,30 @@ namespace Norrorio.App.Droid
 		Resource = "@xml/appwidgetprovider")]
 	public class AppWidget : AppWidgetProvider
 	{
-		// Being async void, this returns to the system before loading finishes; the views are
-		// pushed only after the awaited work completes.
+		// Being async void, this returns to the system before loading finishes. GoAsync keeps the
+		// broadcast open until the views are pushed; a failure leaves the widget as it was.
 		public override async void OnUpdate(Context context,
 		  AppWidgetManager appWidgetManager, int[] appWidgetIds)
 		{
-            ComponentName watchWidget;
-            RemoteViews widgetView;
+			var pendingResult = GoAsync();
+			try
+			{
+				ComponentName watchWidget;
+				RemoteViews widgetView;
 
-            // Updating by ComponentName replaces the views of every instance of this widget, not
-            // only the ids passed in.
-            watchWidget = new ComponentName(context, Java.Lang.Class.FromType(typeof(AppWidget)).Name);
-            widgetView = (await BuildRemoteViews(context, appWidgetIds));
-			appWidgetManager.UpdateAppWidget(watchWidget, widgetView);
+				// Updating by ComponentName replaces the views of every instance of this widget, not
+				// only the ids passed in.
+				watchWidget = new ComponentName(context, Java.Lang.Class.FromType(typeof(AppWidget)).Name);
+				widgetView = (await BuildRemoteViews(context, appWidgetIds));
+				appWidgetManager.UpdateAppWidget(watchWidget, widgetView);
+			}
+			catch (System.Exception)
+			{
+			}
+			finally
+			{
+				pendingResult.Finish();
+			}
 		}
 
         public override void OnReceive(Context context, Intent intent)

@@ -41,7 +41,7 @@ namespace Norrorio.Tests
         }
 
         [Fact]
-        public void GamingWorldOpensNothingWithoutAnAdvertisingIdOrPlayServices()
+        public void GamingWorldOpensNothingWithoutAnAdvertisingIdOrPlayServicesOrWithLimitedTracking()
         {
             LogIn("anna@example.com");
             var Id = StandIn.Phone.AdvertisingId;
@@ -51,12 +51,16 @@ namespace Norrorio.Tests
                 StandIn.Phone.AdvertisingId = "";
                 TapAround("Gaming world");
                 StandIn.Phone.AdvertisingId = Id;
+                StandIn.Phone.LimitAdTracking = true;
+                TapAround("Gaming world");
+                StandIn.Phone.LimitAdTracking = false;
                 StandIn.Phone.PlayServicesAvailable = false;
                 TapAround("Gaming world");
             }
             finally
             {
                 StandIn.Phone.AdvertisingId = Id;
+                StandIn.Phone.LimitAdTracking = false;
                 StandIn.Phone.PlayServicesAvailable = true;
             }
             Assert.Equal(Started, StandIn.Phone.StartedActivities.Count);

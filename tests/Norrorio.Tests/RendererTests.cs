@@ -64,6 +64,9 @@ namespace Norrorio.Tests
             var Pin = new Xamarin.Forms.Maps.Pin { Label = "Bakery", Position = new Xamarin.Forms.Maps.Position(52.5, 13.4) };
             Map.Pins.Add(Pin);
             Map.CustomPins.Add(new NorrorioPin { Pin = Pin, TaskDefinition = new Norrorio.App.Models.TaskDefinition { Title = "Photo the shelf", LocationDescription = "Main street 1", EndDate = new System.DateTime(2030, 1, 31), BonusPoints = 40 } });
+            var Kiosk = new Xamarin.Forms.Maps.Pin { Label = "Kiosk", Position = new Xamarin.Forms.Maps.Position(52.6, 13.5) };
+            Map.Pins.Add(Kiosk);
+            Map.CustomPins.Add(new NorrorioPin { Pin = Kiosk });
             Show(Map);
 
             var Window = Tap("Bakery");
@@ -71,6 +74,8 @@ namespace Norrorio.Tests
             Assert.Contains("40", Window);
 
             Assert.Contains("Photo the shelf", Tap("info window Bakery"));
+            Run("back");
+            Assert.Contains("info window Kiosk", Tap("marker Kiosk"));
         }
     }
 }

@@ -122,6 +122,11 @@ namespace Norrorio.App.Droid.CustomRenderer
                 {
                     throw new Exception("Custom pin not found");
                 }
+                // A pin without a task gets the default info window.
+                if (customPin.TaskDefinition == null)
+                {
+                    return null;
+                }
 
                 var view = inflater.Inflate(Resource.Layout.infoWindow, null);
                 var titleLabel = view.FindViewById<Android.Widget.TextView>(Resource.Id.lblTitle) as TextView;

@@ -78,33 +78,36 @@ namespace Android.App
 	{
 		UpdateCurrent = 0x08000000,
 		Immutable = 0x04000000,
+		Mutable = 0x02000000,
 	}
 
 	/// <summary>An intent to deliver later: to an activity (started on the phone) or a service (its OnHandleIntent).</summary>
 	public partial class PendingIntent : Java.Lang.Object
 	{
-		PendingIntent (Intent intent, bool service)
+		PendingIntent (Intent intent, bool service, PendingIntentFlags flags)
 		{
 			Intent = intent;
 			IsService = service;
+			Flags = flags;
 		}
 
 		public Intent Intent { get; }
 		public bool IsService { get; }
+		public PendingIntentFlags Flags { get; }
 
 		public static PendingIntent GetActivity (Context context, int requestCode, Intent intent, PendingIntentFlags flags)
-			=> new PendingIntent (intent, false);
+			=> new PendingIntent (intent, false, flags);
 
 		public static PendingIntent GetService (Context context, int requestCode, Intent intent, PendingIntentFlags flags)
-			=> new PendingIntent (intent, true);
+			=> new PendingIntent (intent, true, flags);
 
-		/// <summary>Delivers the intent, with the extras of fillIn added (what PendingIntent.send does).</summary>
+		/// <summary>Delivers the intent, with the extras of fillIn added unless it is immutable (what PendingIntent.send does).</summary>
 		public void Send (Intent fillIn = null)
 		{
 			var intent = new Intent { Action = Intent.Action, ComponentType = Intent.ComponentType, Flags = Intent.Flags };
 			foreach (var k in Intent.Extras.KeySet ())
 				intent.Extras.Put (k, Intent.Extras.Get (k));
-			if (fillIn != null)
+			if (fillIn != null && !Flags.HasFlag (PendingIntentFlags.Immutable))
 				foreach (var k in fillIn.Extras.KeySet ())
 					intent.Extras.Put (k, fillIn.Extras.Get (k));
 			if (IsService)

@@ -71,13 +71,19 @@ namespace Google.Ads.Identifier
 	{
 		/// <summary>Fails as on a phone without Google Play services.</summary>
 		public static Info GetAdvertisingIdInfo (Context context) => Phone.PlayServicesAvailable
-			? new Info (Phone.AdvertisingId)
+			? new Info (Phone.AdvertisingId, Phone.LimitAdTracking)
 			: throw new Java.Lang.Exception ("GooglePlayServicesNotAvailableException");
 
 		public partial class Info : Java.Lang.Object
 		{
-			public Info (string id) => Id = id;
+			public Info (string id, bool limitAdTracking)
+			{
+				Id = id;
+				IsLimitAdTrackingEnabled = limitAdTracking;
+			}
+
 			public string Id { get; }
+			public bool IsLimitAdTrackingEnabled { get; }
 		}
 	}
 }

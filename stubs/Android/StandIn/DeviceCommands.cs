@@ -109,7 +109,10 @@ namespace StandIn
 			return true;
 		}
 
-		/// <summary>Sends a broadcast to the receivers declared for its action; they run on the calling (main) thread.</summary>
+		/// <summary>
+		/// Sends a broadcast to the receivers declared for its action; they run on the calling (main) thread. A
+		/// receiver that called GoAsync keeps the phone busy until it finishes the broadcast.
+		/// </summary>
 		public static void Broadcast (Intent intent)
 		{
 			var receivers = AppTypes ().Where (t => typeof (BroadcastReceiver).IsAssignableFrom (t)
@@ -118,7 +121,11 @@ namespace StandIn
 				Phone.Show ("[device] no receiver for " + intent.Action);
 			foreach (var type in receivers) {
 				Phone.Show ("[device] " + intent.Action + " -> " + type.Name);
-				((BroadcastReceiver) Activator.CreateInstance (type)).OnReceive (Application.Context, intent);
+				var receiver = (BroadcastReceiver) Activator.CreateInstance (type);
+				receiver.OnReceive (Application.Context, intent);
+				if (receiver.Pending != null)
+					lock (background)
+						background.Add (receiver.Pending.Finished);
 			}
 		}
 

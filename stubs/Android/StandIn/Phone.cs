@@ -56,6 +56,8 @@ namespace StandIn
 		public static bool PlayServicesAvailable { get; set; } = true;
 		public static string FirebaseToken { get; set; } = "stand-in-fcm-token-0001";
 		public static string AdvertisingId { get; set; } = "38400000-8cf0-11bd-b23e-10b96e40000d";
+		/// <summary>The user's "opt out of ads personalisation" setting.</summary>
+		public static bool LimitAdTracking { get; set; }
 		public static int SdkInt { get; set; } = 33;
 
 		public static void Show (string line) => Shown?.Invoke (line);

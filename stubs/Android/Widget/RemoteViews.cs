@@ -105,5 +105,19 @@ namespace Android.Content
 		}
 
 		public abstract void OnReceive (Context context, Intent intent);
+
+		/// <summary>Keeps the broadcast open after OnReceive returns, until the result's Finish.</summary>
+		public PendingResult GoAsync () => Pending = new PendingResult ();
+
+		internal PendingResult Pending { get; private set; }
+
+		public sealed class PendingResult : Java.Lang.Object
+		{
+			readonly System.Threading.Tasks.TaskCompletionSource<bool> finished = new System.Threading.Tasks.TaskCompletionSource<bool> ();
+
+			internal System.Threading.Tasks.Task Finished => finished.Task;
+
+			public void Finish () => finished.TrySetResult (true);
+		}
 	}
 }

@@ -37,8 +37,8 @@ namespace Norrorio.App.Droid.Code.Services
                     AdvertisingIdClient.Info oCurrentAnvertisingIdClientInfo = AdvertisingIdClient.GetAdvertisingIdInfo(Application.Context);
 
 
-                    // An empty ID, as when the user has limited tracking, counts as denied.
-                    if (!String.IsNullOrEmpty(oCurrentAnvertisingIdClientInfo.Id))
+                    // Limited tracking or an empty ID counts as denied.
+                    if (!oCurrentAnvertisingIdClientInfo.IsLimitAdTrackingEnabled && !String.IsNullOrEmpty(oCurrentAnvertisingIdClientInfo.Id))
                     {
                         completionSource.TrySetResult(PermissionStatus.Granted);
                     }

@@ -90,8 +90,9 @@ namespace Norrorio.App.Droid.Code.Services
         {
             var intent = new Intent(Android.App.Application.Context, typeof(GeoSpotTriggerService));
             // Request code 0 and UpdateCurrent make every call return the same pending intent, so
-            // registration and removal refer to one target.
-            return Android.App.PendingIntent.GetService(Android.App.Application.Context, 0, intent, Android.App.PendingIntentFlags.UpdateCurrent | Android.App.PendingIntentFlags.Immutable);
+            // registration and removal refer to one target. It is mutable, so the location service
+            // can add the transition and the geofences to it.
+            return Android.App.PendingIntent.GetService(Android.App.Application.Context, 0, intent, Android.App.PendingIntentFlags.UpdateCurrent | Android.App.PendingIntentFlags.Mutable);
         }
 
         public void RemoveGeoSpots()
