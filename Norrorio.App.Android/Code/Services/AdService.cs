@@ -34,11 +34,11 @@ namespace Norrorio.App.Droid.Code.Services
             {
                 try
                 {
-                    AdvertisingIdClient.Info oCurrentAnvertisingIdClientInfo = AdvertisingIdClient.GetAdvertisingIdInfo(Application.Context);
+                    AdvertisingIdClient.Info oCurrentAdvertisingIdClientInfo = AdvertisingIdClient.GetAdvertisingIdInfo(Application.Context);
 
 
                     // Limited tracking or an empty ID counts as denied.
-                    if (!oCurrentAnvertisingIdClientInfo.IsLimitAdTrackingEnabled && !String.IsNullOrEmpty(oCurrentAnvertisingIdClientInfo.Id))
+                    if (!oCurrentAdvertisingIdClientInfo.IsLimitAdTrackingEnabled && !String.IsNullOrEmpty(oCurrentAdvertisingIdClientInfo.Id))
                     {
                         completionSource.TrySetResult(PermissionStatus.Granted);
                     }
@@ -68,14 +68,14 @@ namespace Norrorio.App.Droid.Code.Services
             {
                 try
                 {
-                    AdvertisingIdClient.Info oCurrentAdversitingIdInfo = AdvertisingIdClient.GetAdvertisingIdInfo(Android.App.Application.Context);
+                    AdvertisingIdClient.Info oCurrentAdvertisingIdInfo = AdvertisingIdClient.GetAdvertisingIdInfo(Android.App.Application.Context);
 
 
-                    if (!String.IsNullOrEmpty(oCurrentAdversitingIdInfo.Id))
+                    if (!String.IsNullOrEmpty(oCurrentAdvertisingIdInfo.Id))
                     {
                         // Guid.Parse throws on a non-GUID ID, which the catch turns into
                         // Guid.Empty.
-                        completionSource.TrySetResult(Guid.Parse(oCurrentAdversitingIdInfo.Id));
+                        completionSource.TrySetResult(Guid.Parse(oCurrentAdvertisingIdInfo.Id));
                     }
                     else
                     {
