@@ -129,10 +129,10 @@ namespace Norrorio.App.Droid.CustomRenderer
                 }
 
                 var view = inflater.Inflate(Resource.Layout.infoWindow, null);
-                var titleLabel = view.FindViewById<Android.Widget.TextView>(Resource.Id.lblTitle) as TextView;
-                var descriptionLabel = view.FindViewById<Android.Widget.TextView>(Resource.Id.lblDescription) as TextView;
-                var endDateLabel = view.FindViewById<Android.Widget.TextView>(Resource.Id.lblEndDate) as TextView;
-                var pointsLabel = view.FindViewById<Android.Widget.TextView>(Resource.Id.lblPoints) as TextView;
+                var titleLabel = view.FindViewById<Android.Widget.TextView>(Resource.Id.lblTitle);
+                var descriptionLabel = view.FindViewById<Android.Widget.TextView>(Resource.Id.lblDescription);
+                var endDateLabel = view.FindViewById<Android.Widget.TextView>(Resource.Id.lblEndDate);
+                var pointsLabel = view.FindViewById<Android.Widget.TextView>(Resource.Id.lblPoints);
 
                 if (titleLabel != null)
                 {
@@ -155,9 +155,9 @@ namespace Norrorio.App.Droid.CustomRenderer
                 }
 
                 Typeface carFont = Typeface.CreateFromAsset(Android.App.Application.Context.Assets, "FontAwesome.ttf");
-                var GiftIcon = view.FindViewById<Android.Widget.TextView>(Resource.Id.imgGift) as TextView;
-                var LocationIcon = view.FindViewById<Android.Widget.TextView>(Resource.Id.imgLocation) as TextView;
-                var ClockIcon = view.FindViewById<Android.Widget.TextView>(Resource.Id.imgClock) as TextView;
+                var GiftIcon = view.FindViewById<Android.Widget.TextView>(Resource.Id.imgGift);
+                var LocationIcon = view.FindViewById<Android.Widget.TextView>(Resource.Id.imgLocation);
+                var ClockIcon = view.FindViewById<Android.Widget.TextView>(Resource.Id.imgClock);
                 GiftIcon.Text = FontAwesomeIcon.FAGift;
                 GiftIcon.SetTypeface(carFont, TypefaceStyle.Normal);
                 LocationIcon.Text = FontAwesomeIcon.FAMapMarker;
