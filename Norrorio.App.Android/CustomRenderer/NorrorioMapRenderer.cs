@@ -154,16 +154,16 @@ namespace Norrorio.App.Droid.CustomRenderer
                     pointsLabel.Text = customPin.TaskDefinition.BonusPoints.ToString();
                 }
 
-                Typeface carFont = Typeface.CreateFromAsset(Android.App.Application.Context.Assets, "FontAwesome.ttf");
+                Typeface iconFont = Typeface.CreateFromAsset(Android.App.Application.Context.Assets, "FontAwesome.ttf");
                 var GiftIcon = view.FindViewById<Android.Widget.TextView>(Resource.Id.imgGift);
                 var LocationIcon = view.FindViewById<Android.Widget.TextView>(Resource.Id.imgLocation);
                 var ClockIcon = view.FindViewById<Android.Widget.TextView>(Resource.Id.imgClock);
                 GiftIcon.Text = FontAwesomeIcon.FAGift;
-                GiftIcon.SetTypeface(carFont, TypefaceStyle.Normal);
+                GiftIcon.SetTypeface(iconFont, TypefaceStyle.Normal);
                 LocationIcon.Text = FontAwesomeIcon.FAMapMarker;
-                LocationIcon.SetTypeface(carFont, TypefaceStyle.Normal);
+                LocationIcon.SetTypeface(iconFont, TypefaceStyle.Normal);
                 ClockIcon.Text = FontAwesomeIcon.FAClockO;
-                ClockIcon.SetTypeface(carFont, TypefaceStyle.Normal);
+                ClockIcon.SetTypeface(iconFont, TypefaceStyle.Normal);
 
                 return view;
             }
