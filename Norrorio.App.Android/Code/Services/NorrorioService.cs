@@ -15,9 +15,7 @@ namespace Norrorio.App.Droid.Code.Services
             AudioManager am = (AudioManager)Application.Context.GetSystemService(Context.AudioService);
             // Returns the raw music stream step index, not a 0 to 1 fraction; the device maximum
             // varies.
-            int nStreamMusic = am.GetStreamVolume(Android.Media.Stream.Music);
-
-            return nStreamMusic;
+            return am.GetStreamVolume(Android.Media.Stream.Music);
         }
 
 
