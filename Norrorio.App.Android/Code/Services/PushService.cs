@@ -53,7 +53,7 @@ namespace Norrorio.App.Droid.Code.Services
             if (IsPushServiceAvailable())
             {
                 // POST_NOTIFICATIONS is a runtime permission only from API 33.
-                if ((int)Build.VERSION.SdkInt >= 33)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.Tiramisu)
                 {
                     this.CheckAndRequestPermission();
                 }

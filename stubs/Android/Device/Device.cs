@@ -22,6 +22,7 @@ namespace Android.OS
 {
 	public enum BuildVersionCodes
 	{
+		Tiramisu = 33,
 	}
 
 	public static class Build
