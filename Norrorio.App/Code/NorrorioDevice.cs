@@ -6,12 +6,12 @@ namespace Norrorio.App.Code
 {
     public class NorrorioDevice
     {
-        public static TObject OnIdom<TObject>(TObject Mobile, TObject Tablet)
+        public static TObject OnIdiom<TObject>(TObject Mobile, TObject Tablet)
         {
             // Anything not a phone, including desktop or unknown idioms, gets the tablet value.
             return DeviceInfo.Idiom == DeviceIdiom.Phone ? Mobile : Tablet;
         }
-        public static TObject OnIdom<TObject>(TObject Mobile, TObject Tablet, TObject Desktop)
+        public static TObject OnIdiom<TObject>(TObject Mobile, TObject Tablet, TObject Desktop)
         {
             if (DeviceInfo.Idiom == DeviceIdiom.Phone)
             {

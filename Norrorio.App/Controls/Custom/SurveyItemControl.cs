@@ -20,7 +20,7 @@ namespace Norrorio.App.Controls.Custom
         internal SurveyItemControl()
         {
             // Fixed once at construction and used for the title, duration and end date labels.
-            FontSizeText = NorrorioDevice.OnIdom(Device.GetNamedSize(NamedSize.Medium, typeof(Label)), 
+            FontSizeText = NorrorioDevice.OnIdiom(Device.GetNamedSize(NamedSize.Medium, typeof(Label)), 
                                                     Device.GetNamedSize(NamedSize.Small, typeof(Label)));
             HasShadow = true;
             CornerRadius = 2;
