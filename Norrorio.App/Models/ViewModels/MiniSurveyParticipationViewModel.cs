@@ -25,7 +25,7 @@ namespace Norrorio.App.Models.ViewModels
             LikeSurveyCommand = new Command<MiniSurveyParticipationQuestionViewModel>(async Q => await Vote(Q, true));
             DislikeSurveyCommand = new Command<MiniSurveyParticipationQuestionViewModel>(async Q => await Vote(Q, false));
             ReportSurveyCommand = new Command<MiniSurveyParticipationQuestionViewModel>(async Q => await ShowReport(Q));
-            ReportSurveyCommand2 = new Command<Int32>(async ReasonID => await ReportSurvey(ReasonID));
+            ReportSurveyWithReasonCommand = new Command<Int32>(async ReasonID => await ReportSurvey(ReasonID));
             HideReportReasonsCommand = new Command(() => ShowReportReasons = false);
         }
 
@@ -47,7 +47,7 @@ namespace Norrorio.App.Models.ViewModels
         public ICommand LikeSurveyCommand { get; private set; }
         public ICommand DislikeSurveyCommand { get; private set; }
         public ICommand ReportSurveyCommand { get; private set; }
-        public ICommand ReportSurveyCommand2 { get; private set; }
+        public ICommand ReportSurveyWithReasonCommand { get; private set; }
         public ICommand HideReportReasonsCommand { get; private set; }
 
         public async void LoadQuestions()

@@ -69,7 +69,7 @@ namespace Norrorio.App.Pages.Tools
                 // The row's binding context is the entry, so the command is resolved from the
                 // nearest ancestor whose binding context is the page's view model.
                 root.SetBinding(Button.CommandProperty,
-                new Binding("ReportSurveyCommand2",
+                new Binding("ReportSurveyWithReasonCommand",
                 BindingMode.Default,
                 source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(MiniSurveyParticipationViewModel))));
 
