@@ -14,7 +14,7 @@ namespace Norrorio.App.Controls.Custom
     internal class SurveyItemControl : Frame
     {
         internal static readonly BindableProperty SurveyItemProperty = BindableProperty.Create(nameof(SurveyItem), typeof(SurveyItem), typeof(SurveyItemControl), null, BindingMode.TwoWay);
-        internal static readonly BindableProperty SurveyItemTapCommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(SurveyItemControl), null);
+        internal static readonly BindableProperty SurveyItemTapCommandProperty = BindableProperty.Create(nameof(SurveyItemTapCommand), typeof(ICommand), typeof(SurveyItemControl), null);
         private readonly double FontSizeText;
 
         internal SurveyItemControl()
