@@ -99,20 +99,20 @@ namespace Norrorio.App.Models
                     text += AppEntries.TEXT_BalanceExchange;
                     // For exchange entries, BonusActionTypeB holds the numeric ID of the exchange
                     // option. If no option matches, only the base exchange label is shown.
-                    var exchageOption = ExchangeOptionsList.Where(x => x.ID == Int32.Parse(BonusActionTypeB)).FirstOrDefault();
-                    if (exchageOption != null)
+                    var exchangeOption = ExchangeOptionsList.Where(x => x.ID == Int32.Parse(BonusActionTypeB)).FirstOrDefault();
+                    if (exchangeOption != null)
                     {
                         // Looks up the option's resource key in AppEntries for the current UI
                         // culture. If ResKeyName is null or the key is missing, the option's Name
                         // is shown instead.
                         var rm = new System.Resources.ResourceManager(typeof(AppEntries));
-                        if (exchageOption.ResKeyName != null && rm.GetString(exchageOption.ResKeyName) != null )
+                        if (exchangeOption.ResKeyName != null && rm.GetString(exchangeOption.ResKeyName) != null )
                         {
 
-                            text += " " + rm.GetString(exchageOption.ResKeyName);
+                            text += " " + rm.GetString(exchangeOption.ResKeyName);
                         } else
                         {
-                            text += " " + exchageOption.Name;
+                            text += " " + exchangeOption.Name;
                         }
                     }
                 }
