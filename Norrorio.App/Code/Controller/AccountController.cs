@@ -16,34 +16,29 @@ namespace Norrorio.App.Code.Controller
         {
             // Each path ends in the literal [UID] token, which is passed as it stands to
             // APIController.
-            var Response = await APIController.SendGETRequestAsync<AccountInfo>("api/Account/Info/[UID]", showLoading: true);
-            return Response;
+            return await APIController.SendGETRequestAsync<AccountInfo>("api/Account/Info/[UID]", showLoading: true);
         }
 
         public static async Task<Response<AccountUpdateMessage>> Update(AccountUpdate Data)
         {
-            var Response = await APIController.SendPOSTRequestAsync<AccountUpdate, AccountUpdateMessage>("api/Account/Update/[UID]", Data, showLoading: true);
-            return Response;
+            return await APIController.SendPOSTRequestAsync<AccountUpdate, AccountUpdateMessage>("api/Account/Update/[UID]", Data, showLoading: true);
         }
 
         public static async Task<Response<AccountPasswordChangeMessage>> ChangePassword(AccountPasswordChange Data)
         {
-            var Response = await APIController.SendPOSTRequestAsync<AccountPasswordChange, AccountPasswordChangeMessage>("api/Account/ChangePassword/[UID]", Data, showLoading: true);
-            return Response;
+            return await APIController.SendPOSTRequestAsync<AccountPasswordChange, AccountPasswordChangeMessage>("api/Account/ChangePassword/[UID]", Data, showLoading: true);
         }
 
         public static async Task<Response<CommonResponse>> CancelMembership()
         {
             // There is no request data, so the body type is object and the body is null.
             // ReactivateMembership does the same.
-            var Response = await APIController.SendPOSTRequestAsync<object, CommonResponse>("api/Account/CancelMembership/[UID]", null, showLoading: true);
-            return Response;
+            return await APIController.SendPOSTRequestAsync<object, CommonResponse>("api/Account/CancelMembership/[UID]", null, showLoading: true);
         }
 
         public static async Task<Response<CommonResponse>> ReactivateMembership()
         {
-            var Response = await APIController.SendPOSTRequestAsync<object, CommonResponse>("api/Account/ReactivateMembership/[UID]", null, showLoading: true);
-            return Response;
+            return await APIController.SendPOSTRequestAsync<object, CommonResponse>("api/Account/ReactivateMembership/[UID]", null, showLoading: true);
         }
 
         /// <summary>
