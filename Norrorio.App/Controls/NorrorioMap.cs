@@ -25,8 +25,7 @@ namespace Norrorio.App.Controls
         /// </summary>
         public void OpenTask()
         {
-            var Navigation = App.CurrentNavigation;
-            Navigation.PushAsync(new ContentPage
+            App.CurrentNavigation.PushAsync(new ContentPage
             {
                 Title = TaskDefinition.Title,
                 Content = new StackLayout { Padding = 20, Children = { new Label { Text = TaskDefinition.LocationDescription }, new Label { Text = TaskDefinition.Description } } }

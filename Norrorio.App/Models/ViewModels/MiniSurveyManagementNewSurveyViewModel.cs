@@ -72,8 +72,7 @@ namespace Norrorio.App.Models.ViewModels
             ShowLoading = false;
             if (Response.Success && Response.StatusCode == HttpStatusCode.OK)
             {
-                var Navigation = App.CurrentNavigation;
-                await Navigation.PopAsync();
+                await App.CurrentNavigation.PopAsync();
             }
             else
             {

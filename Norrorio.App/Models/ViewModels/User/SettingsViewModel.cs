@@ -74,8 +74,7 @@ namespace Norrorio.App.Models.ViewModels.User
             OpenContactCommand = new Command(async () => await Browser.OpenAsync(NorrorioService.GetSettingsValue("ContactURL")));
             OpenTermsCommand = new Command(async () =>
             {
-                var Navigation = App.CurrentNavigation;
-                await Navigation.PushAsync(new TermsPage());
+                await App.CurrentNavigation.PushAsync(new TermsPage());
             });
         }
 
