@@ -188,7 +188,7 @@ namespace Norrorio.App.Code.Controller
             // The settings URL must contain the {RedirectUri}, {ClientID} and {Provider}
             // placeholders. The redirect URI and the provider are URL-encoded, but the client id
             // is inserted as given.
-            var authUrl = new Uri(NorrorioService.GetSettingsValue("SocialMediaLoginUrl").ToString()
+            var authUrl = new Uri(NorrorioService.GetSettingsValue("SocialMediaLoginUrl")
                 .Replace("{RedirectUri}", WebUtility.UrlEncode(callbackUrl.ToString()))
                 .Replace("{ClientID}", ClientID)
                 .Replace("{Provider}", WebUtility.UrlEncode(Provider)));
