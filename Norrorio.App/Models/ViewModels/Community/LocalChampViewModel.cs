@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Norrorio.App.Code;
 using Norrorio.App.Code.Controller;
