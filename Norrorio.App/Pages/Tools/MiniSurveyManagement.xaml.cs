@@ -127,8 +127,8 @@ namespace Norrorio.App.Pages.Tools
                 surveyFrame.SetBinding(IsVisibleProperty, nameof(MiniSurveyManagementViewModel.ShowNewSurvey));
                 return surveyFrame;
             });
-            // Each survey is shown as the row that bt builds.
-            miniSurveys.ItemTemplate = new DataTemplate(new bt().LoadDataTemplate);
+            // Each survey is shown as the row that SurveyRowTemplate builds.
+            miniSurveys.ItemTemplate = new DataTemplate(new SurveyRowTemplate().LoadDataTemplate);
 
             RefreshView refreshView = new RefreshView()
             {

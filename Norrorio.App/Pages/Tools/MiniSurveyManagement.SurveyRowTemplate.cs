@@ -7,7 +7,7 @@ namespace Norrorio.App.Pages.Tools
 {
     public partial class MiniSurveyManagement : ContentPage
     {
-        private sealed partial class bt
+        private sealed class SurveyRowTemplate
         {
             private static readonly Color PositiveColor = Color.FromRgb(176, 229, 102);
             private static readonly Color NegativeColor = Color.FromRgb(230, 65, 80);
