@@ -59,7 +59,7 @@ namespace Norrorio.App.Pages.Tools
 
         public DataTemplate LoadDataTemplate()
         {
-            var rootDataTemplate = new DataTemplate(() =>
+            return new DataTemplate(() =>
             {
                 var root = new Button();
                 root.SetBinding(Button.TextProperty, new Binding("Name"));
@@ -77,8 +77,6 @@ namespace Norrorio.App.Pages.Tools
                 root.SetBinding(Button.CommandParameterProperty, new Binding("ID"));
                 return root;
             });
-
-            return rootDataTemplate;
         }
 
         /// <summary>
