@@ -1,5 +1,3 @@
-#pragma warning disable 1591
-
 using Norrorio.App.Code;
 using Norrorio.App.Controls;
 using Norrorio.App.Models.ViewModels.User;
@@ -155,5 +153,3 @@ namespace Norrorio.App.Pages.User {
         }
     }
 }
-
-#pragma warning restore 1591

@@ -1,8 +1,3 @@
-#pragma warning disable CS0108
-#pragma warning disable CS0114
-#pragma warning disable CS1591
-
-
 namespace Norrorio.App.Pages.User {
     using Norrorio.App.Code;
     using Norrorio.App.Controls;
@@ -11,9 +6,6 @@ namespace Norrorio.App.Pages.User {
     using Xamarin.Forms.PancakeView;
     using Xamarin.Forms.Xaml;
     
-    
-    // [Xamarin.Forms.Xaml.XamlCompilationAttribute(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    // [Xamarin.Forms.Xaml.XamlFilePathAttribute("Pages\\User\\AccountPage.xaml")]
     public partial class AccountPage : Xamarin.Forms.TabbedPage {
         
         private sealed class FollowerItemTemplate {
