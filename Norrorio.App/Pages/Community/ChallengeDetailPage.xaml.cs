@@ -110,7 +110,7 @@ namespace Norrorio.App.Pages.Community {
 					Offset = new Point(3, 3)
 				};
 				var border = new BorderMarkupExtension {
-					Color = new Color(0.6901960968971252, 0.8980392217636108, 0.4000000059604645, 1.0),
+					Color = Color.FromRgb(176, 229, 102),
 					Thickness = 1
 				};
 				// Corner radius 15 is half of the 30-point size, which makes the frame a circle.

@@ -10,9 +10,9 @@ namespace Norrorio.App.Pages.User {
         
         private sealed class FollowerItemTemplate {
             
-            private static readonly Color AvatarBorderColor = new Color(0.6901960968971252, 0.8980392217636108, 0.4000000059604645, 1.0);
+            private static readonly Color AvatarBorderColor = Color.FromRgb(176, 229, 102);
             
-            private static readonly Color FollowColor = new Color(0.9019607901573181, 0.2549019753932953, 0.3137255012989044, 1.0);
+            private static readonly Color FollowColor = Color.FromRgb(230, 65, 80);
             
             private readonly AccountPage page;
             
