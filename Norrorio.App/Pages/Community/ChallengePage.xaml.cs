@@ -13,9 +13,9 @@ namespace Norrorio.App.Pages.Community
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ChallengePage : ContentPage
     {
-        // The page's grid: .4 puts a header in row 0 and a footer in row 2, InitializeComponent
-        // the overview in row 1. ChallengeCVW is .4's list of all challenges; the page shows them
-        // in the overview's three sections, so it is not placed.
+        // The page's grid: the constructor puts a header in row 0 and a footer in row 2,
+        // InitializeComponent the overview in row 1. ChallengeCVW is the constructor's list of all
+        // challenges; the page shows them in the overview's three sections, so it is not placed.
         private readonly Grid rootLayout = new Grid { RowDefinitions = { new RowDefinition { Height = GridLength.Auto }, new RowDefinition(), new RowDefinition { Height = GridLength.Auto } } };
         private readonly CollectionView ChallengeCVW = new CollectionView();
 
