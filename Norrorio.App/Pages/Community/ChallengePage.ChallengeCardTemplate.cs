@@ -15,7 +15,7 @@ namespace Norrorio.App.Pages.Community
 {
     public partial class ChallengePage : ContentPage
     {
-        private partial class dm
+        private class ChallengeCardTemplate
         {
             internal ChallengePage root;
             internal object[] parentValues;
@@ -268,16 +268,17 @@ namespace Norrorio.App.Pages.Community
             }
         }
 
-        // InitializeComponent builds each section's cards through a loader of its own; all three are dm.
-        private sealed class AvailableChallengeTemplate : dm
+        // InitializeComponent builds each section's cards through a loader of its own; all three
+        // are ChallengeCardTemplate.
+        private sealed class AvailableChallengeTemplate : ChallengeCardTemplate
         {
         }
 
-        private sealed class AcceptedChallengeTemplate : dm
+        private sealed class AcceptedChallengeTemplate : ChallengeCardTemplate
         {
         }
 
-        private sealed class PastChallengeTemplate : dm
+        private sealed class PastChallengeTemplate : ChallengeCardTemplate
         {
         }
     }
