@@ -191,7 +191,7 @@ namespace Norrorio.App.Pages.Community
                 }
             };
             AbsoluteLayout.SetLayoutFlags(loadingFrame, AbsoluteLayoutFlags.PositionProportional);
-            AbsoluteLayout.SetLayoutBounds(loadingFrame, new Rectangle(0.5, 0.5, -1, -1));
+            AbsoluteLayout.SetLayoutBounds(loadingFrame, new Rectangle(0.5, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
             loadingLayout.Children.Add(loadingFrame);
 
             rootLayout.Children.Add(loadingLayout);
@@ -209,7 +209,7 @@ namespace Norrorio.App.Pages.Community
 
             var errorStack = new StackLayout();
             AbsoluteLayout.SetLayoutFlags(errorStack, AbsoluteLayoutFlags.PositionProportional);
-            AbsoluteLayout.SetLayoutBounds(errorStack, new Rectangle(0.5, 0.5, -1, -1));
+            AbsoluteLayout.SetLayoutBounds(errorStack, new Rectangle(0.5, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
 
             var errorIcon = new FontAwesomeIcon
             {
