@@ -8,7 +8,7 @@ namespace Norrorio.App.Pages.Community
 {
     public partial class ChallengeDetailPage : ContentPage
     {
-        private sealed partial class dl
+        private sealed class LeaderboardRowTemplate
         {
             internal object[] parentValues;
 

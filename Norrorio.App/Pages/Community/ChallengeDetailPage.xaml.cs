@@ -14,8 +14,9 @@ namespace Norrorio.App.Pages.Community {
 		}
 
 		/// <summary>
-		/// The challenge's badge above its leaderboard rows (built by dj), with the loading and
-		/// error states; the title is the challenge's header. The rows load on every appearance.
+		/// The challenge's badge above its leaderboard rows (built by RankingRowTemplate), with the
+		/// loading and error states; the title is the challenge's header. The rows load on every
+		/// appearance.
 		/// </summary>
 		private void InitializeComponent() {
 			Appearing += (sender, e) => ((ChallengeDetailViewModel)BindingContext).LoadRanking();
@@ -42,14 +43,14 @@ namespace Norrorio.App.Pages.Community {
 				Children = { badgeImage, loadingIndicator, errorLabel, rankingList }
 			};
 			var scrollView = new ScrollView { Content = contentStack };
-			var rowLoader = new dj();
+			var rowLoader = new RankingRowTemplate();
 			var rowTemplate = new DataTemplate(rowLoader.LoadDataTemplate);
 			rowLoader.parentValues = new object[] { rowTemplate, rankingList, contentStack, scrollView, this };
 			BindableLayout.SetItemTemplate(rankingList, rowTemplate);
 			Content = scrollView;
 		}
 
-		private sealed partial class dj {
+		private sealed class RankingRowTemplate {
 			internal object[] parentValues;
 
 			internal object LoadDataTemplate() {
