@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Norrorio.App.Pages.Community
 {
-    // [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProfilePage : ContentPage
     {
         private DataTemplate CreateUserItemTemplate()
