@@ -9,7 +9,7 @@ namespace Norrorio.App.Pages.User {
     public partial class SettingsPage : ContentPage {
         #region Fields
 
-        private bool _IsIntiliazied;
+        private bool _IsInitialized;
 
         #endregion
 
@@ -32,11 +32,11 @@ namespace Norrorio.App.Pages.User {
         private void ContentPage_Appearing(object sender, EventArgs e) {
             // Initialize page with costly or network interacting routines
 
-            if(!this._IsIntiliazied) {
+            if(!this._IsInitialized) {
                 ((Models.ViewModels.User.SettingsViewModel) this.BindingContext).LoadSettingsData();
 
                 // Set after the call, so if the load throws, the next appearance tries again.
-                this._IsIntiliazied = true;
+                this._IsInitialized = true;
             }
         }
 
